@@ -1,0 +1,19 @@
+/*
+ * Declares an empty component that adds no behaviour to its object.
+ */
+using System;
+using UnityEngine;
+using Boo.Lang;
+using UnityScript.Lang;
+
+[Serializable]
+public class buttonManualUpdate : MonoBehaviour
+{
+    public buttonManualUpdate()
+    {
+    }
+
+    public virtual void Main()
+    {
+    }
+}

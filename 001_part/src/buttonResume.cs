@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class buttonResume : MonoBehaviour
+{
+	public GameObject core;
+
+	public virtual void Click() => core.SendMessage("UnPause");
+
+	public virtual void Main() {}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class clickButtonsTitle : MonoBehaviour {
+	public Camera cam;
+	 
+	public virtual void Start () {
+		cam = (Camera)gameObject.GetComponent(typeof(Camera));
+	}
+	public virtual void Update () {
+		bool locked = true;
+		 if (Score.lukko == locked) return;// Events locked when true
+		if (!cam.enabled) return;
+		if (Input.GetMouseButtonDown(0)) {
+			Ray ray = cam.ScreenPointToRay (Input.mousePosition);
+			RaycastHit hit = new RaycastHit();
+			if (Physics.Raycast(ray, out hit)) {
+				if (hit.collider.tag == "Button") {
+						hit.collider.gameObject.SendMessage("Click", SendMessageOptions.DontRequireReceiver);
+					 
+				}
+			}
+		}
+	}
+	public virtual void Main () {
+	}
+}

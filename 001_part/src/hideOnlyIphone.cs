@@ -1,0 +1,6 @@
+using UnityEngine;
+ 
+public class hideOnlyIphone : MonoBehaviour {
+ 	public virtual void Main () {
+ 	}
+}

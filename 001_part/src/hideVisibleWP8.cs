@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class hideVisibleWP8 : MonoBehaviour {
+	public virtual void Awake () {
+ 		if (Application.platform==RuntimePlatform.WP8Player) {
+ 			if (GetComponent<Collider>()) Destroy(GetComponent<Collider>());
+			gameObject.GetComponent<Renderer>().enabled = false;
+ 		}
+ 	}
+ 	public virtual void Main () {
+ 	}
+}

@@ -1,0 +1,150 @@
+/*
+ * Keeps a seated driver animated and replaces it with a separate ragdoll copy when the game ends.
+ * Bump instantiates the ragdoll prefab, copies the driver's current pose onto it and hides the
+ * driver's child objects. It then throws the chest bone with an impulse along the driver's up
+ * direction plus a velocity that LateUpdate measures. ragdollMade keeps this to one ragdoll, even
+ * though game over keeps raising the flag every frame.
+ */
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript;
+using UnityScript.Lang;
+
+[Serializable]
+public class humanCtrlDriver : MonoBehaviour
+{
+	public Transform ragdoll;
+
+	public string walkAnim = "driver_walk";
+
+	public string idleAnim = "driver_idle";
+
+	public string jogAnim = "driver_jog";
+
+	public string sitAnim = "driver_sit";
+
+	public string sledgeAnim = "driver_potkukelkka";
+
+	public bool playAnimSit = true;
+
+	private bool bump;
+
+	private bool ragdollMade;
+
+	private Vector3 prevPos;
+
+	/// <summary>
+	/// Scaled per-frame displacement from LateUpdate. It stays zero unless measureVelocity is set.
+	/// </summary>
+	private Vector3 dir;
+
+	public bool measureVelocity;
+
+	public virtual void Start()
+	{
+		prevPos = ((Component)this).transform.position;
+		if (playAnimSit)
+		{
+			GetComponent<Animation>().Play(sitAnim);
+		}
+	}
+
+	public virtual void Update()
+	{
+		if (Score.gameOver)
+		{
+			bump = true;
+		}
+		if (bump)
+		{
+			Bump();
+		}
+	}
+
+	public virtual void Bump()
+	{
+		if (bump && !ragdollMade)
+		{
+			bump = false;
+			ragdollMade = true;
+			Transform transform = (Transform)Instantiate(this.ragdoll, ((Component)this).transform.position, ((Component)this).transform.rotation);
+			transform.parent = null;
+			// Copying the pose first makes the ragdoll start in the seated posture instead of the
+			// prefab's default.
+			humanCtrlDriver.CopyTransformsRecurse(((Component)this).transform, transform);
+			// Only the driver's direct children are deactivated. The root stays active, so this
+			// component keeps running.
+			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(((Component)this).transform);
+			while (enumerator.MoveNext())
+			{
+				object current = enumerator.Current;
+				if (!(current is Transform))
+				{
+					current = RuntimeServices.Coerce(current, typeof(Transform));
+				}
+				Transform transform2 = (Transform)current;
+				transform2.gameObject.SetActive(false);
+				UnityRuntimeServices.Update(enumerator, transform2);
+			}
+			Transform transform3 = null;
+			transform3 = transform.Find("Armature/spine/chest");
+			if ((bool)transform3 && (bool)transform3.gameObject.GetComponent<Rigidbody>())
+			{
+				Rigidbody component = transform3.gameObject.GetComponent<Rigidbody>();
+				// The impulse direction is up plus dir, times 380. With dir zero it is a 380-unit
+				// impulse straight up; forward motion tilts it along the travel direction.
+				Vector3 val = ((Component)this).transform.up + dir;
+				ForceMode val2 = ForceMode.Impulse;
+				component.AddForce(val * 380f, val2);
+			}
+			else
+			{
+				MonoBehaviour.print((object)"chestbone not found");
+			}
+		}
+	}
+
+	public static void CopyTransformsRecurse(Transform src, Transform dst)
+	{
+		dst.position = src.position;
+		dst.rotation = src.rotation;
+		dst.gameObject.SetActive(((Component)src).gameObject.activeSelf);
+		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(dst);
+		while (enumerator.MoveNext())
+		{
+			object current = enumerator.Current;
+			if (!(current is Transform))
+			{
+				current = RuntimeServices.Coerce(current, typeof(Transform));
+			}
+			Transform transform = (Transform)current;
+			Transform transform2 = src.Find(((UnityEngine.Object)transform).name);
+			UnityRuntimeServices.Update(enumerator, transform);
+			if ((bool)transform2)
+			{
+				humanCtrlDriver.CopyTransformsRecurse(transform2, transform);
+				UnityRuntimeServices.Update(enumerator, transform);
+			}
+		}
+	}
+
+	public virtual void LateUpdate()
+	{
+		if (this.measureVelocity)
+		{
+			// Displacement since the last frame times ten. For example, moving 0.05 in a frame
+			// gives 0.5, so the value depends on frame rate.
+			dir = ((Component)this).transform.position - prevPos;
+			dir *= 10f;
+			prevPos = ((Component)this).transform.position;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

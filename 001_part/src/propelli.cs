@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class propelli : UnityEngine.MonoBehaviour
+{
+	public virtual void Update()
+	{
+		if ((Score.gameOver || (Score.gameStarted == false))) { return; }
+		transform.Rotate((UnityEngine.Vector3.forward * UnityEngine.Time.deltaTime * 300));
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class purchaseVehicles : MonoBehaviour
+{
+    public void Click()
+	{ Purchase.Pause(); }
+}

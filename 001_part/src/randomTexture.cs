@@ -1,0 +1,25 @@
+using System;
+
+using UnityEngine;
+
+using Boo.Lang;
+
+using UnityScript.Lang;
+
+[System.Serializable]
+public class randomTexture : MonoBehaviour
+{
+	public Texture[] automaalit;
+	private int randomi;
+	
+	public randomTexture (){
+	}
+	
+	public virtual void  Start (){
+		randomi = UnityEngine.Random.Range(0, automaalit.Length);
+		GetComponent<Renderer>().material.mainTexture = automaalit[randomi];
+	}
+	
+	public virtual void  Main (){
+	}
+}

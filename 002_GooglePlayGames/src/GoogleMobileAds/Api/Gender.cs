@@ -1,0 +1,12 @@
+/*
+ * Lists gender values with fixed numbers, where zero means unknown.
+ */
+namespace GoogleMobileAds.Api
+{
+    public enum Gender
+    {
+        Unknown = 0,
+        Male = 1,
+        Female = 2,
+    }
+}
