@@ -61,7 +61,7 @@ public class menuScroll : MonoBehaviour
 		moving = true;
 		clickdelay = 0.4f;
 		mones++;
-		if(mones >= targets.Length) mones = aloitusnumero;
+		if(mones >= cameraSpots.Length) mones = aloitusnumero;
 		target = cameraSpots[mones].transform.position;
 		Score.alkuMenu = mones;
 	}

@@ -151,9 +151,21 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(type);
             c.go = this;
+            if (c is MonoBehaviour) Serialized(c);
             components.Add(c);
             if (!isPrefab) Engine.Added(c);
             return c;
+        }
+        /// <summary>As the engine's serializer does: public arrays and strings of a script are never null.</summary>
+        static void Serialized(Component c)
+        {
+            for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null || f.IsNotSerialized || f.GetValue(c) != null) continue;
+                    if (f.FieldType == typeof(string)) f.SetValue(c, "");
+                    else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                }
         }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(string className)

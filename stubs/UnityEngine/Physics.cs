@@ -124,7 +124,6 @@ namespace UnityEngine
                 float b = Vector3.Dot(oc, ray.direction), cc = oc.sqrMagnitude - h.x * h.x, disc = b * b - cc;
                 if (disc < 0) return -1;
                 float t = -b - Mathf.Sqrt(disc);
-                if (t < 0) t = -b + Mathf.Sqrt(disc);
                 if (t < 0) return -1;
                 normal = (ray.GetPoint(t) - c).normalized;
                 return t;
@@ -142,10 +141,10 @@ namespace UnityEngine
                 tmax = Mathf.Min(tmax, t2);
                 if (tmin > tmax) return -1;
             }
-            if (tmax < 0) return -1;
+            if (tmin < 0) return -1;
             Vector3 n = Vector3.zero; n[axis] = sign;
             normal = r * n;
-            return tmin < 0 ? 0 : tmin;
+            return tmin;
         }
     }
     public class BoxCollider : Collider

@@ -7,9 +7,9 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The game's static rules: buying with credits, the specials unlocked by purchases, forced ads.</summary>
-    public class Rules
+    public class Rules : GameTest
     {
-        public Rules() { Host.Play.Boot("none"); PlayerPrefs.path = null; PlayerPrefs.Reload(); PlayerPrefs.DeleteAll(); }
+        public Rules() { Host.Play.Boot("none"); }
 
         [Fact]
         public void ProductTakesThePriceOnlyWhenTheCreditsSuffice()

@@ -1,0 +1,44 @@
+using System.Linq;
+using UnityEngine;
+
+namespace Host
+{
+    public static partial class Scenes
+    {
+        /// <summary>The title's camera spots: 0 customise, 1 home, then one a level (mall .. finland).</summary>
+        public static readonly string[] TitleSpots = { "customize", "home", "mall", "suburbia", "cemetery", "highway", "square", "oldtown",
+            "desert", "arena", "airport", "beach", "hockey", "finland" };
+
+        /// <summary>Where spot k of the title rail is; its buttons stand 10 units in front of it.</summary>
+        static Vector3 Spot(int k) { return new Vector3(k * 30, 0, 0); }
+
+        static void Title()
+        {
+            var spots = new GameObject[TitleSpots.Length];
+            for (int k = 0; k < spots.Length; k++) spots[k] = Make("spot_" + TitleSpots[k], Spot(k));
+
+            Camera cam = Cam("target", Spot(1), null, "MainCamera");
+            Add<clickButtonsPurchaseScreen>(cam.gameObject);
+            var starts = new GameObject[TitleSpots.Length - 2];
+            Add<menuScroll>(cam.gameObject, m => { m.cameraSpots = spots; m.targets = new float[spots.Length]; m.startButtons = starts; });
+            Add<menuButton>(Button("arrow_left", cam.transform.position + new Vector3(-7, -4, 10), cam.transform, "<"), b => b.forwardButton = false);
+            Add<menuButton>(Button("arrow_right", cam.transform.position + new Vector3(7, -4, 10), cam.transform, ">"), b => b.forwardButton = true);
+
+            for (int k = 2; k < TitleSpots.Length; k++)
+            {
+                string level = TitleSpots[k];
+                starts[k - 2] = Button(level + "_new", Spot(k) + new Vector3(0, -1, 10), null, "NEW GAME");
+                Add<buttonStartNew>(starts[k - 2], b => { b.level = level; b.whereTo = level; b.price = 20000 + 5000 * k; });
+            }
+            PurchasePopup();
+        }
+
+        /// <summary>The purchase popup, far from the rail: its camera is enabled while a purchase is open.</summary>
+        static void PurchasePopup()
+        {
+            Camera cam = Cam("Camera_PURCHASE", new Vector3(1000, 0, 0), null, null, 5);
+            Add<clickButtonsTitle>(cam.gameObject);
+            Add<purchaseInit>(Make("purchaseInit", Vector3.zero));
+        }
+    }
+}
