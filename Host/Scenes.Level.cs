@@ -29,6 +29,7 @@ namespace Host
                 ParticleSystem right = Add<ParticleSystem>(Make("skidRight", new Vector3(1, -0.5f, -1.5f), car.transform));
                 Add<carMetadata>(car, m => { m.carName = carName; m.free = carName == Cars[0]; });
                 Add<carCtrl2>(car, c => { c.vehicleName = carName.ToLower(); c.exploPrefab = explo; c.skidLeft = left; c.skidRight = right; });
+                PlayGames(car);
                 return car;
             });
         }
@@ -43,6 +44,7 @@ namespace Host
                 p.AddComponent<MeshRenderer>();
                 p.AddComponent<NavMeshAgent>();
                 Add<carAInavmesh>(p, a => a.exploPrefab = explo);
+                PlayGames(p);
                 return p;
             });
         }
@@ -111,6 +113,7 @@ namespace Host
             Add<buttonQuitPauseMenu>(Button("quit", new Vector3(2000, 0, 0), pz, "QUIT", 10), b => { b.whereTo = "title"; b.teksti = b.GetComponent<TextMesh>(); });
             Add<buttonMusicVolume>(Button("music", new Vector3(2000, -2, 0), pz, "MUSIC", 10), b => b.teksti = b.GetComponent<TextMesh>());
             Add<pause>(coreObj, p => { p.core = theCore; p.pauseCam = pauseCam; p.guiCam = gui; });
+            FeaturesLevel(Application.loadedLevelName); OnlineLevel(); ShareLevel(g); AdsLevel();
         }
     }
 }

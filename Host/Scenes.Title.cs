@@ -29,8 +29,10 @@ namespace Host
                 string level = TitleSpots[k];
                 starts[k - 2] = Button(level + "_new", Spot(k) + new Vector3(0, -1, 10), null, "NEW GAME");
                 Add<buttonStartNew>(starts[k - 2], b => { b.level = level; b.whereTo = level; b.price = 20000 + 5000 * k; });
+                PlayGames(starts[k - 2]);
             }
             PurchasePopup();
+            MenusTitle(); OnlineTitle(); PlayGamesTitle(); ShareTitle();
         }
 
         /// <summary>The purchase popup, far from the rail: its camera is enabled while a purchase is open.</summary>
@@ -39,6 +41,7 @@ namespace Host
             Camera cam = Cam("Camera_PURCHASE", new Vector3(1000, 0, 0), null, null, 5);
             Add<clickButtonsTitle>(cam.gameObject);
             Add<purchaseInit>(Make("purchaseInit", Vector3.zero));
+            AdsTitle(cam.transform);
         }
     }
 }

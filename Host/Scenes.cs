@@ -15,7 +15,25 @@ namespace Host
             Engine.RegisterScene("splash", Splash);
             Engine.RegisterScene("title", Title);
             foreach (string level in Levels) Engine.RegisterScene(level, Level);
+            RegisterMenus(); RegisterOnline(); RegisterDebug(); RegisterAds();
         }
+
+        // Each part of the game adds its scenes and its pieces of the shared layouts in its own file.
+        static partial void RegisterMenus();
+        static partial void RegisterOnline();
+        static partial void RegisterDebug();
+        static partial void RegisterAds();
+        static partial void MenusTitle();
+        static partial void OnlineTitle();
+        static partial void PlayGamesTitle();
+        static partial void ShareTitle();
+        static partial void AdsTitle(Transform purchasePopup);
+        static partial void FeaturesLevel(string level);
+        static partial void OnlineLevel();
+        static partial void ShareLevel(Transform gui);
+        static partial void AdsLevel();
+        /// <summary>Gives an object that sends Play Games messages their receiver.</summary>
+        static partial void PlayGames(GameObject sender);
 
         // ---- building blocks ----
         static GameObject Make(string name, Vector3 position, Transform parent = null, string tag = null, int layer = 0)
