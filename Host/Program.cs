@@ -2,7 +2,9 @@
 // scene layouts, loads `splash`, runs the frames and feeds the input named on the command line:
 //   wait:SECONDS  tap:OBJECT  gui:BUTTON TEXT  key:KEYCODE  hold:KEYCODE:SECONDS  type:TEXT
 //   button:VIRTUAL BUTTON  axis:NAME:VALUE  ad:Finished|Skipped|Failed|NotReady  scene:NAME
-// With no steps it runs 3 seconds. It prints the log and, at the end, the PlayerPrefs it changed.
+//   show:NAME (where the objects named NAME... are, and their text)
+// With no steps it runs 3 seconds. It prints the log and, at the end, the scene, the GUI drawn in
+// the last frame and the PlayerPrefs it changed.
 // PLAYERPREFS_FILE names the settings file (default host.playerprefs in the working folder).
 using System;
 using System.Collections.Generic;
@@ -48,16 +50,25 @@ namespace Host
                         if (Advertisement.ready) Advertisement.result = Enum.Parse<ShowResult>(arg, true);
                         break;
                     case "scene": break;
+                    case "show": Show(arg); break;
                     default: Console.Error.WriteLine("unknown step: " + step); return 2;
                 }
             }
             PlayerPrefs.Save();
             Console.WriteLine("Scene: " + Application.loadedLevelName);
+            foreach (var d in GUI.drawn) Console.WriteLine("GUI " + d.kind + ": " + d.text.Replace("\n", " | "));
             Console.WriteLine("PlayerPrefs changed:");
             foreach (var kv in PlayerPrefs.All.OrderBy(kv => kv.Key))
                 if (!before.TryGetValue(kv.Key, out object old) || !Equals(old, kv.Value))
                     Console.WriteLine("  " + kv.Key + " = " + Convert.ToString(kv.Value, CultureInfo.InvariantCulture));
             return 0;
+        }
+
+        /// <summary>Prints where the active objects whose name starts with the given text are, and their text if they show one.</summary>
+        static void Show(string name)
+        {
+            foreach (GameObject go in UnityEngine.Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(g => g.name.StartsWith(name)))
+                Console.WriteLine("  " + go.name + " at " + go.transform.position + (go.GetComponent<TextMesh>() ? " shows \"" + go.GetComponent<TextMesh>().text + "\"" : ""));
         }
 
         static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Host
@@ -8,12 +9,25 @@ namespace Host
         public static readonly string[] Cars = { "VAN", "WAGON", "RV", "SEDAN", "RALLY", "PICKUP", "BUS", "TROLLEY", "DUMMY", "CLASSIC",
             "TRUCK", "PLANE", "BULLDOZER", "MONSTER", "POLICE", "RGBE", "TURBO_D", "SUPER" };
 
+        /// <summary>The police a level sends (spawner; a second kind after '+' comes from spawnManager); the others send carAInavmesh.</summary>
+        public static readonly Dictionary<string, string> PoliceOf = new Dictionary<string, string>
+        {
+            { "suburbia", "navigatorAI" }, { "cemetery", "carAInavmeshPool" }, { "highway", "carAi2" }, { "arena", "carAInavmeshPoolWaypoints" },
+            { "beach", "carAi" }, { "finland", "carCtrlAI1" }, { "launchsite", "aiMover+carAISimple" },
+        };
+        /// <summary>The script that drives the player's car in a scene; the others drive carCtrl2. The wheel cars ride on WheelColliders.</summary>
+        public static readonly Dictionary<string, string> DriveOf = new Dictionary<string, string>
+        {
+            { "beach", "carTestii" }, { "bareMinimum20x20", "carCtrl_mobile" }, { "bareMinimum10x10", "carDebug" },
+        };
+
         static GameObject Explosion()
         {
             return Engine.Prefab(() => { GameObject e = Make("explosion", Vector3.zero); Add<explosion>(e, x => x.destroy = true); return e; });
         }
 
-        /// <summary>A player car prefab driven by carCtrl2: box body on the ground, skid emitters, a paintable body `kori`.</summary>
+        /// <summary>A player car prefab driven by the scene's script (DriveOf): box body, skid emitters, a paintable leaning body `kori`,
+        /// wheels that turn with the steering, a seated driver thrown out at game over; the bulldozer pushes police with its plow.</summary>
         static GameObject Car(string carName, GameObject explo)
         {
             return Engine.Prefab(() =>
@@ -23,18 +37,89 @@ namespace Host
                 Add<BoxCollider>(car, b => b.size = new Vector3(2, 1, 4));
                 car.AddComponent<MeshRenderer>();
                 car.AddComponent<AudioSource>();
+                car.AddComponent<muteFix>();
                 GameObject kori = Make("kori", Vector3.zero, car.transform);
                 kori.AddComponent<MeshRenderer>();
+                Transform wheels = Make("wheels", Vector3.zero, car.transform).transform;
+                foreach (var (n, x, z) in new[] { ("wheelFL", -1f, 1.4f), ("wheelFR", 1f, 1.4f), ("wheelRL", -1f, -1.4f), ("wheelRR", 1f, -1.4f) })
+                {
+                    GameObject w = Make(n, new Vector3(x, -0.3f, z), wheels);
+                    w.AddComponent<MeshRenderer>();
+                    if (z > 0) w.AddComponent<tiltTires>();
+                }
+                GameObject seat = Make("seat", new Vector3(0, 0.3f, 0), car.transform);
+                Add<Animation>(seat, a => a["driver_sit"].wrapMode = WrapMode.Loop);
+                Add<humanCtrlDriver>(seat, d => { d.ragdoll = Ragdoll(); d.measureVelocity = true; });
+                Add<highlight>(car, h => { Material[] m = Materials(3); h.godmodeMat = m[0]; h.poisonedMat = m[1]; h.bullettimeMat = m[2]; });
+                Add<setCarTexture>(car, t => { t.carType = carName; t.automaalit = Paints(); });
                 ParticleSystem left = Add<ParticleSystem>(Make("skidLeft", new Vector3(-1, -0.5f, -1.5f), car.transform));
                 ParticleSystem right = Add<ParticleSystem>(Make("skidRight", new Vector3(1, -0.5f, -1.5f), car.transform));
                 Add<carMetadata>(car, m => { m.carName = carName; m.free = carName == Cars[0]; });
-                Add<carCtrl2>(car, c => { c.vehicleName = carName.ToLower(); c.exploPrefab = explo; c.skidLeft = left; c.skidRight = right; });
+                Drive(car, carName.ToLower(), explo, left, right, kori);
                 PlayGames(car);
                 return car;
             });
         }
 
-        static GameObject Police(GameObject explo)
+        static void Drive(GameObject car, string vehicle, GameObject explo, ParticleSystem left, ParticleSystem right, GameObject kori)
+        {
+            DriveOf.TryGetValue(Application.loadedLevelName, out string drive);
+            if (drive != "carTestii" && drive != "carCtrl_mobile") kori.AddComponent<tilt>();
+            switch (drive)
+            {
+                case "carTestii":
+                    var w = Wheels(car);
+                    Add<carTestii>(car, c => { c.vehicleName = vehicle; c.exploPrefab = explo; c.carBody = kori.transform; c.CarDriveSelect = CarDriveType.RearWheelDrive;
+                        c.FrontLeftWheel = w[0]; c.FrontRightWheel = w[1]; c.BackLeftWheel = w[2]; c.BackRightWheel = w[3]; });
+                    break;
+                case "carCtrl_mobile":
+                    var m = Wheels(car);
+                    Add<carCtrl_mobile>(car, c => { c.carBody = kori.transform; c.CarDriveSelect = CarDriveTypeMobile.FrontWheelDrive;
+                        c.FrontLeftWheel = m[0]; c.FrontRightWheel = m[1]; c.BackLeftWheel = m[2]; c.BackRightWheel = m[3]; });
+                    break;
+                case "carDebug": car.AddComponent<carDebug>(); break;
+                default:
+                    bool plow = vehicle == "bulldozer";
+                    Add<carCtrl2>(car, c => { c.vehicleName = vehicle; c.exploPrefab = explo; c.skidLeft = left; c.skidRight = right; c.frontShield = plow; });
+                    if (plow)
+                    {
+                        GameObject blade = Make("plow", new Vector3(0, 0.1f, 2.6f), car.transform);
+                        Add<BoxCollider>(blade, b => { b.size = new Vector3(2.4f, 0.8f, 1.2f); b.isTrigger = true; });
+                        blade.AddComponent<puskuri>();
+                    }
+                    break;
+            }
+        }
+
+        /// <summary>Four WheelColliders under the body (front left, front right, rear left, rear right); the car rides on them.</summary>
+        static WheelCollider[] Wheels(GameObject car)
+        {
+            Rigidbody rb = car.GetComponent<Rigidbody>();
+            rb.freezeRotation = false;
+            rb.drag = 0.15f;
+            var w = new WheelCollider[4];
+            int i = 0;
+            foreach (var (x, z) in new[] { (-0.9f, 1.4f), (0.9f, 1.4f), (-0.9f, -1.4f), (0.9f, -1.4f) })
+                w[i++] = Add<WheelCollider>(Make("wheelCollider" + i, new Vector3(x, -0.3f, z), car.transform), c => c.radius = 0.4f);
+            return w;
+        }
+
+        /// <summary>The driver's ragdoll, thrown by its chest.</summary>
+        static Transform Ragdoll()
+        {
+            return Engine.Prefab(() =>
+            {
+                GameObject r = Make("ragdoll", Vector3.zero);
+                GameObject chest = Make("chest", Vector3.zero, Make("spine", Vector3.zero, Make("Armature", Vector3.zero, r.transform).transform).transform);
+                Add<BoxCollider>(chest, b => b.size = new Vector3(0.5f, 0.6f, 0.3f));
+                chest.AddComponent<Rigidbody>();
+                r.AddComponent<destroySoon>();
+                return r;
+            }).transform;
+        }
+
+        /// <summary>A police car prefab of the given kind (PoliceOf); wrecks go to the level's `hylyt` pool; carAISimple chases the camera root, which follows the car.</summary>
+        static GameObject Police(string kind, GameObject explo, hylyt wrecks, Transform chase)
         {
             return Engine.Prefab(() =>
             {
@@ -42,8 +127,31 @@ namespace Host
                 Add<Rigidbody>(p, r => { r.mass = 1000; r.freezeRotation = true; });
                 Add<BoxCollider>(p, b => b.size = new Vector3(2, 1, 4));
                 p.AddComponent<MeshRenderer>();
-                p.AddComponent<NavMeshAgent>();
-                Add<carAInavmesh>(p, a => a.exploPrefab = explo);
+                p.AddComponent<AudioSource>();
+                ParticleSystem smoke = p.AddComponent<ParticleSystem>();
+                ParticleSystem left = Add<ParticleSystem>(Make("skidLeft", new Vector3(-1, -0.5f, -1.5f), p.transform));
+                ParticleSystem right = Add<ParticleSystem>(Make("skidRight", new Vector3(1, -0.5f, -1.5f), p.transform));
+                Make("body", Vector3.zero, p.transform).AddComponent<MeshRenderer>();
+                NavMeshAgent agent = p.AddComponent<NavMeshAgent>();
+                switch (kind)
+                {
+                    case "navigatorAI": Add<navigatorAI>(p, a => a.exploPrefab = explo); break;
+                    case "carAInavmeshPool": Add<carAInavmeshPool>(p, a => a.hylyt = wrecks); break;
+                    case "carAInavmeshPoolWaypoints": Add<carAInavmeshPoolWaypoints>(p, a => a.hylyt = wrecks); break;
+                    case "carAi": Add<carAi>(p, a => { a.exploPrefab = explo; a.skidLeft = left; a.skidRight = right; }); break;
+                    case "carAi2":
+                        agent.updatePosition = false;
+                        Add<carAi2>(p, a => { a.isPolice = true; a.navMeshComponent = agent; a.exploPrefab = explo; a.skidLeft = left; a.skidRight = right; });
+                        break;
+                    case "carCtrlAI1": Add<carCtrlAI1>(p, a => { a.navMeshComponent = agent; a.smokePrefab = smoke; a.exploPrefab = explo; }); break;
+                    case "aiMover": p.AddComponent<aiMover>(); break;
+                    case "carAISimple":
+                        GameObject wheel = Make("ratti", Vector3.zero, p.transform);
+                        Transform pointer = Make("suuntima", new Vector3(0, 0, 3), wheel.transform).transform;
+                        Add<carAISimple>(p, a => { a.player = chase; a.ratti = wheel; a.suuntima = pointer; a.exploPrefab = explo; a.skidLeft = left; a.skidRight = right; });
+                        break;
+                    default: Add<carAInavmesh>(p, a => a.exploPrefab = explo); break;
+                }
                 PlayGames(p);
                 return p;
             });
@@ -52,12 +160,13 @@ namespace Host
         /// <summary>One layout for every level: ground, the spawned car, the follow camera, police, the HUD and pause screens.</summary>
         static void Level()
         {
+            string level = Application.loadedLevelName;
             GameObject explo = Explosion();
             GameObject music = Engine.Prefab(() =>
             {
                 GameObject a = Make("Audio", Vector3.zero, null, "Audio");
                 a.AddComponent<AudioSource>();
-                Add<jukebox>(a, j => j.tracks = new[] { new AudioClip { name = "track0" }, new AudioClip { name = "track1" } });
+                Add<jukebox>(a, j => { j.tracks = new AudioClip[15]; for (int i = 0; i < 15; i++) j.tracks[i] = new AudioClip { name = "track" + i }; j.manualSetFirstTrack = true; });
                 a.AddComponent<myVolume>();
                 return a;
             });
@@ -67,20 +176,39 @@ namespace Host
             var spawnPoints = new[] { Make("sp1", new Vector3(-40, 1, 40)).transform, Make("sp2", new Vector3(40, 1, 40)).transform,
                 Make("sp3", new Vector3(0, 1, -40)).transform };
             Add<timer>(coreObj, t => t.disableIfPaused = true);
-            Add<spawner>(coreObj, s => { s.vihu = Police(explo); s.spawnPoints = spawnPoints; s.maxEnemies = 3; });
+            GameObject camRoot = Make("mainCamRoot", Vector3.zero);
+            PoliceOf.TryGetValue(level, out string police);
+            string[] kinds = (police ?? "carAInavmesh").Split('+');
+            hylyt wrecks = kinds[0].StartsWith("carAInavmeshPool") ? Wrecks() : null;
+            GameObject vihu = Police(kinds[0], explo, wrecks, camRoot.transform);
+            if (kinds[0] == "carAi2" || wrecks != null)
+                // police that come back to their start spot after a wreck stand there from the start, one a spot
+                foreach (Transform spot in spawnPoints) Object.Instantiate(vihu, spot.position, Quaternion.identity);
+            else
+                // police that never count themselves in Enemy.count would come every delay without end: they come slower
+                Add<spawner>(coreObj, s => { s.vihu = vihu; s.spawnPoints = spawnPoints; s.maxEnemies = 3; s.delay = kinds[0] == "aiMover" || kinds[0] == "carCtrlAI1" ? 5 : 1.5f; });
+            if (kinds.Length > 1)
+                Add<spawnManager>(coreObj, s => { s.vihu = Police(kinds[1], explo, wrecks, camRoot.transform); s.spawnPoints = spawnPoints; s.maxEnemies = 3; s.delay = 5; });
             Add<setMusic>(coreObj, s => s.musa = music);
             coreObj.AddComponent<volume>();
 
             GameObject ground = Make("Ground", new Vector3(0, -0.5f, 0), null, "Ground", 8);
             Add<BoxCollider>(ground, b => b.size = new Vector3(600, 1, 600));
             ground.AddComponent<MeshRenderer>();
+            var textures = new Texture[15];
+            for (int i = 0; i < textures.Length; i++) textures[i] = new Texture2D(1, 1) { name = "ground" + i };
+            Add<setTexture>(ground, t => t.textures = textures);
+            Add<setMaterial>(Make("scenery", Vector3.zero).AddComponent<MeshRenderer>().gameObject, m => m.materials = Materials(5));
+            Add<skybox_select>(Make("skybox", Vector3.zero), k => k.materials = Materials(15));
+            Weather();
+            Props(level, explo);
 
             var cars = new GameObject[Cars.Length];
             for (int i = 0; i < Cars.Length; i++) cars[i] = Car(Cars[i], explo);
             Add<playerSpawn>(Make("playerSpawn", Vector3.zero), p => p.player = cars);
 
-            GameObject camRoot = Make("mainCamRoot", Vector3.zero);
             camRoot.AddComponent<follower>();
+            camRoot.AddComponent<cameraToPlayerPos>();
             Camera main = Cam("Main Camera", new Vector3(0, 30, 0), camRoot.transform, "MainCamera");
             main.transform.rotation = Quaternion.Euler(90, 0, 0);
             main.orthographicSize = 15;
@@ -92,28 +220,96 @@ namespace Host
             gui.gameObject.AddComponent<clickButtonsUnpaused>();
             gui.gameObject.AddComponent<getButtons>();
             Transform g = gui.transform;
-            Add<timeTextDynamic>(Text(Make("time", new Vector3(1000, 4, 0), g, null, 9)).gameObject, t => t.tm = t.GetComponent<TextMesh>());
-            Add<scoreText>(Text(Make("score", new Vector3(1005, 4, 0), g, null, 9)).gameObject, t => t.tm = t.GetComponent<TextMesh>());
-            Add<buttonPause>(Button("pauseButton", new Vector3(1007, 4, 0), g, "II", 9), b => b.core = coreObj);
+            Add<gameOverHide>(Add<timeTextDynamic>(Text(Make("time", new Vector3(1000, 4, 0), g, null, 9)).gameObject).gameObject);
+            Add<scoreText>(Text(Make("score", new Vector3(1005, 4, 0), g, null, 9)).gameObject, t => t.disableIfPaused = true);
+            Add<levelname>(Text(Make("levelname", new Vector3(994, 4, 0), g, null, 9)).gameObject);
+            Add<newsText>(Text(Make("news", new Vector3(1000, -4.6f, 0), g, null, 9)).gameObject);
+            Text(Make("creditBell", new Vector3(1000, 3, 0), g, null, 9)).gameObject.AddComponent<AudioSource>().gameObject.AddComponent<creditBell>();
+            GameObject pauseButton = Button("pauseButton", new Vector3(1007, 4, 0), g, "II", 9);
+            Add<buttonPause>(pauseButton, b => b.core = coreObj);
+            pauseButton.AddComponent<gameOverHide>();
             Add<gameOverGUI>(Text(Make("gameOver", new Vector3(1000, 2, 0), g, null, 9), "GAME OVER").gameObject);
             Add<gameOverGUI>(Text(Make("newRecord", new Vector3(1000, 1, 0), g, null, 9), "NEW RECORD").gameObject, o => o.newRecord = true);
             Add<timeTextStatic>(Text(Make("finalTime", new Vector3(1000, 0, 0), g, null, 9)).gameObject, t => t.tm = t.GetComponent<TextMesh>());
+            Add<gameOverGUI>(Add<showRank>(Text(Make("worldRank", new Vector3(1005, 0, 0), g, null, 9)).gameObject).gameObject);
+            Add<gameOverGUI>(Add<showName>(Text(Make("recordHolder", new Vector3(995, 0, 0), g, null, 9)).gameObject).gameObject);
+            Add<gameOverGUI>(Add<demodayRecord>(Text(Make("newRecordName", new Vector3(995, 1, 0), g, null, 9)).gameObject).gameObject, o => o.newRecord = true);
             Add<gainCredits>(Text(Make("credits", new Vector3(1000, -1, 0), g, null, 9)).gameObject, c => c.teksti = c.GetComponent<TextMesh>());
-            Add<restartGUIText>(Text(Make("restartText", new Vector3(1000, -2, 0), g, null, 9)).gameObject, r => r.teksti = r.GetComponent<TextMesh>());
+            Add<restartGUIText>(Text(Make("restartText", new Vector3(1000, -2, 0), g, null, 9), "TAP TO RESTART").gameObject, r => r.teksti = r.GetComponent<TextMesh>());
+            Add<restartGUISprite>(Make("restartSprite", new Vector3(1003, -2, 0), g, null, 9), r => r.frames = new[] { new Sprite { name = "restart" }, new Sprite { name = "restarting" } })
+                .gameObject.AddComponent<SpriteRenderer>();
             GameObject restart = Button("restart", new Vector3(1000, -3.5f, 0), g, "RESTART", 9);
             Add<gameOverGUI>(restart);
             restart.AddComponent<manualRestart>();
 
-            // the pause screen, shown by pause.Pause
-            Camera pauseCam = Cam("Camera_PAUSE", new Vector3(2000, 0, -10), null, null, 2);
+            // the pause screen, shown by pause.Pause: behind the GUI camera, its buttons in front of the HUD
+            Camera pauseCam = Cam("Camera_PAUSE", new Vector3(1000, 0, -20), null, null, 2);
             pauseCam.gameObject.layer = 10;
             pauseCam.gameObject.AddComponent<clickButtonsPaused>();
             Transform pz = pauseCam.transform;
-            Add<buttonResume>(Button("resume", new Vector3(2000, 2, 0), pz, "RESUME", 10), b => b.core = coreObj);
-            Add<buttonQuitPauseMenu>(Button("quit", new Vector3(2000, 0, 0), pz, "QUIT", 10), b => { b.whereTo = "title"; b.teksti = b.GetComponent<TextMesh>(); });
-            Add<buttonMusicVolume>(Button("music", new Vector3(2000, -2, 0), pz, "MUSIC", 10), b => b.teksti = b.GetComponent<TextMesh>());
+            Add<buttonResume>(Button("resume", new Vector3(1000, 2, -15), pz, "RESUME", 10), b => b.core = coreObj);
+            Add<buttonRestart>(Button("restartLevel", new Vector3(1000, 1, -15), pz, "RESTART", 10), b => b.materials = Materials(2));
+            Add<buttonQuitPauseMenu>(Button("quit", new Vector3(1000, 0, -15), pz, "QUIT", 10), b => { b.whereTo = "title"; b.teksti = b.GetComponent<TextMesh>(); });
+            Add<buttonMusicVolume>(Button("music", new Vector3(1000, -1, -15), pz, "MUSIC", 10), b => { b.teksti = b.GetComponent<TextMesh>(); b.disableIfNotPaused = true; });
+            Add<buttonNextSong>(Button("nextSong", new Vector3(1000, -2, -15), pz, "#00", 10), b => { b.teksti = b.GetComponent<TextMesh>(); b.disableIfNotPaused = true; });
+            // a backdrop shown under the pause buttons, and under the GUI once the restart is offered
+            Make("backdrop", new Vector3(1000, 3, 0), null, null, 9).AddComponent<MeshRenderer>().gameObject.AddComponent<gameOverPauseGUI>();
             Add<pause>(coreObj, p => { p.core = theCore; p.pauseCam = pauseCam; p.guiCam = gui; });
             FeaturesLevel(Application.loadedLevelName); OnlineLevel(); ShareLevel(g); AdsLevel();
+        }
+
+        /// <summary>The sun: its colour drawn at start, rain and thunder from the fourth colour on (with weather changes on).</summary>
+        static void Weather()
+        {
+            GameObject sun = Make("sun", new Vector3(0, 50, 0));
+            sun.AddComponent<Light>();
+            sun.AddComponent<AudioSource>();
+            GameObject rain = Make("rain", new Vector3(0, 20, 0), sun.transform);
+            rain.AddComponent<ParticleSystem>();
+            GameObject thunder = Engine.Prefab(() => { GameObject t = Make("thunder", Vector3.zero, null, "Ambient"); t.AddComponent<AudioSource>(); return t; });
+            Add<lamppuPreset>(sun, l => { l.color = new[] { Color.white, Color.yellow, new Color(1, 0.8f, 0.6f), new Color(0.5f, 0.5f, 0.5f), new Color(0.3f, 0.3f, 0.4f) }; l.rain = rain; l.ambient = thunder; });
+        }
+
+        /// <summary>The pool of wrecks the pooled police leave behind, parked far below the level until used.</summary>
+        static hylyt Wrecks()
+        {
+            Transform wreck = Engine.Prefab(() =>
+            {
+                GameObject w = Make("hylky", Vector3.zero, null, "Score", 15);
+                Add<BoxCollider>(w, b => b.size = new Vector3(2, 1, 4));
+                Add<Rigidbody>(w, r => { r.isKinematic = true; r.mass = 1000; });
+                w.AddComponent<MeshRenderer>();
+                w.AddComponent<ParticleSystem>();
+                w.AddComponent<AudioSource>();
+                return w;
+            }).transform;
+            return Add<hylyt>(Make("hylyt", Vector3.zero), h => h.hylky = wreck);
+        }
+
+        /// <summary>Street props. Every level: a lamp post behind the start, in the way of the police from behind.
+        /// Old town: a kiosk, a barrel, a bus stop and a gas pump too, in a row across the street behind the start.</summary>
+        static void Props(string level, GameObject explo)
+        {
+            Add<kaatuvainen>(Prop("lampPost", new Vector3(0, 2, -14), new Vector3(0.6f, 4, 0.6f)));
+            if (level != "oldtown") return;
+            Add<explodeBuilding>(Prop("kiosk", new Vector3(-16, 1.5f, -25), new Vector3(3, 3, 3)), b => b.exploPrefab = explo);
+            GameObject barrel = Prop("barrel", new Vector3(-8, 0.6f, -25), new Vector3(1, 1.2f, 1));
+            barrel.tag = "Explodable";
+            Add<explode>(barrel, e => { e.hp = 1; e.exploPrefab = explo; });
+            GameObject busStop = Prop("busStop", new Vector3(8, 1.5f, -25), new Vector3(4, 3, 0.2f));
+            busStop.AddComponent<AudioSource>();
+            var shards = new GameObject[3];
+            for (int i = 0; i < shards.Length; i++) { shards[i] = Make("shard" + i, busStop.transform.position + new Vector3(i - 1, 0, 0), busStop.transform); shards[i].AddComponent<MeshRenderer>(); }
+            Add<pleksi>(busStop, b => b.sirpaleet = shards);
+            GameObject fire = Engine.Prefab(() => { GameObject f = Make("fire", Vector3.zero); f.AddComponent<ParticleSystem>(); f.AddComponent<destroySoon>(); return f; });
+            Add<setFireOnCollision>(Prop("gasPump", new Vector3(16, 1, -25), new Vector3(1, 2, 1)), f => f.firePrefab = fire);
+        }
+        static GameObject Prop(string name, Vector3 position, Vector3 size)
+        {
+            GameObject go = Make(name, position);
+            Add<BoxCollider>(go, b => b.size = size);
+            go.AddComponent<MeshRenderer>();
+            return go;
         }
     }
 }

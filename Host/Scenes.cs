@@ -15,7 +15,7 @@ namespace Host
             Engine.RegisterScene("splash", Splash);
             Engine.RegisterScene("title", Title);
             foreach (string level in Levels) Engine.RegisterScene(level, Level);
-            RegisterMenus(); RegisterOnline(); RegisterDebug(); RegisterAds();
+            RegisterMenus(); RegisterOnline(); RegisterDebug(); RegisterAds(); RegisterFeatures();
         }
 
         // Each part of the game adds its scenes and its pieces of the shared layouts in its own file.
@@ -23,6 +23,7 @@ namespace Host
         static partial void RegisterOnline();
         static partial void RegisterDebug();
         static partial void RegisterAds();
+        static partial void RegisterFeatures();
         static partial void MenusTitle();
         static partial void OnlineTitle();
         static partial void PlayGamesTitle();

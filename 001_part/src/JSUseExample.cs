@@ -1,5 +1,5 @@
 /*
- * Draws a Connect button that sends the ConnectToPlaySertivce message to this object's components,
+ * Draws a Connect button that sends the ConnectToPlayService message to this object's components,
  * and logs the connected and disconnected callbacks.
  */
 using System;
@@ -8,7 +8,7 @@ using UnityEngine;
 public class JSUseExample : MonoBehaviour {
 	public virtual void OnGUI() {
 		if (GUI.Button(new Rect(10, 70, 200, 70), "Connect")) {
-			gameObject.SendMessage("ConnectToPlaySertivce");
+			gameObject.SendMessage("ConnectToPlayService");
 		}
 	}
 	public virtual void PlayerConnectd() {

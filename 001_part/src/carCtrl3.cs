@@ -128,7 +128,7 @@ public GameObject crashedCar;
 			}
 		}
 		transform.Translate(curVel * (speed)* Time.deltaTime,Space.World); // steer moves forward
-		if(transform.position.y<-5) Bump();	
+		if(transform.position.y<-5) {bump=true;Bump();}	
 	}
 	public void Sensitivity() // keyboard & touch
 	{ 

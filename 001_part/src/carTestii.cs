@@ -356,7 +356,7 @@ public class carTestii : MonoBehaviour {
 		    }
 
 		if (transform.position.y < -5)
-			Bump (); 
+			{bump=true;Bump ();} 
         }
 	}
 

@@ -62,7 +62,7 @@ public class chooseCar : MonoBehaviour
 	
 	public void Activate()
 	{
-		if (PlayerPrefs.HasKey(nimet[selected] + "Purchased"))
+		if (PlayerPrefs.GetInt(nimet[selected] + "Purchased") > 0)
             PlayerPrefs.SetInt("PlayerCar", selected);
 	}
 	

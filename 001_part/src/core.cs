@@ -68,7 +68,7 @@ public class core : MonoBehaviour{
 		yield return new WaitForSeconds(0.1f);
 		
 		if ( GetComponent("XmasPresentSpawn") )
-			(GetComponent("XmasPresentSpawn") as XmasPresentSpawn).Borders (top,bottom,left,right);
+			(GetComponent("XmasPresentSpawn") as XmasPresentSpawn).Borders (top,right,bottom,left);
 		
 	}
 	

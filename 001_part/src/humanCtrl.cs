@@ -132,7 +132,7 @@ using System.Collections;
 		}
 		transform.Translate(curVel*speed*Time.deltaTime,Space.World);
 
-		if(transform.position.y < -5) Bump();
+		if(transform.position.y < -5) {bump=true;Bump();}
 
 
 		GetComponent<Animation>()[walkAnim].speed = Mathf.Clamp(speed,0.1f,2.4f);

@@ -352,6 +352,7 @@ public class humanCtrl1 : MonoBehaviour
 				if (((Component)this).transform.position.y < -5f)
 				{
 					Debug.Log(RuntimeServices.op_Addition("fell through ground in: ", ((Component)this).transform.position));
+					bump = true;
 					Bump();
 				}
 				// The walk clip plays faster as the character walks faster; for example, speed 1

@@ -10,7 +10,7 @@ public class looper : MonoBehaviour
 
 	public void SetRoute(Transform alku, Transform loppu) {
 		startTarget = alku;
-		endTarget = alku;
+		endTarget = loppu;
 		carAI.startpoint = alku;
 		carAI.endpoint = loppu;
 		navMeshComponent.destination = loppu.position;

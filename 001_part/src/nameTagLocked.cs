@@ -16,7 +16,7 @@ public class nameTagLocked : UnityEngine.MonoBehaviour
 	{
 		string kenttanimi = null;
 		kenttanimi = UnityEngine.PlayerPrefs.GetString("CurrentSelection");
-		if ((UnityEngine.PlayerPrefs.HasKey(RuntimeServices.op_Addition(kenttanimi, "Purchased"))))
+		if ((UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition(kenttanimi, "Purchased")) > 0))
 		{
 			teksti.text = " ";
 			teksti.text = kenttanimi;

@@ -81,7 +81,7 @@ public class scoreSync : MonoBehaviour {
 	public IEnumerator PostScore(string level, float aika) {
 	 	guide.text = "SYNCING..";
 	 	aika = Mathf.Round(aika*100);
-	 	scoreString = aika.ToString("F0");
+	 	scoreString = aika.ToString("000");
 	 	scoreSecs = scoreString.Substring(0, scoreString.Length - 2);
 	 	scoreMicrosecs = scoreString.Substring(scoreString.Length - 2);
 	 	scoreString = scoreSecs + "." + scoreMicrosecs;

@@ -10,7 +10,7 @@ public class spawnerZombie : MonoBehaviour
     public int maxZombies = 10;
 
     public void  Start(){
-		spawned = 0;
+		spawned = 0; Zombie.count = 0;
 		InvokeRepeating("Spawn", delay, delay);
     }
 

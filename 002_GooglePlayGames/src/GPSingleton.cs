@@ -321,11 +321,12 @@ public class GPSingleton {
 
 
     /// <summary>
-    /// Logs the count and stores it under debugAchievements, for example "12 achievements", or an
-    /// error text when the array is empty.
+    /// Keeps the achievements for the checks, logs the count and stores it under debugAchievements,
+    /// for example "12 achievements", or an error text when the array is empty.
     /// </summary>
     private void ProcessLoadedAchievements(IAchievement[] achievements)
     {
+        loadedAchievements = achievements;
         if (achievements.Length == 0) {
             Debug.Log("Error: no achievements found");
             PlayerPrefs.SetString("debugAchievements", "Error: no achievements found");
@@ -411,10 +412,10 @@ public class GPSingleton {
         if (levelcode.Equals(8)) { levelname = "arena"; }
         if (levelcode.Equals(9)) { levelname = "airport"; }
 
-            // For mall the derived keys are mall_time (leaderboard ID), mall_gc_time (stored time)
-            // and mall_rank (stored rank text). The rank is set to "..." before loading and stays
-            // that way when the user is signed out.
-            levellbid = levelname + "_time";
+            // For mall the derived keys are YOUR_MALL_TIME_LEADERBOARD_ID (the leaderboard ID
+            // ReportScore uses), mall_gc_time (stored time) and mall_rank (stored rank text). The
+            // rank is set to "..." before loading and stays that way when the user is signed out.
+            levellbid = "YOUR_" + levelname.ToUpper() + "_TIME_LEADERBOARD_ID";
             levelgcid = levelname + "_gc_time";
             rank = levelname + "_rank";
             PlayerPrefs.SetString(rank, "...");

@@ -1,5 +1,5 @@
 /*
- * Creates the GooglePlaySingleton instance when the component wakes.
+ * Creates the GPSingleton instance when the component wakes.
  */
 using UnityEngine;
 using GooglePlayGames;
@@ -9,6 +9,6 @@ public class GameCenterInit : MonoBehaviour
 {
     void Awake()
     {
-		GooglePlaySingleton master = GooglePlaySingleton.Instance;
+		GPSingleton master = GPSingleton.Instance;
     }
 }

@@ -262,6 +262,10 @@ namespace UnityEngine
             this.url = url;
             try
             {
+                // A host the code names is reached only through the proxy (the stand-in): without one it fails as offline.
+                var uri = new Uri(url);
+                if (!uri.IsLoopback && (HttpClient.DefaultProxy.IsBypassed(uri) || HttpClient.DefaultProxy.GetProxy(uri) == null))
+                    throw new HttpRequestException("no http_proxy set: the score server is not reached");
                 HttpResponseMessage r = client.GetAsync(url).GetAwaiter().GetResult();
                 text = r.Content.ReadAsStringAsync().GetAwaiter().GetResult();
                 if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;

@@ -68,6 +68,8 @@ namespace UnityEngine
             if (!isKinematic)
             {
                 if (useGravity) velocity += Physics.gravity * dt;
+                ConstantForce cf = GetComponent<ConstantForce>();
+                if (cf && cf.enabled) force += (cf.force + transform.TransformDirection(cf.relativeForce)) / mass;
                 velocity += force * dt;
                 velocity *= Mathf.Clamp01(1f - drag * dt);
                 if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) velocity.x = 0;
@@ -180,7 +182,8 @@ namespace UnityEngine
     {
         public float motorTorque, brakeTorque, steerAngle, radius = 0.5f, suspensionDistance = 0.1f, mass = 1f, rpm;
         public Vector3 center;
-        public WheelFrictionCurve forwardFriction, sidewaysFriction;
+        public WheelFrictionCurve forwardFriction = new WheelFrictionCurve { extremumSlip = 0.4f, extremumValue = 1, asymptoteSlip = 0.8f, asymptoteValue = 0.5f, stiffness = 1 };
+        public WheelFrictionCurve sidewaysFriction = new WheelFrictionCurve { extremumSlip = 0.2f, extremumValue = 1, asymptoteSlip = 0.5f, asymptoteValue = 0.75f, stiffness = 1 };
         public bool isGrounded { get { return GetGroundHit(out WheelHit h); } }
         internal override bool IsSphere { get { return true; } }
         internal override void Shape(out Vector3 c, out Vector3 half, out Quaternion rot)
@@ -199,6 +202,39 @@ namespace UnityEngine
                 return true;
             }
             return false;
+        }
+        /// <summary>
+        /// Plain tyres for a body on WheelColliders: each grounded wheel pushes along its heading by
+        /// motorTorque / radius and brakes by brakeTorque / radius, neither beyond the grip of its share of
+        /// the weight (times forward stiffness), and takes away its share of the sideways slide (times
+        /// sideways stiffness). While grounded the body turns like a bicycle: forward speed times
+        /// tan(steer angle) over the distance from the rear wheels to the steered ones.
+        /// </summary>
+        internal static void Drive(Rigidbody body, float dt)
+        {
+            WheelCollider[] wheels = body.GetComponentsInChildren<WheelCollider>().Where(w => w.enabled && w.attachedRigidbody == body).ToArray();
+            WheelCollider[] grounded = wheels.Where(w => w.GetGroundHit(out WheelHit h)).ToArray();
+            if (grounded.Length == 0) return;
+            Transform t = body.transform;
+            Vector3 up = t.up;
+            float weight = body.mass * Physics.gravity.magnitude / wheels.Length;
+            float rear = wheels.Min(w => t.InverseTransformPoint(w.transform.position).z);
+            float yaw = 0; int front = 0;
+            foreach (WheelCollider w in grounded)
+            {
+                Vector3 heading = Quaternion.AngleAxis(w.steerAngle, up) * w.transform.forward;
+                heading = (heading - up * Vector3.Dot(heading, up)).normalized;
+                float grip = weight * w.forwardFriction.stiffness, r = Mathf.Max(w.radius, 0.01f);
+                body.AddForce(heading * Mathf.Clamp(w.motorTorque / r, -grip, grip));
+                float along = Vector3.Dot(body.velocity, heading);
+                float brake = Mathf.Min(Mathf.Abs(along), Mathf.Min(Mathf.Abs(w.brakeTorque) / r, grip) / body.mass * dt);
+                body.velocity -= heading * (along < 0 ? -brake : brake);
+                Vector3 side = Vector3.Cross(up, heading).normalized;
+                body.velocity -= side * Vector3.Dot(body.velocity, side) * Mathf.Clamp01(w.sidewaysFriction.stiffness) / grounded.Length;
+                float arm = t.InverseTransformPoint(w.transform.position).z - rear;
+                if (arm > 0.1f) { yaw += Vector3.Dot(body.velocity, t.forward) * Mathf.Tan(w.steerAngle * Mathf.Deg2Rad) / arm; front++; }
+            }
+            if (front > 0) body.angularVelocity = body.angularVelocity - up * Vector3.Dot(body.angularVelocity, up) + up * (yaw / front);
         }
         public void GetWorldPose(out Vector3 pos, out Quaternion quat) { pos = transform.TransformPoint(center); quat = transform.rotation * Quaternion.Euler(0, steerAngle, 0); }
     }
@@ -250,7 +286,7 @@ namespace UnityEngine
         internal static void Simulate(float dt)
         {
             var bodies = Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents(typeof(Rigidbody)).Cast<Rigidbody>()).ToList();
-            foreach (Rigidbody rb in bodies) rb.Integrate(dt);
+            foreach (Rigidbody rb in bodies) { if (!rb.isKinematic) WheelCollider.Drive(rb, dt); rb.Integrate(dt); }
             List<Collider> cols = Colliders();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < cols.Count; i++)

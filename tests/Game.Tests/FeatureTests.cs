@@ -1,0 +1,233 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>J26-J32, the level features, each in its level as the Host lays it out. The police are kept away, so
+    /// only the feature meets the car, which drives up the start road (+z) unless steered.</summary>
+    public class FeatureTests : GameTest
+    {
+        static GameObject Level(string name)
+        {
+            Random.seed = 1;
+            Play.Boot(name);
+            Enemy.count = 99; // the spawners send no police
+            foreach (GameObject police in GameObject.FindGameObjectsWithTag("Enemy")) police.SetActive(false); // nor come those standing by
+            return GameObject.FindWithTag("Player");
+        }
+        static T[] All<T>() where T : Component { return Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
+
+        [Fact]
+        public void ZombiesRiseUpToTheirCapAndEachOneRunOverAddsASecondAndACount()
+        {
+            Zombie.count = 4; // left over from an earlier run of the level
+            Level("cemetery");
+            Play.Wait(2.4f);
+            Assert.Equal(4, All<zombieKill>().Length);
+            Assert.Equal(4, Zombie.count);
+            Play.Wait(2.6f);
+            int kills = PlayerPrefs.GetInt("ZombieKillCount");
+            Assert.True(kills >= 2);
+            Assert.Equal(kills, Score.zombiescore);
+            Assert.Equal(Time.timeSinceLevelLoad + kills, Score.time, 2);
+            Assert.Equal(All<zombieKill>().Length, Zombie.count);
+            Assert.False(Score.gameOver);
+        }
+
+        [Fact]
+        public void CiviliansGetTheirTargetsUpToTheCapAndRouteCarsDriveBetweenTheirPoints()
+        {
+            Civilian.count = 0;
+            Level("highway");
+            Play.Hold(KeyCode.LeftArrow, 6); // circling at the start, out of the traffic
+            civilianAI[] sent = All<civilianAI>().Where(c => c.startpoint == null).ToArray();
+            Assert.Equal(4, sent.Length);
+            Assert.Equal(4, Civilian.count);
+            Assert.All(sent, c => Assert.True(c.endpoint.name.StartsWith("civEnd") && Vector3.Distance(c.transform.position, c.endpoint.position) < 150));
+
+            looper loop = All<looper>().Single();
+            Transform a = GameObject.Find("routeStart").transform, b = GameObject.Find("routeEnd").transform;
+            loop.SetRoute(b, a);
+            Assert.Same(a, loop.endTarget);
+            float shuttleMax = -99;
+            bool reachedEnd = false, backAtStart = false;
+            for (int i = 0; i < 28; i++)
+            {
+                Play.Hold(KeyCode.LeftArrow, 0.5f);
+                shuttleMax = Mathf.Max(shuttleMax, GameObject.Find("shuttle").transform.position.x);
+                reachedEnd |= loop.transform.position.x < -40;
+                backAtStart |= reachedEnd && loop.transform.position.x > 40;
+            }
+            Assert.True(backAtStart);
+            Assert.True(shuttleMax > 30 && GameObject.Find("shuttle").transform.position.x < shuttleMax - 10);
+            Assert.True(All<spawnerCivilian>().Single().spawned > 4);
+            Assert.Equal(All<civilianAI>().Count(c => c.startpoint == null), Civilian.count);
+            Assert.False(Score.gameOver);
+        }
+
+        [Fact]
+        public void PresentsDropOnTheRoadAndEachOneDrivenOverAddsASecond()
+        {
+            Level("holiday");
+            Play.Wait(12);
+            float bonus = Score.time - Time.timeSinceLevelLoad;
+            Assert.True(bonus > 0.99f && Mathf.Abs(bonus - Mathf.Round(bonus)) < 0.01f);
+            Assert.True(All<xmasPresentHelper>().Length > 0);
+            Assert.All(All<xmasPresentHelper>(), p => Assert.InRange(p.transform.position.z, -2.5f, 20.5f));
+        }
+
+        [Fact]
+        public void DrivingTheDesertGatesInOrderCountsALapAndKeepsItsTime()
+        {
+            Level("desert");
+            Play.Wait(4);
+            for (int i = 0; i < 4; i++) { Play.Hold(KeyCode.LeftArrow, 0.5f); Play.Wait(i % 2 == 0 ? 3 : 4); } // round the square
+            Assert.Equal(1, Score.lapCount);
+            Assert.Equal(1, PlayerPrefs.GetInt("FullLap"));
+            float lap = PlayerPrefs.GetFloat("lap_time");
+            Assert.InRange(lap, 17f, 21f); // the first lap counts from the start
+            Assert.Equal(lap, PlayerPrefs.GetFloat("SlowestLap"));
+            Assert.Equal("00:" + Mathf.Round(lap * 100).ToString("0000").Insert(2, "."), GameObject.Find("lapText").GetComponent<TextMesh>().text);
+            Assert.Equal("LAP #1", GameObject.Find("lapCount").GetComponent<TextMesh>().text);
+            Assert.False(Score.gameOver);
+        }
+
+        [Fact]
+        public void TheCarouselCarriesTheCarPastItsGatesAndCountsTheRounds()
+        {
+            GameObject car = Level("arena");
+            Play.Wait(2);
+            Play.Hold(KeyCode.LeftArrow, 23); // spinning on the spot while the platform turns
+            Assert.Equal("ride", car.transform.parent.name);
+            Assert.Equal(5, carouselCounterPlayer.currentLap);
+            Assert.Equal("5", GameObject.Find("carouselCount").GetComponent<TextMesh>().text);
+            Assert.Equal(5, PlayerPrefs.GetInt("carouselCount"));
+        }
+
+        [Fact]
+        public void ThePuckPushedIntoTheGoalLightsTheLampAndComesBack()
+        {
+            Level("hockey");
+            GameObject puck = GameObject.Find("kiekko");
+            Play.Wait(6.5f);
+            Assert.Equal(1, PlayerPrefs.GetInt("mostGoals"));
+            Assert.Equal(1, PlayerPrefs.GetInt("LattyyPussiin"));
+            Assert.True(GameObject.Find("glow").GetComponent<Renderer>().enabled);
+            Assert.NotEqual(Color.white, GameObject.Find("goalLamp").GetComponent<Renderer>().material.color);
+            Play.Wait(2);
+            Assert.True(Vector3.Distance(new Vector3(0, 0.5f, 7), puck.transform.position) < 0.5f);
+            Assert.False(GameObject.Find("glow").GetComponent<Renderer>().enabled);
+            Assert.False(Score.gameOver);
+        }
+
+        [Fact]
+        public void TheWalkerStealsTheParkedCarWhichTakesTheCameraAndCountsTheTheft()
+        {
+            Level("airport");
+            Play.Wait(2);
+            Assert.Equal("driver", GameObject.FindWithTag("Player").name);
+            Assert.Equal(0f, Score.time);
+            Play.Wait(2);
+            GameObject car = GameObject.Find("parkedCar");
+            Assert.Equal("Player", car.tag);
+            Assert.Null(GameObject.Find("driver"));
+            Assert.Equal(1, PlayerPrefs.GetInt("StolenCars"));
+            Assert.Same(car.transform, Score.target);
+            Assert.Same(car.transform, GameObject.Find("mainCamRoot").GetComponent<follower>().target);
+            float z = car.transform.position.z;
+            Play.Wait(1);
+            Assert.True(car.transform.position.z > z + 1 && Score.time > 0.5f);
+
+            Level("trailerpark"); // the ragdoll walker hands the car over without StartEngine: no theft counted
+            Play.Wait(4);
+            Assert.Equal("Player", GameObject.Find("parkedCar").tag);
+            Assert.Equal(1, PlayerPrefs.GetInt("StolenCars")); // still the airport's one
+        }
+
+        [Fact]
+        public void DrivingOverTheLakeDropsEveryIceBlockAndOpensIt()
+        {
+            Level("finland");
+            Play.Wait(6);
+            Assert.Equal(1, PlayerPrefs.GetInt("JarviAvattu"));
+            Assert.True(GameObject.Find("ice0").transform.position.y < -1);
+            Assert.True(GameObject.Find("iceHole").GetComponent<Renderer>().enabled);
+            Play.Wait(1);
+            Assert.Null(GameObject.Find("ice0"));
+            Assert.False(Score.gameOver);
+        }
+
+        [Fact]
+        public void TheGunsBulletIgnitesTheRocketWhichLiftsOff()
+        {
+            Level("launchsite");
+            GameObject rocket = GameObject.Find("rocket");
+            Play.Wait(1);
+            Assert.Equal(50, GameObject.Find("fire").GetComponent<ParticleSystem>().emissionRate);
+            Assert.False(rocket.GetComponent<rocket>().ignition);
+            Play.Wait(2);
+            Assert.True(rocket.GetComponent<rocket>().ignition);
+            Assert.True(rocket.transform.position.y > 8);
+            Assert.True(All<bulletPhysics>().Length > 0);
+        }
+
+        [Fact]
+        public void TheTrainCrossesAndComesBackWithNewWagons()
+        {
+            Level("suburbia");
+            GameObject train = GameObject.Find("train");
+            Play.Wait(3.5f);
+            Assert.True(train.transform.position.x > -70);
+            GameObject[] wagons = train.GetComponent<junaRandomi>().vaunujarjestys;
+            Assert.InRange(wagons.Length, 2, 4);
+            Assert.All(wagons, w => Assert.Same(train.transform, w.transform.parent));
+            Play.Wait(7.5f);
+            Assert.NotSame(wagons[0], train.GetComponent<junaRandomi>().vaunujarjestys[0]);
+            Assert.False(wagons[0]); // the old wagons are gone
+        }
+
+        [Fact]
+        public void TheEndlessFloorLaysCubesAroundTheCarAndDropsTheFarOnes()
+        {
+            Play.Boot("bareMinimum");
+            Play.Wait(1);
+            Assert.True(Logged("48 stages created"));
+            Play.Wait(9);
+            GameObject car = GameObject.FindWithTag("Player");
+            Assert.True(car.transform.position.z > 40);
+            Assert.Null(GameObject.Find("stage_0_0"));
+            Assert.True(Physics.Raycast(car.transform.position, Vector3.down, out RaycastHit hit) && hit.collider.GetComponent<StagePopulate>());
+            Assert.All(All<StagePopulate>(), s => Assert.True(Vector3.Distance(s.transform.position, car.transform.position) < 41));
+        }
+
+        [Fact]
+        public void MoversAndDecorationDoWhatTheirHeadersSay()
+        {
+            Level("highway");
+            Transform traffic = GameObject.Find("traffic").transform;
+            Play.Wait(3.5f);
+            Assert.True(traffic.position.z > -95);
+            Assert.Contains(traffic.position.x, new[] { 20f, 24f, 28f });
+
+            Level("mall");
+            Renderer billboard = GameObject.Find("billboard").GetComponent<Renderer>();
+            Transform sign = GameObject.Find("sign").transform;
+            Play.Wait(1);
+            Texture frame = billboard.material.mainTexture;
+            Color neon = GameObject.Find("neon").GetComponent<Renderer>().material.color;
+            float yaw = sign.eulerAngles.y;
+            Play.Wait(0.5f);
+            Assert.NotSame(frame, billboard.material.mainTexture);
+            Assert.NotEqual(neon, GameObject.Find("neon").GetComponent<Renderer>().material.color);
+            Assert.Equal(22.5f, sign.eulerAngles.y - yaw, 0);
+
+            Level("trailerpark");
+            Transform truck = GameObject.Find("monsterTruck").transform, truck1 = GameObject.Find("monsterTruck1").transform;
+            Play.Wait(6);
+            Assert.True(Vector3.Distance(truck.position, new Vector3(60, 1.1f, -20)) < 10); // third waypoint
+            Assert.True(truck1.position.x < 50);
+        }
+    }
+}

@@ -1,0 +1,254 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>J19-J25: a level from start to crash, restart and pause, through the Host's level layout.</summary>
+    public class LevelTests : GameTest
+    {
+        static GameObject Car() { return GameObject.FindWithTag("Player"); }
+        static GameObject[] Police() { return GameObject.FindGameObjectsWithTag("Enemy"); }
+        static string Label(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
+        static bool Shown(string name) { return GameObject.Find(name).GetComponent<Renderer>().enabled; }
+        static void Circle(float seconds) { Play.Hold(KeyCode.LeftArrow, seconds); }
+        static float Gap() { return Police().Min(p => Vector3.Distance(p.transform.position, Car().transform.position)); }
+
+        [Fact]
+        public void TheLevelStartsWithTheChosenCarAndItsOwnSkyTrackNewsAndWeather()
+        {
+            PlayerPrefs.SetInt("PlayerCar", 3);
+            PlayerPrefs.SetString("CurrentSelection", "SEDAN");
+            PlayerPrefs.SetInt("WeatherChanges", 1);
+            Enemy.count = 50;
+            Play.Boot("suburbia");
+            Assert.Equal(0, Enemy.count);
+            Assert.Equal(3, Score.alkuMenu);
+            Assert.Equal("sedan(Clone)", Car().name);
+            Assert.Equal(Car().transform, GameObject.Find("mainCamRoot").GetComponent<follower>().target);
+            Assert.Equal("material1", RenderSettings.skybox.name);
+            Assert.Equal("ground1", GameObject.Find("Ground").GetComponent<Renderer>().material.mainTexture.name);
+            Assert.Equal("material1", GameObject.Find("scenery").GetComponent<Renderer>().material.name);
+            Assert.Equal(2, PlayerPrefs.GetInt("TrackNum"));
+            Assert.Equal("SUBURBIA", Label("levelname"));
+            Assert.Equal("SEDAN FLEES POLICE AT SUBURBAN NEIGHBORHOODS!", Label("news"));
+            lamppuPreset sun = GameObject.Find("sun").GetComponent<lamppuPreset>();
+            int weather = System.Array.IndexOf(sun.color, sun.usedColor);
+            Assert.True(weather >= 0 && sun.rain.activeSelf == weather >= sun.sade);
+            Play.Wait(6.5f);
+            Assert.StartsWith("STILL CHASING HIM, ", Label("news"));
+
+            // the presents fall inside core's borders: top, right, bottom, left
+            Play.Boot("holiday");
+            Play.Wait(0.2f);
+            core c = GameObject.Find("core").GetComponent<core>();
+            XmasPresentSpawn xmas = c.GetComponent<XmasPresentSpawn>();
+            Assert.Equal(new float[] { c.top, c.right, c.bottom, c.left }, new[] { xmas.maxZ, xmas.maxX, xmas.minZ, xmas.minX });
+        }
+
+        [Fact]
+        public void HoldingAScreenHalfSteersTheCarAndItsBodyAndWheelsFollow()
+        {
+            Play.Boot("mall");
+            Play.Wait(1);
+            Input.Hold(new Vector2(Screen.width * 0.75f, Screen.height * 0.5f));
+            Play.Wait(0.5f);
+            Assert.True(getButtons.right && getButtons.steer > 0.5f);
+            Assert.InRange(Car().transform.eulerAngles.y, 5, 180);
+            Assert.InRange(Car().transform.Find("kori").localEulerAngles.z, 1, 30);
+            Assert.InRange(Car().transform.Find("wheels/wheelFL").localEulerAngles.y, 1, 30);
+            Input.Hold(new Vector2(Screen.width * 0.25f, Screen.height * 0.5f));
+            Play.Wait(0.5f);
+            Input.Release();
+            Assert.True(getButtons.left && getButtons.steer < 0);
+
+            Renderer body = Car().transform.Find("kori").GetComponent<Renderer>();
+            Score.godmode = true;
+            Engine.Step();
+            Assert.Equal(Car().GetComponent<highlight>().godmodeMat, body.material);
+            Score.godmode = false;
+            Engine.Step();
+            Assert.NotEqual(Car().GetComponent<highlight>().godmodeMat, body.material);
+        }
+
+        [Fact]
+        public void EveryOtherCarScriptDrivesAndSteersInItsScene()
+        {
+            Score.poisoned = false;
+            foreach (var (scene, script) in new[] { ("beach", "carTestii"), ("oldtown", "carCtrl3"), ("bareMinimum20x20", "carCtrl_mobile"), ("bareMinimum10x10", "carDebug") })
+            {
+                Play.Boot(scene);
+                Play.Wait(1);
+                float x = Car().transform.position.x;
+                Play.Hold(KeyCode.RightArrow, 1.5f);
+                Assert.NotNull(Car().GetComponent(script));
+                Assert.True(Car().transform.position.x > x + 0.5f, scene);
+                Assert.Equal(0, Engine.errors);
+            }
+        }
+
+        [Fact]
+        public void TheClockShowsMinutesTurnsToTheRecordColourAndTheBellRingsTheCredits()
+        {
+            PlayerPrefs.SetFloat("ESpeed", 0);
+            PlayerPrefs.SetFloat("mall_time", 40);
+            Play.Boot("mall");
+            Circle(35);
+            Assert.StartsWith("00:3", Label("time"));
+            Assert.Equal(Color.white, GameObject.Find("time").GetComponent<Renderer>().material.color);
+            Assert.Equal("+750 CREDITS", Label("creditBell"));
+            Circle(30.2f);
+            Assert.StartsWith("01:05.", Label("time"));
+            Assert.Equal(Color.yellow, GameObject.Find("time").GetComponent<Renderer>().material.color);
+            Assert.Equal("+1500 CREDITS", Label("creditBell"));
+            Assert.False(Score.gameOver);
+        }
+
+        [Fact]
+        public void PoliceComeUpToTheCapChaseAndScoreWhenWrecked()
+        {
+            PlayerPrefs.SetFloat("ESpeed", 2.5f);
+            Play.Boot("mall");
+            Circle(5);
+            Assert.True(Police().Length == 3 && Enemy.count == 3);
+            float gap = Gap();
+            Circle(10);
+            // the police from behind ran into the lamp post; another took its place
+            Assert.Equal(1, Score.score);
+            Assert.Equal("1", Label("score"));
+            Assert.Equal(1, PlayerPrefs.GetInt("OfficerDown"));
+            Assert.NotNull(GameObject.Find("lampPost").GetComponent<Rigidbody>());
+            Assert.Equal(3, Enemy.count);
+            Assert.True(Gap() < gap - 10 && !Score.gameOver);
+        }
+
+        [Fact]
+        public void StreetPropsThePlowAndEveryPoliceKindTakeTheirPart()
+        {
+            Play.Boot("oldtown");
+            foreach (string prop in new[] { "lampPost", "gasPump", "busStop", "barrel", "kiosk" })
+            {
+                // a police car chasing the player from behind the prop
+                Play.Wait(1.5f);
+                Vector3 at = GameObject.Find(prop).transform.position, to = Car().transform.position - at;
+                to.y = 0;
+                Police()[0].transform.position = new Vector3(at.x, 0.5f, at.z) - to.normalized * 4.5f;
+                Play.Wait(1);
+            }
+            Assert.NotNull(GameObject.Find("lampPost").GetComponent<Rigidbody>());
+            Assert.NotNull(GameObject.Find("fire(Clone)"));
+            Assert.Null(GameObject.Find("busStop").GetComponent<Collider>());
+            Assert.NotNull(GameObject.Find("shard0").GetComponent<Rigidbody>());
+            Assert.True(GameObject.Find("barrel") == null && GameObject.Find("kiosk") == null);
+            Assert.True(Score.score >= 5 + 1);
+
+            PlayerPrefs.SetInt("PlayerCar", 12);
+            Play.Boot("mall");
+            Play.Wait(4.5f);
+            Assert.True(Logged("puskuri activated") && Score.score >= 1);
+
+            PlayerPrefs.DeleteKey("PlayerCar");
+            foreach (string level in new[] { "suburbia", "cemetery", "highway", "arena", "beach", "finland", "launchsite" })
+            {
+                Play.Boot(level);
+                Circle(3);
+                var start = Police().ToDictionary(p => p, p => p.transform.position);
+                Circle(4);
+                foreach (string kind in Scenes.PoliceOf[level].Split('+'))
+                    Assert.True(Object.FindObjectsOfType(System.Type.GetType(kind + ", Game")).Length > 0, kind);
+                Assert.True(Score.gameOver || start.Any(p => Vector3.Distance(p.Key.transform.position, p.Value) > 3), level);
+                Assert.Equal(0, Engine.errors);
+            }
+        }
+
+        [Fact]
+        public void CrashingIntoThePolicePaysTheSurvivalFormulaKeepsTheRecordsAndShowsGameOver()
+        {
+            PlayerPrefs.SetFloat("ESpeed", 1.5f);
+            PlayerPrefs.SetInt("totalMoney", 1000);
+            Play.Boot("mall");
+            Circle(45);
+            float t = Score.time;
+            Assert.True(Score.gameOver && t > 30);
+            int pay = 750 * (int)Mathf.Ceil(Mathf.Pow(Mathf.Floor(t / 30), 2) / 1.767f) + (int)Mathf.Floor(t * 30);
+            Assert.Equal(pay, PlayerPrefs.GetInt("plusMoney"));
+            Assert.Equal(1000 + pay, PlayerPrefs.GetInt("totalMoney"));
+            Assert.Equal(t, PlayerPrefs.GetFloat("mall_time"));
+            Assert.True(PlayerPrefs.GetInt("mall_score") >= 1 && Score.newRecord && Score.shareScreen);
+            Assert.True(Logged("achievement_mall_noob") && Logged("Analytics.CustomEvent gameOver {level: mall"));
+            Assert.True(Shown("gameOver") && Shown("newRecord") && !Shown("time") && !Shown("pauseButton"));
+            Assert.Equal(Score.niceTime, Label("finalTime"));
+            Assert.Equal("+" + pay + " CREDITS", Label("credits"));
+            Assert.NotNull(GameObject.Find("ragdoll(Clone)"));
+        }
+
+        [Fact]
+        public void FallingBelowTheLevelEndsTheRunOfEveryCarAndWalker()
+        {
+            foreach (string level in new[] { "beach", "airport", "trailerpark" })
+            {
+                Play.Boot(level);
+                Play.Wait(0.5f);
+                Car().transform.position = new Vector3(0, -6, 0);
+                Play.Wait(0.2f);
+                // the ragdoll walker only falls over: it has no game over of its own
+                Assert.True(level == "trailerpark" ? Logged("fall...") : Score.gameOver, level);
+            }
+            Assert.True(PlayerPrefs.GetFloat("beach_time") > 0);
+        }
+
+        [Fact]
+        public void TheLevelRestartsByTapFromThePauseMenuAndByItself()
+        {
+            Play.Boot("mall");
+            Play.Wait(5.5f);
+            Assert.True(Score.gameOver && Score.restart && Shown("restartText"));
+            Assert.True(Play.Tap("restart"));
+            Engine.Step();
+            Assert.Equal("RESTARTING...", Label("restartText"));
+            Play.Wait(0.3f);
+            Assert.False(Score.gameOver || Score.restart);
+            Assert.InRange(Score.time, 0.01f, 0.3f);
+
+            Assert.True(Play.Tap("pauseButton") && Play.Tap("restartLevel"));
+            Play.Wait(0.3f);
+            Assert.False(core.isPaused);
+            Assert.InRange(Score.time, 0.01f, 0.3f);
+
+            // the old car drives off the edge of the old town and reloads it by itself
+            Play.Boot("oldtown");
+            Play.Wait(19);
+            Assert.Equal(2, Debug.logs.Count(l => l == "Loading scene oldtown"));
+        }
+
+        [Fact]
+        public void EscapeAndThePauseButtonsStopTheGameAndServeThePauseScreen()
+        {
+            Play.Boot("mall");
+            Play.Wait(1);
+            Play.Key(KeyCode.Escape);
+            float t = Score.time;
+            Play.Wait(1);
+            Assert.True(core.isPaused && Time.timeScale == 0 && Score.time == t);
+            Assert.True(GameObject.Find("Camera_PAUSE").GetComponent<Camera>().enabled && !GameObject.Find("Camera_GUI").GetComponent<Camera>().enabled);
+            Assert.True(Play.Tap("music"));
+            Engine.Step();
+            Assert.Equal("MUSIC: 20%", Label("music"));
+            int track = PlayerPrefs.GetInt("TrackNum");
+            Assert.True(Play.Tap("nextSong"));
+            Play.Key(KeyCode.Keypad0);
+            Assert.Equal(track + 2, PlayerPrefs.GetInt("TrackNum"));
+            Play.Key(KeyCode.Escape);
+            Play.Wait(0.5f);
+            Assert.True(!core.isPaused && Score.time > t);
+
+            Assert.True(Play.Tap("pauseButton") && core.isPaused);
+            Assert.True(Play.Tap("resume") && !core.isPaused);
+            Assert.True(Play.Tap("pauseButton") && Play.Tap("quit"));
+            Play.Wait(0.3f);
+            Assert.Equal("title", Application.loadedLevelName);
+            core.isPaused = false;
+        }
+    }
+}
