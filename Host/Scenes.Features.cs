@@ -131,8 +131,8 @@ namespace Host
             coreObj.AddComponent<XmasPresentSpawn>();
         }
 
-        // J29: the desert rally, nine gates round a square (left turns), gate 0 on the start road; the car gets
-        // its lapCounterPlayer from playerSpawn. Gates across the road run along x on the sides along z, and back.
+        // J29: the desert rally, nine gates round a square driven with left turns, gate 0 on the start road; the car
+        // gets its lapCounterPlayer from playerSpawn. Each gate lies across its side of the square.
         static readonly Vector3[] gates = { new Vector3(0, 1, 8), new Vector3(-5, 1, 17), new Vector3(-11, 1, 17), new Vector3(-18, 1, 12),
             new Vector3(-18, 1, 4), new Vector3(-14, 1, -5), new Vector3(-9, 1, -5), new Vector3(-4, 1, -5), new Vector3(-0.5f, 1, 3.5f) };
         static void Laps()
@@ -153,10 +153,12 @@ namespace Host
         static void Carousel()
         {
             GameObject platform = Box("carousel", new Vector3(0, -0.45f, 0), new Vector3(24, 1, 24), null, "Ground", 8);
-            Add<rotateConstantly>(platform, r => r.spinni = 180);
+            Add<rotateConstantly>(platform, r => r.spinni = 90);
             GameObject ride = Make("ride", new Vector3(0, 1, 0), platform.transform);
-            Add<BoxCollider>(ride, b => { b.size = new Vector3(24, 2, 24); b.isTrigger = true; });
+            Add<BoxCollider>(ride, b => { b.size = new Vector3(16, 2, 16); b.isTrigger = true; }); // inside the railing however it turns
             ride.AddComponent<triggerParent>();
+            for (int i = 0; i < 4; i++) // a railing round it, where chasing police crash
+                Box("railing" + i, Quaternion.Euler(0, 90 * i, 0) * new Vector3(0, 0.5f, 12.5f), i % 2 == 0 ? new Vector3(26, 1, 0.5f) : new Vector3(0.5f, 1, 26));
             carouselCountTextStatic count = Add<carouselCountTextStatic>(Text(Make("carouselCount", new Vector3(1000, 3, 0), Hud(), null, 9)).gameObject);
             GameObject counter = Make("carouselCounter", Vector3.zero);
             // the gates lie along the four half axes, in the platform's turning order
@@ -220,22 +222,23 @@ namespace Host
             parked.GetComponent<carCtrl2>().parked = true;
         }
 
-        // J32: the lake: ice blocks on the road ahead, drivable (layer 8); each drops once driven on.
+        // J32: the frozen lake the car starts on: ice blocks, drivable (layer 8); each drops once driven on.
         static void Ice()
         {
-            GameObject lake = Make("lake", new Vector3(0, -0.5f, 12));
+            GameObject lake = Make("lake", new Vector3(0, -0.5f, 2));
             lake.AddComponent<AudioSource>();
             iceCounter counter = lake.AddComponent<iceCounter>();
             for (int i = 0; i < 4; i++)
             {
-                GameObject block = Box("ice" + i, new Vector3(0, -0.5f, 7 + 3 * i), new Vector3(2, 1, 3), lake.transform, "Ground", 8);
+                GameObject block = Box("ice" + i, new Vector3(0, -0.5f, 2 * i - 1), new Vector3(2, 1, 2), lake.transform, "Ground", 8);
                 Add<Rigidbody>(block, r => { r.isKinematic = true; r.useGravity = false; });
                 Add<iceDrop>(block, d => d.achieveCounter = counter);
             }
-            Box("iceHole", new Vector3(0, 0, 19), Vector3.one, null, "Ground", 8).AddComponent<iceClear>();
+            Box("iceHole", new Vector3(0, 0, 5), Vector3.one, null, "Ground", 8).AddComponent<iceClear>();
         }
 
-        // J32: the launch pad: a gun fires at the rocket; a bullet ignites it and it lifts off.
+        // J32: the launch pad: a gun fires at the rocket; a bullet ignites it and it lifts off. The rocket is tagged
+        // Score: a bullet bursts near anything Untagged (bulletPhysics.KillNearby) and would never reach it.
         static void Rocket()
         {
             GameObject r = Box("rocket", new Vector3(-15, 5, 10), new Vector3(2, 10, 2), null, "Score");

@@ -27,9 +27,9 @@ namespace Game.Tests
             Play.Wait(2.4f);
             Assert.Equal(4, All<zombieKill>().Length);
             Assert.Equal(4, Zombie.count);
-            Play.Wait(2.6f);
+            Play.Wait(4.6f); // past the last grave
             int kills = PlayerPrefs.GetInt("ZombieKillCount");
-            Assert.True(kills >= 2);
+            Assert.True(kills >= 4);
             Assert.Equal(kills, Score.zombiescore);
             Assert.Equal(Time.timeSinceLevelLoad + kills, Score.time, 2);
             Assert.Equal(All<zombieKill>().Length, Zombie.count);
@@ -51,17 +51,17 @@ namespace Game.Tests
             Transform a = GameObject.Find("routeStart").transform, b = GameObject.Find("routeEnd").transform;
             loop.SetRoute(b, a);
             Assert.Same(a, loop.endTarget);
-            float shuttleMax = -99;
-            bool reachedEnd = false, backAtStart = false;
+            Transform shuttle = GameObject.Find("shuttle").transform;
+            bool reachedEnd = false, backAtStart = false, shuttleOut = false, shuttleBack = false;
             for (int i = 0; i < 28; i++)
             {
                 Play.Hold(KeyCode.LeftArrow, 0.5f);
-                shuttleMax = Mathf.Max(shuttleMax, GameObject.Find("shuttle").transform.position.x);
                 reachedEnd |= loop.transform.position.x < -40;
                 backAtStart |= reachedEnd && loop.transform.position.x > 40;
+                shuttleOut |= shuttle.position.x > 30;
+                shuttleBack |= shuttleOut && shuttle.position.x < -30;
             }
-            Assert.True(backAtStart);
-            Assert.True(shuttleMax > 30 && GameObject.Find("shuttle").transform.position.x < shuttleMax - 10);
+            Assert.True(backAtStart && shuttleBack);
             Assert.True(All<spawnerCivilian>().Single().spawned > 4);
             Assert.Equal(All<civilianAI>().Count(c => c.startpoint == null), Civilian.count);
             Assert.False(Score.gameOver);
@@ -150,11 +150,12 @@ namespace Game.Tests
         public void DrivingOverTheLakeDropsEveryIceBlockAndOpensIt()
         {
             Level("finland");
-            Play.Wait(6);
+            Play.Wait(3);
             Assert.Equal(1, PlayerPrefs.GetInt("JarviAvattu"));
             Assert.True(GameObject.Find("ice0").transform.position.y < -1);
+            Assert.Equal(-0.5f, GameObject.Find("ice3").transform.position.y);
             Assert.True(GameObject.Find("iceHole").GetComponent<Renderer>().enabled);
-            Play.Wait(1);
+            Play.Wait(2);
             Assert.Null(GameObject.Find("ice0"));
             Assert.False(Score.gameOver);
         }
