@@ -18,7 +18,7 @@ using UnityScript.Lang;
 public class HS2 : MonoBehaviour
 {
 	private string secretKey = "YOUR_SECRET_KEY";
-	private string addScoreUrl = "http://scores.example/scoreServer/pako/post.php?";
+	private string addScoreUrl = "http://scores.example/scoreServer/post.php?";
 	
 	public virtual IEnumerator postScore ( string name , string password , string levelCode , float time  ){
 		string hashedpass = Md5.Md5Sum(password);

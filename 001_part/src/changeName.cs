@@ -22,7 +22,7 @@ using UnityScript.Lang;
 public class changeName : MonoBehaviour
 {
 	private string secretKey = "YOUR_SECRET_KEY";
-	private string changeNameUrl = "http://scores.example/scoreServer/pako/changename.php?";
+	private string changeNameUrl = "http://scores.example/scoreServer/changename.php?";
 	public TextMesh guide;
 	public string myText;
 	public string temppass;
