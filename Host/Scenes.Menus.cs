@@ -151,11 +151,12 @@ namespace Host
             Add<buttonWeather>(Button("weather", garage + new Vector3(6, -1.5f, 0)), b => b.teksti = b.GetComponent<TextMesh>());
 
             Vector3 home = Spot(1) + new Vector3(0, 0, 10);
-            Text(Make("hiScore", home + new Vector3(0, 1, 0))).gameObject.AddComponent<hiscore>();
-            Add<hitimeLocal>(Text(Make("hiTimeLocal_global", home + new Vector3(0, 0, 0))).gameObject, h => h.level = "global");
+            // the sum first: the global record below shows what it writes
             GameObject sum = Make("sumUpGlobalTime", home);
             sum.AddComponent<sumUpGlobalTime>();
             PlayGames(sum);
+            Text(Make("hiScore", home + new Vector3(0, 1, 0))).gameObject.AddComponent<hiscore>();
+            Add<hitimeLocal>(Text(Make("hiTimeLocal_global", home + new Vector3(0, 0, 0))).gameObject, h => h.level = "global");
             GoTo(Button("goto_credits", home + new Vector3(-6, -2.5f, 0)), "credits", "CREDITS");
             Add<buttonQuit>(Button("quit", home + new Vector3(6, -2.5f, 0), null, "QUIT"), q => q.materials = Materials(2));
             Make("escape", Vector3.zero).AddComponent<escape>();

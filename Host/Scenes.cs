@@ -84,7 +84,9 @@ namespace Host
         // ---- scenes ----
         static void Splash()
         {
-            Add<splashScreen>(Make("splash", Vector3.zero));
+            GameObject splash = Make("splash", Vector3.zero);
+            splash.AddComponent<splashScreen>();
+            splash.AddComponent<splashScreen2>();
         }
     }
 }

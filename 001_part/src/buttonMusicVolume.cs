@@ -31,7 +31,7 @@ public class buttonMusicVolume : MonoBehaviour
         if (!((double)PlayerPrefs.GetFloat("MusicVolume") <= 0.0))
         {
             // A stored 0.4, for example, reads as MUSIC: 40%.
-            this.teksti.text = "MUSIC: " + PlayerPrefs.GetFloat("MusicVolume") * 100 + "%";
+            this.teksti.text = "MUSIC: " + Mathf.RoundToInt(PlayerPrefs.GetFloat("MusicVolume") * 100) + "%";
         }
         else
         {
@@ -51,7 +51,7 @@ public class buttonMusicVolume : MonoBehaviour
         }
         if (!((double)PlayerPrefs.GetFloat("MusicVolume") <= 0.0))
         {
-            this.teksti.text = "MUSIC: " + PlayerPrefs.GetFloat("MusicVolume") * 100 + "%";
+            this.teksti.text = "MUSIC: " + Mathf.RoundToInt(PlayerPrefs.GetFloat("MusicVolume") * 100) + "%";
         }
         else
         {

@@ -15,7 +15,7 @@ public class buttonSFXVolume : MonoBehaviour
 		if (teksti)
 		{
 			if(PlayerPrefs.GetFloat("SFXVolume") > 0)
-				teksti.text = "SFX: "+(PlayerPrefs.GetFloat("SFXVolume")*100)+"%";
+				teksti.text = "SFX: "+Mathf.RoundToInt(PlayerPrefs.GetFloat("SFXVolume")*100)+"%";
 			else
 				teksti.text = "SFX: OFF";
 		}
@@ -32,7 +32,7 @@ public class buttonSFXVolume : MonoBehaviour
 			Click();
 		}
 		if (PlayerPrefs.GetFloat("SFXVolume") > 0)
-			teksti.text = "SFX: "+(PlayerPrefs.GetFloat("SFXVolume")*100)+"%";
+			teksti.text = "SFX: "+Mathf.RoundToInt(PlayerPrefs.GetFloat("SFXVolume")*100)+"%";
 		else
 			teksti.text = "SFX: OFF";
 	}

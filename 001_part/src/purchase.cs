@@ -73,7 +73,7 @@ public static class Purchase
 		laskuriOffline = 0;
 		string[] autonNimet;
 		autonNimet = new string[]{"VAN","WAGON","RV","SEDAN","RALLY","PICKUP","DUMMY","TRUCK","BUS","TROLLEY","CLASSIC","PLANE","BULLDOZER","MONSTER","POLICE","RGBE","TURBO_D","oldtown","desert","arena","airport","SUPER","beach"};
-		for (int i = 0; i < autonNimet.Length - 1; i++)
+		for (int i = 0; i < autonNimet.Length; i++)
 			if (PlayerPrefs.GetInt(autonNimet[i] + "Purchased") > 0)
 				laskuriOffline++;
         Debug.Log("laskuriOffline: " + laskuriOffline);

@@ -62,8 +62,6 @@ namespace Game.Tests
             Assert.Equal("HIGH-SCORE 01:23.46", Label("hiTime_mall"));
             Assert.Equal("00:10.00", PlayerPrefs.GetString("suburbia_niceTime"));
             Assert.Equal(93.456f, PlayerPrefs.GetFloat("global_time"), 3);
-            Play.Boot("title");
-            Play.Wait(0.1f);
             Assert.Equal("GLOBAL HIGH-SCORE\nACE - 01:33.46", Label("hiTimeLocal_global"));
 
             PlayerPrefs.SetString("PlayerName", "ACE");
@@ -232,9 +230,15 @@ namespace Game.Tests
             Assert.False(PlayerPrefs.HasKey("Mute"));
             AudioSource menuMusic = GameObject.FindWithTag("Audio").GetComponent<AudioSource>();
             Assert.Equal(0.2f, menuMusic.volume);
+            TapAndWait("music", 0.1f);
+            TapAndWait("music", 0.1f);
+            Assert.Equal("MUSIC: 60%", Label("music"));
 
             TapAndWait("sfx", 0.1f);
             Assert.Equal("SFX: OFF", Label("sfx"));
+            for (int i = 0; i < 3; i++) TapAndWait("sfx", 0.1f);
+            Assert.Equal("SFX: 60%", Label("sfx"));
+            for (int i = 0; i < 3; i++) TapAndWait("sfx", 0.1f);
             Assert.Equal(0f, AudioListener.volume);
             int track = PlayerPrefs.GetInt("TrackNum");
             TapAndWait("nextSong", 0.1f);
@@ -253,7 +257,7 @@ namespace Game.Tests
             Play.Boot("mall");
             Play.Wait(0.2f);
             AudioSource levelMusic = GameObject.FindWithTag("Audio").GetComponent<AudioSource>();
-            Assert.Equal(0.2f, levelMusic.volume);
+            Assert.Equal(0.6f, levelMusic.volume, 3);
             Assert.True(levelMusic.ignoreListenerVolume);
             Assert.Equal(0f, AudioListener.volume);
             Assert.Equal(0f, GameObject.FindWithTag("Player").GetComponent<AudioSource>().volume);

@@ -40,6 +40,9 @@ namespace Game.Tests
                 int unlocked = PlayerPrefs.GetInt("TRUCKPurchased") + PlayerPrefs.GetInt("PLANEPurchased") + PlayerPrefs.GetInt("DUMMYPurchased");
                 Assert.Equal(expect[i], unlocked);
             }
+            PlayerPrefs.SetInt("beachPurchased", 1); // the last item listed counts too
+            Purchase.UnlockSpecials();
+            Assert.Equal(cars.Length + 3 + 1, Purchase.currentPurchases);
         }
 
         [Fact]
