@@ -31,7 +31,6 @@ public class register : MonoBehaviour
 		guide.text = "Connecting...";
 		temppass = SystemInfo.deviceUniqueIdentifier + nimi;
 		hashedpass = Md5.Md5Sum(temppass);
-		PlayerPrefs.SetString("Password", temppass);
 		realhash = Md5.Md5Sum(nimi + secretKey);
 		string register_url=regUrl+"username="+WWW.EscapeURL(nimi)+"&password="+hashedpass+"&hash="+realhash;
 		WWW reg_post=new WWW(register_url);
@@ -45,9 +44,11 @@ public class register : MonoBehaviour
 			myText = reg_post.text;
 			guide.text = myText;
 			if (myText == "user created."){
+				PlayerPrefs.SetString("Password", temppass);
 				PlayerPrefs.SetInt("Registered",1);
 				usercreated = true;
 			}else if (myText == "user recognized."){
+				PlayerPrefs.SetString("Password", temppass);
 				yield return StartCoroutine(GetScore("mall_time", nimi));
 				yield return StartCoroutine(GetScore("suburbia_time", nimi));
 				yield return StartCoroutine(GetScore("cemetery_time", nimi));

@@ -39,6 +39,7 @@ public class scoreSync : MonoBehaviour {
         if(!string.IsNullOrEmpty(name_post.error)) {
         	print("error in name change: " + name_post.error);
         	guide.text = "ERROR";
+        	yield return new WaitForSeconds (0.5f);
         }
         else {
        		myText = name_post.text;
@@ -71,8 +72,8 @@ public class scoreSync : MonoBehaviour {
         	float onlineTime = 0.0f;
         	if (float.TryParse(get_score.text, out onlineTime)) onlineTime = float.Parse(get_score.text);
         	onlineTime = onlineTime/100;
-        	if (onlineTime <= PlayerPrefs.GetFloat(level)) PlayerPrefs.SetFloat(level, onlineTime);
-        	else if (onlineTime >= PlayerPrefs.GetFloat(level)) yield return StartCoroutine
+        	if (onlineTime > PlayerPrefs.GetFloat(level)) PlayerPrefs.SetFloat(level, onlineTime);
+        	else if (onlineTime <= PlayerPrefs.GetFloat(level)) yield return StartCoroutine
         	(PostScore(level,PlayerPrefs.GetFloat(level)));
         }
         guide.text = "DONE.";

@@ -98,6 +98,7 @@ namespace Game.Tests
             Assert.Equal("enterName", Application.loadedLevelName);
             Assert.Equal("login error.", Text("guide"));
             Assert.Equal(0, PlayerPrefs.GetInt("Registered"));
+            Assert.False(PlayerPrefs.HasKey("Password"));
 
             // the first device again with fresh settings: recognized, its online time pulled
             SystemInfo.deviceUniqueIdentifier = device;
@@ -146,8 +147,10 @@ namespace Game.Tests
             Play.Tap("sync");
             var seen = new HashSet<string>();
             for (int i = 0; i < 60; i++) { Engine.Step(); seen.Add(Text("sync")); }
-            // the code's rule: an online time not above the local one is pulled, a higher one gets the local posted
-            Assert.Equal(80f, PlayerPrefs.GetFloat("mall_time"));
+            // the longer time wins: a longer online one is pulled, else the local one is posted
+            Assert.Equal(90f, PlayerPrefs.GetFloat("mall_time"));
+            Assert.Equal(50.5f, PlayerPrefs.GetFloat("suburbia_time"));
+            Assert.Equal("9000", store.Get("ACE", Md5(device + "ACE"), "mall_time", Sign("ACE")));
             Assert.Contains("SYNC OK", seen);
             Assert.Equal(0, Engine.errors);
             Assert.Equal("SYNC SCORES", Text("sync"));
@@ -179,6 +182,8 @@ namespace Game.Tests
             Play.Tap("sync");
             Play.Wait(0.2f);
             Assert.True(Logged("error in name change"));
+            Assert.Equal("ERROR", Text("sync"));
+            Play.Wait(0.5f);
             Assert.True(GameObject.Find("sync").GetComponent<Collider>().enabled);
 
             Play.Tap("changeName");
