@@ -141,7 +141,7 @@ namespace Host
                     case "carAi": Add<carAi>(p, a => { a.exploPrefab = explo; a.skidLeft = left; a.skidRight = right; }); break;
                     case "carAi2":
                         agent.updatePosition = false;
-                        Add<carAi2>(p, a => { a.isPolice = true; a.navMeshComponent = agent; a.exploPrefab = explo; a.skidLeft = left; a.skidRight = right; });
+                        Add<carAi2>(p, a => { a.isPolice = true; a.turnSpeed = 6; a.navMeshComponent = agent; a.exploPrefab = explo; a.skidLeft = left; a.skidRight = right; });
                         break;
                     case "carCtrlAI1": Add<carCtrlAI1>(p, a => { a.navMeshComponent = agent; a.smokePrefab = smoke; a.exploPrefab = explo; }); break;
                     case "aiMover": p.AddComponent<aiMover>(); break;
@@ -266,6 +266,7 @@ namespace Host
             sun.AddComponent<AudioSource>();
             GameObject rain = Make("rain", new Vector3(0, 20, 0), sun.transform);
             rain.AddComponent<ParticleSystem>();
+            rain.SetActive(false);
             GameObject thunder = Engine.Prefab(() => { GameObject t = Make("thunder", Vector3.zero, null, "Ambient"); t.AddComponent<AudioSource>(); return t; });
             Add<lamppuPreset>(sun, l => { l.color = new[] { Color.white, Color.yellow, new Color(1, 0.8f, 0.6f), new Color(0.5f, 0.5f, 0.5f), new Color(0.3f, 0.3f, 0.4f) }; l.rain = rain; l.ambient = thunder; });
         }

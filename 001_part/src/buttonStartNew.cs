@@ -81,7 +81,8 @@ public class buttonStartNew : MonoBehaviour {
  		PlayerPrefs.Save();
 		 
 		Mainos.LuoInterstitiaali();
-		 
+		GameObject search = GameObject.FindWithTag("Audio");
+		if (search != null) Destroy(search);
 		yield return null;
 		string achievementinNimi = null;
 		achievementinNimi = "achievement_" + level;

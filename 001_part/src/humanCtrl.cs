@@ -132,7 +132,7 @@ using System.Collections;
 		}
 		transform.Translate(curVel*speed*Time.deltaTime,Space.World);
 
-		if(transform.position.y < -5) {bump=true;Bump();}
+		if(transform.position.y < -5 && !Score.gameOver) {bump=true;Bump();}
 
 
 		GetComponent<Animation>()[walkAnim].speed = Mathf.Clamp(speed,0.1f,2.4f);
@@ -166,6 +166,7 @@ using System.Collections;
 			cam = (follower)GameObject.Find("mainCamRoot").GetComponent(typeof(follower));
 			cam.target = collision.gameObject.transform;
 			Score.gameStarted = true;
+			enabled = false;
 			Destroy(gameObject);
 		}
 	}

@@ -407,6 +407,7 @@ public class humanCtrl1 : MonoBehaviour
 			follower = (follower)GameObject.Find("mainCamRoot").GetComponent(typeof(follower));
 			follower.target = collision.gameObject.transform;
 			Score.gameStarted = true;
+			((Behaviour)this).enabled = false;
 			Destroy(((Component)this).gameObject);
 		}
 	}

@@ -34,7 +34,7 @@ public class timeTextDynamic : MonoBehaviour
 		kasi = seconds.ToString(format);
 
 		string niceTime = null;
-		if (seconds < 10) niceTime = "0" + kasi; else niceTime = kasi;
+		if (float.Parse(kasi) < 10) niceTime = "0" + kasi; else niceTime = kasi;
 		string output = string.Format("{0:00}:{1:00}", minutes, niceTime);
 
 		if (Score.time > levelRecord)

@@ -25,6 +25,9 @@ namespace Game.Tests
             Play.Boot();
             Play.Wait(2);
             Assert.Equal(2, PlayerPrefs.GetInt("StartNumber"));
+            Play.Boot(); // the third start asks for a rating
+            Play.Wait(2);
+            Assert.Equal("rate", Application.loadedLevelName);
         }
 
         [Fact]
@@ -41,6 +44,7 @@ namespace Game.Tests
             Assert.Equal("mall", PlayerPrefs.GetString("Levelname"));
             Assert.Equal("mall", PlayerPrefs.GetString("CurrentSelection"));
             Assert.Equal(19f, PlayerPrefs.GetFloat("ESpeed"));
+            Assert.StartsWith("track", GameObject.FindWithTag("Audio").GetComponent<AudioSource>().clip.name);
 
             GameObject car = GameObject.FindWithTag("Player");
             float heading = car.transform.eulerAngles.y;

@@ -39,6 +39,14 @@ namespace Game.Tests
             Play.Wait(6.5f);
             Assert.StartsWith("STILL CHASING HIM, ", Label("news"));
 
+            // weather changes off: no rain (seed 1 would draw it) nor thunder
+            PlayerPrefs.SetInt("WeatherChanges", 0);
+            Random.seed = 1;
+            Play.Boot("mall");
+            Play.Wait(0.1f);
+            Assert.False(GameObject.Find("sun").transform.Find("rain").gameObject.activeSelf);
+            Assert.Null(GameObject.FindWithTag("Ambient"));
+
             // the presents fall inside core's borders: top, right, bottom, left
             Play.Boot("holiday");
             Play.Wait(0.2f);
@@ -103,6 +111,9 @@ namespace Game.Tests
             Assert.Equal(Color.yellow, GameObject.Find("time").GetComponent<Renderer>().material.color);
             Assert.Equal("+1500 CREDITS", Label("creditBell"));
             Assert.False(Score.gameOver);
+            Score.time = 69.96f; // prints as 10.0 s
+            Engine.Step();
+            Assert.Equal("01:10.0", Label("time"));
         }
 
         [Fact]
@@ -158,6 +169,7 @@ namespace Game.Tests
                 foreach (string kind in Scenes.PoliceOf[level].Split('+'))
                     Assert.True(Object.FindObjectsOfType(System.Type.GetType(kind + ", Game")).Length > 0, kind);
                 Assert.True(Score.gameOver || start.Any(p => Vector3.Distance(p.Key.transform.position, p.Value) > 3), level);
+                if (level == "highway") { Circle(5); Assert.True(Score.gameOver, "the highway police catch the car"); }
                 Assert.Equal(0, Engine.errors);
             }
         }
@@ -186,14 +198,16 @@ namespace Game.Tests
         [Fact]
         public void FallingBelowTheLevelEndsTheRunOfEveryCarAndWalker()
         {
+            Score.crashCount = 0;
             foreach (string level in new[] { "beach", "airport", "trailerpark" })
             {
                 Play.Boot(level);
                 Play.Wait(0.5f);
+                int crashes = Score.crashCount;
                 Car().transform.position = new Vector3(0, -6, 0);
                 Play.Wait(0.2f);
                 // the ragdoll walker only falls over: it has no game over of its own
-                Assert.True(level == "trailerpark" ? Logged("fall...") : Score.gameOver, level);
+                Assert.True(level == "trailerpark" ? Logged("fall...") : Score.gameOver && Score.crashCount == crashes + 1, level);
             }
             Assert.True(PlayerPrefs.GetFloat("beach_time") > 0);
         }
