@@ -93,9 +93,9 @@ namespace Host
             GameObject looperCar = Box("looperCar", a.position, new Vector3(2, 1, 4));
             Body(looperCar);
             NavMeshAgent agent = Add<NavMeshAgent>(looperCar, n => n.speed = 12);
-            civilianAI ai = Add<civilianAI>(looperCar, c => { c.startpoint = a; c.endpoint = b; });
-            looper loop = Add<looper>(looperCar, l => { l.navMeshComponent = agent; l.carAI = ai; l.startTarget = a; l.endTarget = b; });
-            Add<route>(looperCar, r => { r.looper = loop; r.carAI = ai; r.navMeshComponent = agent; });
+            civilianAI ai = looperCar.AddComponent<civilianAI>();
+            looper loop = Add<looper>(looperCar, l => { l.navMeshComponent = agent; l.carAI = ai; });
+            Add<route>(looperCar, r => { r.looper = loop; r.carAI = ai; r.navMeshComponent = agent; }).Route(a, b);
 
             Transform c1 = Point("shuttleStart", -40, 0.55f, -30), c2 = Point("shuttleEnd", 40, 0.55f, -30);
             GameObject shuttle = Box("shuttle", c1.position, new Vector3(2, 1, 4));
@@ -126,7 +126,7 @@ namespace Host
             });
             GameObject coreObj = GameObject.Find("core");
             core c = coreObj.GetComponent<core>();
-            c.top = 20; c.bottom = -2; c.left = -2; c.right = 2;
+            c.top = 20; c.bottom = -2; c.left = -3; c.right = 3;
             Add<ObjectPooler>(coreObj, o => { o.pooledObject = present; o.pooledAmount = 5; });
             coreObj.AddComponent<XmasPresentSpawn>();
         }
@@ -283,7 +283,7 @@ namespace Host
             Body(truck);
             Add<monstertruckWaypoints>(truck, m => { m.useWaypoints = true; m.waypoints = ring; m.kohde = ring[0]; m.moveSpeed = 12; m.closeDist = 6; });
             GameObject truck1 = Box("monsterTruck1", new Vector3(80, 1.1f, 0), new Vector3(3, 2, 5));
-            Body(truck1, 1);
+            Body(truck1, 3); // its push, against this drag, lets its slow turn keep to the ring
             truck1.AddComponent<NavMeshAgent>();
             Add<monstertruckWaypoints1>(truck1, m => { m.useWaypoints = true; m.waypoints = ring; m.kohde = ring[2]; m.closeDist = 8; });
         }

@@ -3,7 +3,7 @@
  * one the car turns and moves straight to it at nopeus. spawnerCivilian hands a new car its
  * target with SetTarget, which counts it in Civilian.count; such a car has no startpoint and is
  * destroyed when it arrives, and OnDestroy takes it off the count. A car given a startpoint (the
- * route and looper cars) goes back to startpoint on arrival and drives the same way again.
+ * route and looper cars) is left to its looper, which sends it back to startpoint.
  * civilianAInavmesh, the name route and looper use, is this same class.
  */
 global using civilianAInavmesh = civilianAI;
@@ -56,15 +56,7 @@ public class civilianAI : MonoBehaviour {
 	}
 
 	public virtual void Arrive () {
-		if (startpoint) {
-			transform.position = startpoint.position;
-			Vector3 suunta = endpoint.position - transform.position;
-			suunta.y = 0;
-			if (suunta.sqrMagnitude > 0) transform.rotation = Quaternion.LookRotation(suunta);
-			if (navMeshComponent) navMeshComponent.destination = endpoint.position;
-		} else {
-			Destroy(gameObject);
-		}
+		if (!startpoint) Destroy(gameObject);
 	}
 
 	public virtual void OnDestroy () {

@@ -47,20 +47,20 @@ namespace Game.Tests
             Assert.Equal(4, Civilian.count);
             Assert.All(sent, c => Assert.True(c.endpoint.name.StartsWith("civEnd") && Vector3.Distance(c.transform.position, c.endpoint.position) < 150));
 
+            // the looping car drives routeStart -> routeEnd (x -50 -> 50) and its looper sets it back at the end
             looper loop = All<looper>().Single();
-            Transform a = GameObject.Find("routeStart").transform, b = GameObject.Find("routeEnd").transform;
-            loop.SetRoute(b, a);
-            Assert.Same(a, loop.endTarget);
             Transform shuttle = GameObject.Find("shuttle").transform;
             bool reachedEnd = false, backAtStart = false, shuttleOut = false, shuttleBack = false;
-            for (int i = 0; i < 28; i++)
+            Input.PressKey(KeyCode.LeftArrow, false);
+            for (int i = 0; i < 28 * 30; i++)
             {
-                Play.Hold(KeyCode.LeftArrow, 0.5f);
-                reachedEnd |= loop.transform.position.x < -40;
-                backAtStart |= reachedEnd && loop.transform.position.x > 40;
+                Engine.Step();
+                reachedEnd |= loop.transform.position.x > 49;
+                backAtStart |= reachedEnd && loop.transform.position.x < -49;
                 shuttleOut |= shuttle.position.x > 30;
                 shuttleBack |= shuttleOut && shuttle.position.x < -30;
             }
+            Input.ReleaseKey(KeyCode.LeftArrow);
             Assert.True(backAtStart && shuttleBack);
             Assert.True(All<spawnerCivilian>().Single().spawned > 4);
             Assert.Equal(All<civilianAI>().Count(c => c.startpoint == null), Civilian.count);
@@ -138,11 +138,12 @@ namespace Game.Tests
             Assert.Same(car.transform, GameObject.Find("mainCamRoot").GetComponent<follower>().target);
             float z = car.transform.position.z;
             Play.Wait(1);
-            Assert.True(car.transform.position.z > z + 1 && Score.time > 0.5f);
+            Assert.True(car.transform.position.z > z + 1 && Score.time > 0.5f && Score.gameStarted);
 
             Level("trailerpark"); // the ragdoll walker hands the car over without StartEngine: no theft counted
             Play.Wait(4);
             Assert.Equal("Player", GameObject.Find("parkedCar").tag);
+            Assert.True(Score.gameStarted);
             Assert.Equal(1, PlayerPrefs.GetInt("StolenCars")); // still the airport's one
         }
 
@@ -228,7 +229,9 @@ namespace Game.Tests
             Transform truck = GameObject.Find("monsterTruck").transform, truck1 = GameObject.Find("monsterTruck1").transform;
             Play.Wait(6);
             Assert.True(Vector3.Distance(truck.position, new Vector3(60, 1.1f, -20)) < 10); // third waypoint
-            Assert.True(truck1.position.x < 50);
+            bool round = false; // the other truck goes by its first two waypoints to the third too
+            for (int i = 0; i < 30 && !round; i++) { Play.Wait(0.5f); round = Vector3.Distance(truck1.position, new Vector3(60, 1.1f, -20)) < 6; }
+            Assert.True(round);
         }
     }
 }
