@@ -55,6 +55,11 @@ namespace Host
                 ParticleSystem left = Add<ParticleSystem>(Make("skidLeft", new Vector3(-1, -0.5f, -1.5f), car.transform));
                 ParticleSystem right = Add<ParticleSystem>(Make("skidRight", new Vector3(1, -0.5f, -1.5f), car.transform));
                 Add<carMetadata>(car, m => { m.carName = carName; m.free = carName == Cars[0]; });
+                // the rear lights: autovalot keeps them on their normal look
+                GameObject lights = Make("lights", new Vector3(0, 0.2f, -2.05f), car.transform);
+                lights.AddComponent<MeshRenderer>();
+                Add<autovalot>(lights, l => { Material[] m = Materials(3); l.normaalivalo = m[0]; l.peruutusvalo = m[1]; l.jarruvalo = m[2]; });
+                if (carName == "PLANE") Make("propeller", new Vector3(0, 0.2f, 2.1f), car.transform).AddComponent<MeshRenderer>().gameObject.AddComponent<propelli>();
                 Drive(car, carName.ToLower(), explo, left, right, kori);
                 PlayGames(car);
                 return car;
@@ -89,6 +94,13 @@ namespace Host
                     }
                     break;
             }
+            if (vehicle == "bulldozer")
+            {
+                // the bucket, raised over the plow and reaching past it: what stands too tall to plow hits it, and kauha tells the car (GotHit)
+                GameObject bucket = Make("kauha", new Vector3(0, 0.9f, 3.3f), car.transform);
+                Add<BoxCollider>(bucket, b => b.size = new Vector3(2.4f, 0.4f, 0.6f));
+                Add<kauha>(bucket, k => k.myRoot = car);
+            }
         }
 
         /// <summary>Four WheelColliders under the body (front left, front right, rear left, rear right); the car rides on them.</summary>
@@ -104,16 +116,24 @@ namespace Host
             return w;
         }
 
-        /// <summary>The driver's ragdoll, thrown by its chest.</summary>
+        /// <summary>The driver's ragdoll, thrown by its chest (ragdollForce pushes it forward too); after two seconds its bones
+        /// rise (ragdollRise) and ragdoll puts the driver back on his feet in its place.</summary>
         static Transform Ragdoll()
         {
+            GameObject standing = Engine.Prefab(() => { GameObject d = Make("driverStanding", Vector3.zero); d.AddComponent<MeshRenderer>(); return d; });
             return Engine.Prefab(() =>
             {
                 GameObject r = Make("ragdoll", Vector3.zero);
-                GameObject chest = Make("chest", Vector3.zero, Make("spine", Vector3.zero, Make("Armature", Vector3.zero, r.transform).transform).transform);
+                Transform armature = Make("Armature", Vector3.zero, r.transform).transform;
+                Make("hips", Vector3.zero, armature);
+                GameObject chest = Make("chest", Vector3.zero, Make("spine", Vector3.zero, armature).transform);
                 Add<BoxCollider>(chest, b => b.size = new Vector3(0.5f, 0.6f, 0.3f));
                 chest.AddComponent<Rigidbody>();
+                chest.AddComponent<ragdollForce>();
+                foreach (Transform bone in armature.GetComponentsInChildren<Transform>()) bone.gameObject.AddComponent<ragdollRise>();
                 r.AddComponent<destroySoon>();
+                r.AddComponent<Animation>();
+                Add<ragdoll>(r, d => { d.animated = true; d.armature = armature; d.driver = standing; });
                 return r;
             }).transform;
         }
@@ -213,6 +233,7 @@ namespace Host
             main.transform.rotation = Quaternion.Euler(90, 0, 0);
             main.orthographicSize = 15;
             Add<cameraZoom>(main.gameObject, z => z.cam = main);
+            main.gameObject.AddComponent<cameraMovementAfterGameOver>();
 
             // HUD, seen by Camera_GUI far from the level
             Camera gui = Cam("Camera_GUI", new Vector3(1000, 0, -10), null, null, 1);
@@ -241,6 +262,33 @@ namespace Host
             GameObject restart = Button("restart", new Vector3(1000, -3.5f, 0), g, "RESTART", 9);
             Add<gameOverGUI>(restart);
             restart.AddComponent<manualRestart>();
+            // the clock's shadow; a sprite beside it picks the hundredths
+            GameObject shadow = Text(Make("timeShadow", new Vector3(1000.1f, 3.9f, 0.1f), g, null, 9)).gameObject;
+            Add<textmeshShadow>(shadow, t => t.referText = GameObject.Find("time").GetComponent<TextMesh>());
+            shadow.AddComponent<gameOverHide>();
+            var digits = new Sprite[10];
+            for (int i = 0; i < digits.Length; i++) digits[i] = new Sprite { name = "digit" + i };
+            Add<spriteTimer>(Make("hundredths", new Vector3(1002.5f, 4, 0), g, null, 9), s => s.frames = digits).gameObject.AddComponent<SpriteRenderer>();
+            // the steer buttons over the screen halves getButtons reads, at the bottom corners, faded to a hint; they trade
+            // names while poisoned and stop taking taps at game over. The news ticker hides in the third person view.
+            foreach (var (side, right) in new[] { ("buttonLeft", false), ("buttonRight", true) })
+            {
+                GameObject steer = Text(Make(side, new Vector3(1000, -3, 0), g, null, 9), right ? ">" : "<").gameObject;
+                Add<BoxCollider>(steer, b => b.size = new Vector3(2, 2, 0.2f));
+                Add<alignOnScreen>(steer, a => { a.guiCam = gui; a.alignToRight = right; a.alignToBottom = true; a.margin = 80; });
+                steer.AddComponent<alphaFadeInfo>();
+                steer.AddComponent<buttonSwap>();
+                steer.AddComponent<gameOverDestroy>();
+            }
+            GameObject.Find("news").AddComponent<thirdPersonCamHideGui>();
+            // the DUMMY's guide, put at the top left of the HUD
+            GameObject guide = Engine.Prefab(() =>
+            {
+                GameObject t = Text(Make("guide", Vector3.zero, null, null, 9), "TAP A SIDE TO STEER").gameObject;
+                Add<alignOnScreen>(t, a => { a.guiCam = gui; a.alignToTop = true; a.margin = 80; });
+                return t;
+            });
+            Add<dummyGuide>(Make("dummyGuide", Vector3.zero), d => d.guide = guide);
 
             // the pause screen, shown by pause.Pause: behind the GUI camera, its buttons in front of the HUD
             Camera pauseCam = Cam("Camera_PAUSE", new Vector3(1000, 0, -20), null, null, 2);

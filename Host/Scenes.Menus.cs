@@ -22,6 +22,7 @@ namespace Host
             Add<clickButtonsTitle>(Cam("Camera", Vector3.zero, null, "MainCamera").gameObject);
             Text(Make("question", new Vector3(0, 2, 10)), "ENJOYING THE GAME? PLEASE RATE IT!");
             Add<rate>(Button("yes", new Vector3(-3, -1, 10), null, "YES"), r => r.teksti = r.GetComponent<TextMesh>());
+            GameObject.Find("yes").AddComponent<buttonHighlight>(); // YES pulses
             GoTo(Button("no", new Vector3(3, -1, 10)), "title", "NO");
         }
 
@@ -149,6 +150,8 @@ namespace Host
             Add<buttonNextSong>(Button("nextSong", garage + new Vector3(0, -1.5f, 0)), b => b.teksti = b.GetComponent<TextMesh>());
             Add<buttonQuality>(Button("quality", garage + new Vector3(3, -1.5f, 0)), b => b.teksti = b.GetComponent<TextMesh>());
             Add<buttonWeather>(Button("weather", garage + new Vector3(6, -1.5f, 0)), b => b.teksti = b.GetComponent<TextMesh>());
+            // the settings row: keys of a remote that dip when pressed
+            foreach (string key in new[] { "music", "sfx", "nextSong", "quality", "weather" }) GameObject.Find(key).AddComponent<remoteCtrlButton>();
 
             Vector3 home = Spot(1) + new Vector3(0, 0, 10);
             // the sum first: the global record below shows what it writes

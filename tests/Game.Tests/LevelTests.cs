@@ -47,9 +47,11 @@ namespace Game.Tests
             Assert.False(GameObject.Find("sun").transform.Find("rain").gameObject.activeSelf);
             Assert.Null(GameObject.FindWithTag("Ambient"));
 
-            // the presents fall inside core's borders: top, right, bottom, left
+            // the presents fall inside core's borders: top, right, bottom, left; the DUMMY's guide comes to the HUD
+            PlayerPrefs.SetInt("PlayerCar", 8);
             Play.Boot("holiday");
             Play.Wait(0.2f);
+            Assert.InRange(GameObject.Find("guide(Clone)").transform.position.x, 991, 1000);
             core c = GameObject.Find("core").GetComponent<core>();
             XmasPresentSpawn xmas = c.GetComponent<XmasPresentSpawn>();
             Assert.Equal(new float[] { c.top, c.right, c.bottom, c.left }, new[] { xmas.maxZ, xmas.maxX, xmas.minZ, xmas.minX });
@@ -58,6 +60,7 @@ namespace Game.Tests
         [Fact]
         public void HoldingAScreenHalfSteersTheCarAndItsBodyAndWheelsFollow()
         {
+            PlayerPrefs.SetInt("PlayerCar", 11);
             Play.Boot("mall");
             Play.Wait(1);
             Input.Hold(new Vector2(Screen.width * 0.75f, Screen.height * 0.5f));
@@ -78,6 +81,22 @@ namespace Game.Tests
             Score.godmode = false;
             Engine.Step();
             Assert.NotEqual(Car().GetComponent<highlight>().godmodeMat, body.material);
+
+            // the plane's propeller spins; the rear lights keep their normal look
+            Assert.NotEqual(0, Car().transform.Find("propeller").localEulerAngles.z);
+            autovalot lights = Car().GetComponentInChildren<autovalot>();
+            Assert.Same(lights.normaalivalo, lights.GetComponent<Renderer>().sharedMaterial);
+            // the steer buttons: faded hints at the bottom corners, trading names while poisoned; the ticker hides in third person
+            Transform steerLeft = GameObject.Find("buttonLeft").transform;
+            Assert.True(steerLeft.position.x < 993 && steerLeft.position.y < -3.5f && GameObject.Find("buttonRight").transform.position.x > 1007);
+            Assert.Equal(0.3f, steerLeft.GetComponent<Renderer>().material.color.a);
+            Score.poisoned = true;
+            Engine.Step();
+            Assert.Same(steerLeft, GameObject.Find("buttonRight").transform);
+            Score.poisoned = false;
+            PlayerPrefs.SetInt("ThirdPersonMode", 1);
+            Engine.Step();
+            Assert.False(Shown("news"));
         }
 
         [Fact]
@@ -114,6 +133,8 @@ namespace Game.Tests
             Score.time = 69.96f; // prints as 10.0 s
             Engine.Step();
             Assert.Equal("01:10.0", Label("time"));
+            Assert.Equal(Label("time"), Label("timeShadow"));
+            Assert.Equal("digit0", GameObject.Find("hundredths").GetComponent<SpriteRenderer>().sprite.name);
         }
 
         [Fact]
@@ -158,6 +179,15 @@ namespace Game.Tests
             Play.Boot("mall");
             Play.Wait(4.5f);
             Assert.True(Logged("puskuri activated") && Score.score >= 1);
+            // the bucket over the plow hits a beam too high to plow, and the bulldozer stops
+            Play.Boot("mall");
+            Play.Wait(0.5f);
+            var beam = new GameObject("beam") { tag = "Breakable" };
+            beam.transform.position = Car().transform.TransformPoint(new Vector3(0, 0.9f, 3.8f));
+            beam.AddComponent<BoxCollider>().size = new Vector3(3, 0.4f, 0.6f);
+            Assert.False(Score.gameOver);
+            Play.Wait(0.2f);
+            Assert.True(Score.gameOver);
 
             PlayerPrefs.DeleteKey("PlayerCar");
             foreach (string level in new[] { "suburbia", "cemetery", "highway", "arena", "beach", "finland", "launchsite" })
@@ -192,7 +222,11 @@ namespace Game.Tests
             Assert.True(Shown("gameOver") && Shown("newRecord") && !Shown("time") && !Shown("pauseButton"));
             Assert.Equal(Score.niceTime, Label("finalTime"));
             Assert.Equal("+" + pay + " CREDITS", Label("credits"));
-            Assert.NotNull(GameObject.Find("ragdoll(Clone)"));
+            // the camera sinks, the steer buttons take no taps, and the driver thrown out as a ragdoll gets up
+            Play.Wait(3.2f);
+            Assert.True(GameObject.Find("Main Camera").transform.position.y < 29);
+            Assert.False(GameObject.Find("buttonLeft").GetComponent<Collider>().enabled);
+            Assert.True(GameObject.Find("ragdoll(Clone)") == null && GameObject.Find("driverStanding(Clone)") != null);
         }
 
         [Fact]

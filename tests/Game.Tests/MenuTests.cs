@@ -15,6 +15,7 @@ namespace Game.Tests
         public void RateYesOpensTheStoreAndStopsTheNagging()
         {
             Play.Boot("rate");
+            Assert.True(GameObject.Find("yes").transform.localScale.x > 1.1f);
             TapAndWait("yes", 0.3f);
             Assert.Equal(20, PlayerPrefs.GetInt("NagTime"));
             Assert.True(Logged("Application.OpenURL: market://details?id="));
@@ -222,6 +223,7 @@ namespace Game.Tests
             Assert.Equal("MUSIC: 80%", Label("music"));
             TapAndWait("music", 0.1f);
             Assert.Equal("MUSIC: 100%", Label("music"));
+            Assert.True(GameObject.Find("music").transform.position.y < -1.55f);
             TapAndWait("music", 0.1f);
             Assert.Equal("MUSIC: OFF", Label("music"));
             Assert.Equal(0, PlayerPrefs.GetInt("Mute", -1));
