@@ -14,6 +14,7 @@ namespace Host
         {
             { "suburbia", "navigatorAI" }, { "cemetery", "carAInavmeshPool" }, { "highway", "carAi2" }, { "arena", "carAInavmeshPoolWaypoints" },
             { "beach", "carAi" }, { "finland", "carCtrlAI1" }, { "launchsite", "aiMover+carAISimple" },
+            { "square", "tankAInavmesh" }, { "moon", "ufoAI" },
         };
         /// <summary>The script that drives the player's car in a scene; the others drive carCtrl2. The wheel cars ride on WheelColliders.</summary>
         public static readonly Dictionary<string, string> DriveOf = new Dictionary<string, string>
@@ -138,7 +139,9 @@ namespace Host
             }).transform;
         }
 
-        /// <summary>A police car prefab of the given kind (PoliceOf); wrecks go to the level's `hylyt` pool; carAISimple chases the camera root, which follows the car.</summary>
+        /// <summary>A police car prefab of the given kind (PoliceOf); wrecks go to the level's `hylyt` pool; carAISimple chases the camera root, which follows the car.
+        /// Its siren's pitch is drawn at random, its body leans in the turns, a still wreck is frozen until bumped; carAi2 leaves a wreck in its paint.
+        /// The tank (tag Tank) and the ufo shoot shells that wreck the car they touch.</summary>
         static GameObject Police(string kind, GameObject explo, hylyt wrecks, Transform chase)
         {
             return Engine.Prefab(() =>
@@ -148,11 +151,26 @@ namespace Host
                 Add<BoxCollider>(p, b => b.size = new Vector3(2, 1, 4));
                 p.AddComponent<MeshRenderer>();
                 p.AddComponent<AudioSource>();
+                p.AddComponent<randomPitch>();
                 ParticleSystem smoke = p.AddComponent<ParticleSystem>();
                 ParticleSystem left = Add<ParticleSystem>(Make("skidLeft", new Vector3(-1, -0.5f, -1.5f), p.transform));
                 ParticleSystem right = Add<ParticleSystem>(Make("skidRight", new Vector3(1, -0.5f, -1.5f), p.transform));
-                Make("body", Vector3.zero, p.transform).AddComponent<MeshRenderer>();
+                GameObject body = Make("body", Vector3.zero, p.transform);
+                body.AddComponent<MeshRenderer>();
+                tiltAI lean = body.AddComponent<tiltAI>();
+                // on the cars whose wreck keeps its rigidbody (carAi and carAISimple take it off; the tank and the ufo are no cars);
+                // carCtrlAI1 drives by force, and a frame without a physics step would read as standing still and freeze it for good
+                if (kind != "carCtrlAI1" && kind != "carAi" && kind != "carAISimple" && kind != "tankAInavmesh" && kind != "ufoAI") p.AddComponent<enemyStateCheck>();
                 NavMeshAgent agent = p.AddComponent<NavMeshAgent>();
+                // a shell: flies ahead and bursts on what it meets; touching the car wrecks it
+                GameObject Shell() => Engine.Prefab(() =>
+                {
+                    GameObject s = Make("shell", Vector3.zero);
+                    Add<BoxCollider>(s, b => b.size = Vector3.one);
+                    s.AddComponent<MeshRenderer>();
+                    Add<bulletPhysics>(s, b => { b.bulletSize = 0.4f; b.explosionPrefab = explo; });
+                    return s;
+                });
                 switch (kind)
                 {
                     case "navigatorAI": Add<navigatorAI>(p, a => a.exploPrefab = explo); break;
@@ -170,8 +188,30 @@ namespace Host
                         Transform pointer = Make("suuntima", new Vector3(0, 0, 3), wheel.transform).transform;
                         Add<carAISimple>(p, a => { a.player = chase; a.ratti = wheel; a.suuntima = pointer; a.exploPrefab = explo; a.skidLeft = left; a.skidRight = right; });
                         break;
-                    default: Add<carAInavmesh>(p, a => a.exploPrefab = explo); break;
+                    case "tankAInavmesh":
+                        p.tag = "Tank";
+                        Transform turret = Make("tykki", new Vector3(0, 0.8f, 0), p.transform).transform;
+                        Add<tankAInavmesh>(p, a => { a.tykki = turret; a.gunEnd = Make("gunEnd", new Vector3(0, 0.8f, 3.5f), turret).transform; a.ammus = Shell(); });
+                        break;
+                    case "ufoAI":
+                        // it hovers 7 and more above the car, out of the default range 6; its laser is a line (one renderer an object)
+                        p.GetComponent<Rigidbody>().useGravity = false;
+                        Object.DestroyImmediate(p.GetComponent<MeshRenderer>());
+                        p.AddComponent<LineRenderer>();
+                        Add<ufoAI>(p, a => { a.exploPrefab = explo; a.ammus = Shell(); a.shootDist = 10; a.myAudio = p.GetComponent<AudioSource>(); });
+                        break;
+                    default: Add<carAInavmesh>(p, a => { a.exploPrefab = explo; a.tilttaus = lean; }); break;
                 }
+                if (kind == "carAi2")
+                    // the wreck carAi2 leaves behind, painted as it says (SetPaint)
+                    p.GetComponent<carAi2>().crashedCar = Engine.Prefab(() =>
+                    {
+                        GameObject w = Make("kolari", Vector3.zero, null, "Score", 11);
+                        Add<BoxCollider>(w, b => b.size = new Vector3(2, 1, 4));
+                        w.AddComponent<MeshRenderer>();
+                        Add<AITexture>(w, t => { t.kohde = w; t.automaalit = Paints(); });
+                        return w;
+                    });
                 PlayGames(p);
                 return p;
             });

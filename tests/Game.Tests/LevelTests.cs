@@ -9,7 +9,7 @@ namespace Game.Tests
     public class LevelTests : GameTest
     {
         static GameObject Car() { return GameObject.FindWithTag("Player"); }
-        static GameObject[] Police() { return GameObject.FindGameObjectsWithTag("Enemy"); }
+        static GameObject[] Police() { return GameObject.FindGameObjectsWithTag("Enemy").Concat(GameObject.FindGameObjectsWithTag("Tank")).ToArray(); }
         static string Label(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
         static bool Shown(string name) { return GameObject.Find(name).GetComponent<Renderer>().enabled; }
         static void Circle(float seconds) { Play.Hold(KeyCode.LeftArrow, seconds); }
@@ -144,6 +144,11 @@ namespace Game.Tests
             Play.Boot("mall");
             Circle(5);
             Assert.True(Police().Length == 3 && Enemy.count == 3);
+            // each siren its own pitch; police this slow stand still by enemyStateCheck's measure: frozen till bumped
+            Assert.True(Police().Select(p => p.GetComponent<AudioSource>().pitch).Distinct().Count() > 1);
+            Rigidbody frozen = Police().Select(p => p.GetComponent<Rigidbody>()).First(r => r.isKinematic);
+            frozen.SendMessage("Bump");
+            Assert.False(frozen.isKinematic);
             float gap = Gap();
             Circle(10);
             // the police from behind ran into the lamp post; another took its place
@@ -179,6 +184,8 @@ namespace Game.Tests
             Play.Boot("mall");
             Play.Wait(4.5f);
             Assert.True(Logged("puskuri activated") && Score.score >= 1);
+            // turning after the car, the police lean on their bodies
+            Assert.Contains(Police(), p => p.transform.Find("body").localEulerAngles.z is > 0.5f and < 359.5f);
             // the bucket over the plow hits a beam too high to plow, and the bulldozer stops
             Play.Boot("mall");
             Play.Wait(0.5f);
@@ -190,7 +197,7 @@ namespace Game.Tests
             Assert.True(Score.gameOver);
 
             PlayerPrefs.DeleteKey("PlayerCar");
-            foreach (string level in new[] { "suburbia", "cemetery", "highway", "arena", "beach", "finland", "launchsite" })
+            foreach (string level in new[] { "suburbia", "cemetery", "highway", "arena", "beach", "finland", "launchsite", "square", "moon" })
             {
                 Play.Boot(level);
                 Circle(3);
@@ -201,6 +208,17 @@ namespace Game.Tests
                 Assert.True(Score.gameOver || start.Any(p => Vector3.Distance(p.Key.transform.position, p.Value) > 3), level);
                 if (level == "highway") { Circle(5); Assert.True(Score.gameOver, "the highway police catch the car"); }
                 Assert.Equal(0, Engine.errors);
+                // carAi2 leaves its wreck behind in its paint
+                if (level == "highway") Assert.Equal("paint0", GameObject.Find("kolari(Clone)").GetComponent<Renderer>().material.mainTexture.name);
+                if (level == "square" || level == "moon")
+                {
+                    // a tank beside the car, a ufo above it: their shells wreck it
+                    Play.Boot(level);
+                    Play.Wait(1);
+                    Police()[0].transform.position = Car().transform.position + (level == "moon" ? Vector3.up * 7 : Car().transform.right * 4.5f);
+                    Play.Wait(1);
+                    Assert.True(Score.gameOver && Object.FindObjectsOfType(typeof(bulletPhysics)).Length > 0, level);
+                }
             }
         }
 
