@@ -25,10 +25,10 @@ namespace Host
                 case "highway": Civilians(); Traffic(); break;
                 case "desert": NoPolice(); Laps(); break;
                 case "arena": Carousel(); break;
-                case "airport": OnFoot(false); break;
+                case "airport": OnFoot(false); Airliner(); break;
                 case "hockey": NoPolice(); Hockey(); break;
                 case "finland": Ice(); break;
-                case "holiday": Presents(); break;
+                case "holiday": Presents(); Lights(); break;
                 case "trailerpark": OnFoot(true); MonsterTrucks(); break;
                 case "launchsite": Rocket(); break;
             }
@@ -76,13 +76,14 @@ namespace Host
         // J27: civilians cross the map between paired points; one car loops a route, one shuttles back and forth.
         static void Civilians()
         {
-            GameObject van = Engine.Prefab(() => { GameObject c = Box("civilianVan", Vector3.zero, new Vector3(2, 1, 4)); Body(c); Add<civilianAI>(c, a => a.nopeus = 10); return c; });
+            GameObject van = Engine.Prefab(() => { GameObject c = Box("civilianVan", Vector3.zero, new Vector3(2, 1, 4)); Body(c); Add<civilianAI>(c, a => a.nopeus = 10); CivilianLook(c); return c; });
             GameObject car = Engine.Prefab(() =>
             {
                 GameObject c = Box("civilianCar", Vector3.zero, new Vector3(2, 1, 4));
                 Body(c);
                 Add<NavMeshAgent>(c, n => n.speed = 10);
                 c.AddComponent<civilianAI>();
+                CivilianLook(c);
                 return c;
             });
             Transform[] from = { Point("civStart1", -80, 0.55f, 40), Point("civStart2", 80, 0.55f, -40), Point("civStart3", -40, 0.55f, -80) };
@@ -102,6 +103,16 @@ namespace Host
             Body(shuttle);
             NavMeshAgent sa = Add<NavMeshAgent>(shuttle, n => n.speed = 12);
             Add<looper1>(shuttle, l => { l.navMeshComponent = sa; l.startTarget = c1; l.endTarget = c2; });
+            CivilianLook(looperCar); CivilianLook(shuttle);
+        }
+
+        /// <summary>A civilian car's look: a paint drawn at random (J10) and a body `kori` that leans in turns.</summary>
+        static void CivilianLook(GameObject car)
+        {
+            Add<randomTexture>(car, t => t.automaalit = Paints());
+            GameObject kori = Make("kori", car.transform.position, car.transform);
+            kori.AddComponent<MeshRenderer>();
+            kori.AddComponent<tiltAuto>();
         }
 
         // J32 movers: a car drives up the highway beside the road, changing lanes.
@@ -174,14 +185,20 @@ namespace Host
             Add<carouselCounterPlayer>(counter, c => c.waypoints = waypoints);
         }
 
-        // J30: the rink: the puck on the centre line, the goal behind it and its lamp.
+        // J30: the rink: the puck on the centre line, the goal behind it and its lamp. The puck spins held on the centre
+        // spot until the car first touches it, which drops it into play; it keeps to the ice.
         static void Hockey()
         {
-            GameObject puck = Make("kiekko", new Vector3(0, 0.5f, 7), null, "Score", 11);
+            GameObject spot = Make("centreSpot", new Vector3(0, 0, 7));
+            spot.AddComponent<MeshRenderer>();
+            GameObject puck = Make("kiekko", new Vector3(0, 0.5f, 7), spot.transform, "Score", 11);
             Add<SphereCollider>(puck, s => s.radius = 0.5f);
-            Add<Rigidbody>(puck, r => { r.freezeRotation = true; r.drag = 0.1f; });
+            Rigidbody puckBody = Add<Rigidbody>(puck, r => { r.freezeRotation = true; r.drag = 0.1f; r.isKinematic = true; });
             puck.AddComponent<MeshRenderer>();
             puck.AddComponent<kiekko>();
+            Add<rotateConstantly>(puck, r => r.spinni = 90);
+            Add<funnyCarCenterKaato>(puck, f => { f.rb = puckBody; f.kiekko = puck; });
+            Add<fixY>(puck, f => f.y = 0.5f);
             GameObject lamp = Make("goalLamp", new Vector3(0, 4, 20));
             Renderer lampRenderer = lamp.AddComponent<MeshRenderer>();
             GameObject glow = Make("glow", lamp.transform.position, lamp.transform);
@@ -288,12 +305,37 @@ namespace Host
             Add<monstertruckWaypoints1>(truck1, m => { m.useWaypoints = true; m.waypoints = ring; m.kohde = ring[2]; m.closeDist = 8; });
         }
 
-        // J32 decoration: an animated billboard, a colour-cycling sign and a turning one beside the mall's road.
+        // J32 decoration: an animated billboard, a colour-cycling sign and a turning one beside the mall's road; further on a
+        // sign hanging over the door, a phone shop's display turning its face, a disco light and a loose trolley kept upright.
         static void Decoration()
         {
             Add<swapTextures>(Box("billboard", new Vector3(30, 3, 20), new Vector3(6, 4, 0.5f)), s => s.frames = new[] { new Texture2D(1, 1) { name = "frame0" }, new Texture2D(1, 1) { name = "frame1" } });
             Box("neon", new Vector3(30, 3, 30), new Vector3(4, 1, 0.5f)).AddComponent<colorLerp>();
             Add<rotateConstantly>(Box("sign", new Vector3(30, 3, 40), new Vector3(4, 2, 0.5f)), r => r.spinni = 45);
+            Box("hangingSign", new Vector3(30, 6, 50), new Vector3(3, 1, 0.2f)).AddComponent<heilunta>();
+            Box("phoneDisplay", new Vector3(30, 3, 60), new Vector3(2, 3, 0.3f)).AddComponent<puhelinnaytto>();
+            Box("discoLight", new Vector3(30, 6, 60), Vector3.one).AddComponent<randomColor>();
+            GameObject trolley = Box("trolley", new Vector3(26, 0.5f, 50), new Vector3(1, 1, 1.5f));
+            trolley.AddComponent<Rigidbody>();
+            trolley.AddComponent<follow>();
+        }
+
+        // J32 decoration: a string of Christmas lights along the holiday road, each bulb changing its colour.
+        static void Lights()
+        {
+            Color[] colors = { Color.red, Color.green, new Color(1, 0.8f, 0), Color.blue };
+            for (int i = 0; i < 4; i++)
+                Add<randomColorChange>(Make("xmasLight" + i, new Vector3(6, 3, 10 * i)).AddComponent<MeshRenderer>().gameObject, r => r.colors = colors);
+        }
+
+        // J32 movers: an airliner flies low along the runway beside the airport, past its approach points in turn.
+        static void Airliner()
+        {
+            Transform[] approach = { Point("approach0", -40, 15, -60), Point("approach1", -40, 15, 0), Point("approach2", -40, 15, 60) };
+            GameObject plane = Make("airliner", new Vector3(-40, 15, -120));
+            plane.AddComponent<MeshRenderer>();
+            plane.AddComponent<simpleCameraMove>();
+            Add<waypoints>(plane, w => w.ro = approach);
         }
 
         // J32: the endless floor: a car on one stage cube; each cube it drives onto lays out the cubes around it.

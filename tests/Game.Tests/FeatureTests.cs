@@ -46,6 +46,7 @@ namespace Game.Tests
             Assert.Equal(4, sent.Length);
             Assert.Equal(4, Civilian.count);
             Assert.All(sent, c => Assert.True(c.endpoint.name.StartsWith("civEnd") && Vector3.Distance(c.transform.position, c.endpoint.position) < 150));
+            Assert.All(sent, c => Assert.NotNull(c.transform.Find("kori").GetComponent<tiltAuto>()));
 
             // the looping car drives routeStart -> routeEnd (x -50 -> 50) and its looper sets it back at the end
             looper loop = All<looper>().Single();
@@ -111,7 +112,11 @@ namespace Game.Tests
         {
             Level("hockey");
             GameObject puck = GameObject.Find("kiekko");
+            Assert.True(puck.GetComponent<Rigidbody>().isKinematic); // held spinning on the centre spot
             Play.Wait(6.5f);
+            Assert.False(puck.GetComponent<Rigidbody>().isKinematic); // dropped into play by the car's touch
+            Assert.Null(puck.transform.parent);
+            Assert.False(puck.GetComponent<rotateConstantly>().enabled);
             Assert.Equal(1, PlayerPrefs.GetInt("mostGoals"));
             Assert.Equal(1, PlayerPrefs.GetInt("LattyyPussiin"));
             Assert.True(GameObject.Find("glow").GetComponent<Renderer>().enabled);
@@ -224,6 +229,18 @@ namespace Game.Tests
             Assert.NotSame(frame, billboard.material.mainTexture);
             Assert.NotEqual(neon, GameObject.Find("neon").GetComponent<Renderer>().material.color);
             Assert.Equal(22.5f, sign.eulerAngles.y - yaw, 0);
+            Assert.Equal(180f, GameObject.Find("phoneDisplay").transform.eulerAngles.y, 0); // turned once, at 1 s
+            Assert.NotEqual(Color.white, GameObject.Find("discoLight").GetComponent<Renderer>().material.color);
+
+            Level("holiday");
+            Play.Wait(0.1f);
+            Assert.Contains(GameObject.Find("xmasLight0").GetComponent<Renderer>().material.color, new[] { Color.red, Color.green, new Color(1, 0.8f, 0), Color.blue });
+
+            Level("airport");
+            Transform plane = GameObject.Find("airliner").transform;
+            float planeZ = plane.position.z;
+            Play.Wait(1);
+            Assert.InRange(plane.position.z - planeZ, 9.5f, 10.5f);
 
             Level("trailerpark");
             Transform truck = GameObject.Find("monsterTruck").transform, truck1 = GameObject.Find("monsterTruck1").transform;

@@ -209,6 +209,10 @@ namespace Game.Tests
             Play.Wait(0.2f);
             Transform kori = GameObject.FindWithTag("Player").transform.Find("kori");
             Assert.Equal("paint2", kori.GetComponent<Renderer>().material.mainTexture.name);
+
+            Play.Boot("highway"); // civilian cars wear a paint drawn at random
+            Play.Wait(0.1f);
+            Assert.All(new[] { "looperCar", "shuttle" }, n => Assert.StartsWith("paint", GameObject.Find(n).GetComponent<Renderer>().material.mainTexture.name));
         }
 
         [Fact]
