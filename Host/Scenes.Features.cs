@@ -137,7 +137,7 @@ namespace Host
             });
             GameObject coreObj = GameObject.Find("core");
             core c = coreObj.GetComponent<core>();
-            c.top = 20; c.bottom = -2; c.left = -3; c.right = 3;
+            c.top = 20; c.bottom = -2; c.left = -1; c.right = 2;
             Add<ObjectPooler>(coreObj, o => { o.pooledObject = present; o.pooledAmount = 5; });
             coreObj.AddComponent<XmasPresentSpawn>();
         }

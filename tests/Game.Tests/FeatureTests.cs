@@ -72,11 +72,15 @@ namespace Game.Tests
         public void PresentsDropOnTheRoadAndEachOneDrivenOverAddsASecond()
         {
             Level("holiday");
-            Play.Wait(12);
+            bool dropped = false;
+            for (int i = 0; i < 24; i++)
+            {
+                Play.Wait(0.5f);
+                dropped |= All<xmasPresentHelper>().Length > 0;
+                Assert.All(All<xmasPresentHelper>(), p => Assert.InRange(p.transform.position.z, -2.5f, 20.5f));
+            }
             float bonus = Score.time - Time.timeSinceLevelLoad;
-            Assert.True(bonus > 0.99f && Mathf.Abs(bonus - Mathf.Round(bonus)) < 0.01f);
-            Assert.True(All<xmasPresentHelper>().Length > 0);
-            Assert.All(All<xmasPresentHelper>(), p => Assert.InRange(p.transform.position.z, -2.5f, 20.5f));
+            Assert.True(bonus > 0.99f && Mathf.Abs(bonus - Mathf.Round(bonus)) < 0.01f && dropped);
         }
 
         [Fact]
