@@ -264,6 +264,7 @@ namespace Host
             r.AddComponent<AudioSource>();
             ParticleSystem fire = Add<ParticleSystem>(Make("fire", new Vector3(-15, 0, 10), r.transform));
             ParticleSystem smoke = Add<ParticleSystem>(Make("smoke", new Vector3(-15, 0, 10), r.transform));
+            smoke.gameObject.AddComponent<detach>(); // the smoke stays on the pad while the rocket lifts off
             Add<rocket>(r, k => { k.cf = cf; k.liftSpeed = 20; k.fire = new[] { fire }; k.smoke = new[] { smoke }; });
 
             GameObject bullet = Engine.Prefab(() =>

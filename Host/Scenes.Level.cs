@@ -22,9 +22,49 @@ namespace Host
             { "beach", "carTestii" }, { "bareMinimum20x20", "carCtrl_mobile" }, { "bareMinimum10x10", "carDebug" },
         };
 
-        static GameObject Explosion()
+        /// <summary>An explosion: it leaves smoke, and the debris given.</summary>
+        static GameObject Explosion(GameObject debris = null)
         {
-            return Engine.Prefab(() => { GameObject e = Make("explosion", Vector3.zero); Add<explosion>(e, x => x.destroy = true); return e; });
+            return Engine.Prefab(() => { GameObject e = Make("explosion", Vector3.zero); Add<explosion>(e, x => { x.destroy = true; x.smoke = Smoke(); x.debris = debris; }); return e; });
+        }
+        /// <summary>The smoke of an explosion; it clears after 8 s.</summary>
+        static GameObject Smoke()
+        {
+            return Engine.Prefab(() => { GameObject s = Make("explosionSmoke", Vector3.zero); s.AddComponent<ParticleSystem>(); s.AddComponent<destroy11>(); return s; });
+        }
+        /// <summary>A wreck's debris, without colliders: its pieces burst out and up, a wheel is pushed on along its facing, the bonnet is thrown up; gone after 3 s.</summary>
+        static GameObject Debris()
+        {
+            return Engine.Prefab(() =>
+            {
+                GameObject d = Make("debris", Vector3.zero);
+                foreach (var (n, x, z) in new[] { ("door", -1f, 0f), ("bumper", 0f, -2f), ("panel", 0.5f, -0.5f) })
+                    Make(n, new Vector3(x, 0.5f, z), d.transform).AddComponent<MeshRenderer>();
+                GameObject wheel = Make("wheel", new Vector3(1, 0.3f, 1.4f), d.transform);
+                wheel.AddComponent<MeshRenderer>();
+                Add<Rigidbody>(wheel, r => r.mass = 20);
+                Add<addForce>(wheel, f => f.thrust = 400);
+                GameObject bonnet = Make("bonnet", new Vector3(0, 0.8f, 1.5f), d.transform);
+                bonnet.AddComponent<MeshRenderer>();
+                Add<Rigidbody>(bonnet, r => r.mass = 20);
+                Add<addForce1>(bonnet, f => f.force = 200);
+                d.AddComponent<addExplosionForce>();
+                d.AddComponent<destroyDelay>();
+                return d;
+            });
+        }
+        /// <summary>The kiosk in pieces: walls and roof held up until the blast throws them out; then they fall.</summary>
+        static GameObject KioskRuins()
+        {
+            return Engine.Prefab(() =>
+            {
+                GameObject k = Make("kioskRuins", Vector3.zero);
+                foreach (var (n, at, size) in new[] { ("wallN", new Vector3(0, 0, 1.4f), new Vector3(3, 2.8f, 0.2f)), ("wallS", new Vector3(0, 0, -1.4f), new Vector3(3, 2.8f, 0.2f)),
+                    ("wallE", new Vector3(1.4f, 0, 0), new Vector3(0.2f, 2.8f, 2.4f)), ("wallW", new Vector3(-1.4f, 0, 0), new Vector3(0.2f, 2.8f, 2.4f)), ("roof", new Vector3(0, 1.6f, 0), new Vector3(3, 0.2f, 3)) })
+                    Add<Rigidbody>(Box(n, at, size, k.transform), r => r.useGravity = false);
+                k.AddComponent<houseExploder>();
+                return k;
+            });
         }
 
         /// <summary>A player car prefab driven by the scene's script (DriveOf): box body, skid emitters, a paintable leaning body `kori`,
@@ -221,7 +261,7 @@ namespace Host
         static void Level()
         {
             string level = Application.loadedLevelName;
-            GameObject explo = Explosion();
+            GameObject explo = Explosion(Debris());
             GameObject music = Engine.Prefab(() =>
             {
                 GameObject a = Make("Audio", Vector3.zero, null, "Audio");
@@ -370,6 +410,9 @@ namespace Host
                 w.AddComponent<MeshRenderer>();
                 w.AddComponent<ParticleSystem>();
                 w.AddComponent<AudioSource>();
+                w.AddComponent<NavMeshAgent>();
+                w.AddComponent<disableNavmesh>(); // the police body's agent, kept from moving the wreck: Uusi puts it in place
+                w.AddComponent<carExploder>(); // a car that runs into it throws it aside
                 return w;
             }).transform;
             return Add<hylyt>(Make("hylyt", Vector3.zero), h => h.hylky = wreck);
@@ -380,8 +423,9 @@ namespace Host
         static void Props(string level, GameObject explo)
         {
             Add<kaatuvainen>(Prop("lampPost", new Vector3(0, 2, -14), new Vector3(0.6f, 4, 0.6f)));
+            if (level == "highway") RoadsideWrecks();
             if (level != "oldtown") return;
-            Add<explodeBuilding>(Prop("kiosk", new Vector3(-16, 1.5f, -25), new Vector3(3, 3, 3)), b => b.exploPrefab = explo);
+            Add<explodeBuilding>(Prop("kiosk", new Vector3(-16, 1.5f, -25), new Vector3(3, 3, 3)), b => b.exploPrefab = Explosion(KioskRuins()));
             GameObject barrel = Prop("barrel", new Vector3(-8, 0.6f, -25), new Vector3(1, 1.2f, 1));
             barrel.tag = "Explodable";
             Add<explode>(barrel, e => { e.hp = 1; e.exploPrefab = explo; });
@@ -392,6 +436,19 @@ namespace Host
             Add<pleksi>(busStop, b => b.sirpaleet = shards);
             GameObject fire = Engine.Prefab(() => { GameObject f = Make("fire", Vector3.zero); f.AddComponent<ParticleSystem>(); f.AddComponent<destroySoon>(); return f; });
             Add<setFireOnCollision>(Prop("gasPump", new Vector3(16, 1, -25), new Vector3(1, 2, 1)), f => f.firePrefab = fire);
+        }
+        /// <summary>Highway: wrecks held by the road beyond the traffic lanes, four abreast, in rows 15 apart going back from the first.</summary>
+        static void RoadsideWrecks()
+        {
+            Transform wreck = Engine.Prefab(() =>
+            {
+                GameObject w = Make("roadsideWreck", Vector3.zero, null, "Score", 15);
+                Add<BoxCollider>(w, b => b.size = new Vector3(2, 1, 4));
+                Add<Rigidbody>(w, r => { r.useGravity = false; r.mass = 1000; });
+                w.AddComponent<MeshRenderer>();
+                return w;
+            }).transform;
+            Add<pooleri>(Make("roadsideWrecks", Vector3.zero), p => { p.hylky = wreck; p.paalupaikka = Point("firstWreck", 32, 0.5f, -50); });
         }
         static GameObject Prop(string name, Vector3 position, Vector3 size)
         {

@@ -47,12 +47,12 @@ namespace UnityEngine
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier) { AddExplosionForce(explosionForce, explosionPosition, explosionRadius, upwardsModifier, ForceMode.Force); }
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
         {
-            Vector3 from = explosionPosition - Vector3.up * upwardsModifier;
-            Vector3 d = transform.position - from;
-            float dist = d.magnitude;
+            // the radius and fall-off count from the explosion itself; upwardsModifier only lowers the point the push comes from
+            float dist = Vector3.Distance(transform.position, explosionPosition);
             if (explosionRadius > 0 && dist > explosionRadius) return;
             float falloff = explosionRadius > 0 ? 1f - dist / explosionRadius : 1f;
-            AddForce((dist > 0 ? d / dist : Vector3.up) * explosionForce * falloff, mode);
+            Vector3 d = transform.position - (explosionPosition - Vector3.up * upwardsModifier);
+            AddForce((d.sqrMagnitude > 0 ? d.normalized : Vector3.up) * explosionForce * falloff, mode);
         }
         public void MovePosition(Vector3 p) { transform.position = p; }
         public void MoveRotation(Quaternion r) { transform.rotation = r; }

@@ -181,6 +181,7 @@ namespace Game.Tests
             Play.Wait(2);
             Assert.True(rocket.GetComponent<rocket>().ignition);
             Assert.True(rocket.transform.position.y > 8);
+            Assert.Equal(0, GameObject.Find("smoke").transform.position.y); // left on the pad
             Assert.True(All<bulletPhysics>().Length > 0);
         }
 
@@ -221,6 +222,9 @@ namespace Game.Tests
             Play.Wait(3.5f);
             Assert.True(traffic.position.z > -95);
             Assert.Contains(traffic.position.x, new[] { 20f, 24f, 28f });
+            Transform[] wrecks = All<pooleri>().Single().hylyt; // held by the road, four abreast, rows 15 apart
+            Assert.Equal(20, wrecks.Length);
+            Assert.Equal(new Vector3(47, 0.5f, -110), wrecks[19].position);
 
             Level("mall");
             Renderer billboard = GameObject.Find("billboard").GetComponent<Renderer>();

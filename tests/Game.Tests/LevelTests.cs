@@ -158,6 +158,15 @@ namespace Game.Tests
             Assert.NotNull(GameObject.Find("lampPost").GetComponent<Rigidbody>());
             Assert.Equal(3, Enemy.count);
             Assert.True(Gap() < gap - 10 && !Score.gameOver);
+            // the wreck's debris bursts out and up (a wheel pushed on, the bonnet thrown up), gone after 3 s; its smoke after 8 s
+            Object[] debris = Object.FindObjectsOfType(typeof(addExplosionForce)), smoke = Object.FindObjectsOfType(typeof(destroy11));
+            Transform door = GameObject.Find("door").transform;
+            Assert.True(door.GetComponent<Rigidbody>() && door.position.y > door.parent.position.y + 1);
+            Assert.True(Logged("dafdadsg") && GameObject.Find("wheel").GetComponent<addForce>().thrust < 400);
+            Circle(3.1f);
+            Assert.True(debris.Length > 0 && debris.All(d => d == null) && smoke.Length > 0 && smoke.All(s => s != null));
+            Circle(5);
+            Assert.True(smoke.All(s => s == null));
         }
 
         [Fact]
@@ -179,6 +188,9 @@ namespace Game.Tests
             Assert.NotNull(GameObject.Find("shard0").GetComponent<Rigidbody>());
             Assert.True(GameObject.Find("barrel") == null && GameObject.Find("kiosk") == null);
             Assert.True(Score.score >= 5 + 1);
+            // the kiosk's walls are thrown out and fall
+            Assert.All(GameObject.Find("kioskRuins(Clone)").GetComponentsInChildren<Rigidbody>(), r => Assert.True(r.useGravity));
+            Assert.True(GameObject.Find("wallN").transform.position.z > -25 + 2);
 
             PlayerPrefs.SetInt("PlayerCar", 12);
             Play.Boot("mall");
@@ -206,6 +218,8 @@ namespace Game.Tests
                 foreach (string kind in Scenes.PoliceOf[level].Split('+'))
                     Assert.True(Object.FindObjectsOfType(System.Type.GetType(kind + ", Game")).Length > 0, kind);
                 Assert.True(Score.gameOver || start.Any(p => Vector3.Distance(p.Key.transform.position, p.Value) > 3), level);
+                if (Object.FindObjectOfType(typeof(hylyt)) is hylyt pool) // the wrecks' agents move none; something ran into a placed one
+                    Assert.True(pool.nn.All(w => !w.GetComponent<NavMeshAgent>().updatePosition) && pool.nn.Any(w => w.GetComponent<carExploder>().impakti > 0), level);
                 if (level == "highway") { Circle(5); Assert.True(Score.gameOver, "the highway police catch the car"); }
                 Assert.Equal(0, Engine.errors);
                 // carAi2 leaves its wreck behind in its paint
