@@ -324,7 +324,8 @@ namespace Host
             Add<gameOverHide>(Add<timeTextDynamic>(Text(Make("time", new Vector3(1000, 4, 0), g, null, 9)).gameObject).gameObject);
             Add<scoreText>(Text(Make("score", new Vector3(1005, 4, 0), g, null, 9)).gameObject, t => t.disableIfPaused = true);
             Add<levelname>(Text(Make("levelname", new Vector3(994, 4, 0), g, null, 9)).gameObject);
-            Add<newsText>(Text(Make("news", new Vector3(1000, -4.6f, 0), g, null, 9)).gameObject);
+            // the news ticker hides in the third person view
+            Add<newsText>(Text(Make("news", new Vector3(1000, -4.6f, 0), g, null, 9)).gameObject).gameObject.AddComponent<thirdPersonCamHideGui>();
             Text(Make("creditBell", new Vector3(1000, 3, 0), g, null, 9)).gameObject.AddComponent<AudioSource>().gameObject.AddComponent<creditBell>();
             GameObject pauseButton = Button("pauseButton", new Vector3(1007, 4, 0), g, "II", 9);
             Add<buttonPause>(pauseButton, b => b.core = coreObj);
@@ -350,7 +351,7 @@ namespace Host
             for (int i = 0; i < digits.Length; i++) digits[i] = new Sprite { name = "digit" + i };
             Add<spriteTimer>(Make("hundredths", new Vector3(1002.5f, 4, 0), g, null, 9), s => s.frames = digits).gameObject.AddComponent<SpriteRenderer>();
             // the steer buttons over the screen halves getButtons reads, at the bottom corners, faded to a hint; they trade
-            // names while poisoned and stop taking taps at game over. The news ticker hides in the third person view.
+            // names while poisoned and stop taking taps at game over.
             foreach (var (side, right) in new[] { ("buttonLeft", false), ("buttonRight", true) })
             {
                 GameObject steer = Text(Make(side, new Vector3(1000, -3, 0), g, null, 9), right ? ">" : "<").gameObject;
@@ -360,7 +361,6 @@ namespace Host
                 steer.AddComponent<buttonSwap>();
                 steer.AddComponent<gameOverDestroy>();
             }
-            GameObject.Find("news").AddComponent<thirdPersonCamHideGui>();
             // the DUMMY's guide, put at the top left of the HUD
             GameObject guide = Engine.Prefab(() =>
             {

@@ -21,8 +21,8 @@ namespace Host
         {
             Add<clickButtonsTitle>(Cam("Camera", Vector3.zero, null, "MainCamera").gameObject);
             Text(Make("question", new Vector3(0, 2, 10)), "ENJOYING THE GAME? PLEASE RATE IT!");
-            Add<rate>(Button("yes", new Vector3(-3, -1, 10), null, "YES"), r => r.teksti = r.GetComponent<TextMesh>());
-            GameObject.Find("yes").AddComponent<buttonHighlight>(); // YES pulses
+            Add<rate>(Button("yes", new Vector3(-3, -1, 10), null, "YES"), r => r.teksti = r.GetComponent<TextMesh>())
+                .gameObject.AddComponent<buttonHighlight>(); // YES pulses
             GoTo(Button("no", new Vector3(3, -1, 10)), "title", "NO");
         }
 

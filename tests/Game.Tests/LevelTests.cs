@@ -239,13 +239,7 @@ namespace Game.Tests
         [Fact]
         public void CrashingIntoThePolicePaysTheSurvivalFormulaKeepsTheRecordsAndShowsGameOver()
         {
-            // signed in afresh on the title (Play Games lives through the run), where the time achievement goes
-            GooglePlayGames.PlayGamesPlatform.refuseSignIn = false;
-            GooglePlayGames.PlayGamesPlatform.Reset();
-            Score.alkuMenu = 1;
-            Play.Boot("title");
-            Play.Wait(0.5f);
-            if (PlayerPrefs.GetInt("Registered") == 0) Play.Tap("signIn");
+            PlayGamesTests.TitleSignedIn(); // afresh (Play Games lives through the run): the time achievement goes there
             PlayerPrefs.SetFloat("ESpeed", 1.5f);
             PlayerPrefs.SetInt("totalMoney", 1000);
             Random.seed = 1; // no forced ad (crash counter, start roll) pays in between

@@ -12,7 +12,7 @@ namespace Game.Tests
         /// The title on a fresh Play Games account, signed in. GPSingleton lives for the whole run, so
         /// GameCenterInit signs in only the first time a title opens; after that SIGN IN does it.
         /// </summary>
-        static void TitleSignedIn()
+        internal static void TitleSignedIn()
         {
             PlayGamesPlatform.refuseSignIn = false;
             PlayGamesPlatform.Reset();
