@@ -98,7 +98,7 @@ namespace Host
             looper loop = Add<looper>(looperCar, l => { l.navMeshComponent = agent; l.carAI = ai; });
             Add<route>(looperCar, r => { r.looper = loop; r.carAI = ai; r.navMeshComponent = agent; }).Route(a, b);
 
-            Transform c1 = Point("shuttleStart", -40, 0.55f, -30), c2 = Point("shuttleEnd", 40, 0.55f, -30);
+            Transform c1 = Point("shuttleStart", -40, 0.55f, -50), c2 = Point("shuttleEnd", 40, 0.55f, -50); // behind the south police spawn, off the police's ways
             GameObject shuttle = Box("shuttle", c1.position, new Vector3(2, 1, 4));
             Body(shuttle);
             NavMeshAgent sa = Add<NavMeshAgent>(shuttle, n => n.speed = 12);

@@ -22,6 +22,7 @@ public class spriteTimer : MonoBehaviour
 
         index = (int)Mathf.Round(Score.time*100);
         index = index % 10;
+        spriteRenderer.sprite = frames[index];
         print(index);
 
     }

@@ -13,6 +13,7 @@ public class tiltAuto : MonoBehaviour
 
     public void Start()
     {
+        prevRot = transform.eulerAngles;
     }
 
     public void Update()
@@ -28,6 +29,7 @@ public class tiltAuto : MonoBehaviour
 		float tiltAround = tilttaus * tiltAngle; //around z-axis
         Quaternion target = Quaternion.Euler(0, 0, tiltAround);
         transform.localRotation = Quaternion.Slerp(transform.localRotation, target, Time.deltaTime * smooth);
+		prevRot = transform.eulerAngles;
 	}
 
 }

@@ -39,6 +39,12 @@ namespace Game.Tests
         [Fact]
         public void CiviliansGetTheirTargetsUpToTheCapAndRouteCarsDriveBetweenTheirPoints()
         {
+            // first with the police in play: none stops the shuttle on its way to the car
+            Play.Boot("highway");
+            float farthest = -40;
+            for (int i = 0; i < 8 * 60; i++) { Engine.Step(); farthest = Mathf.Max(farthest, GameObject.Find("shuttle").transform.position.x); }
+            Assert.True(farthest > 30);
+
             Civilian.count = 0;
             Level("highway");
             Play.Hold(KeyCode.LeftArrow, 6); // circling at the start, out of the traffic
@@ -47,6 +53,13 @@ namespace Game.Tests
             Assert.Equal(4, Civilian.count);
             Assert.All(sent, c => Assert.True(c.endpoint.name.StartsWith("civEnd") && Vector3.Distance(c.transform.position, c.endpoint.position) < 150));
             Assert.All(sent, c => Assert.NotNull(c.transform.Find("kori").GetComponent<tiltAuto>()));
+            // a body leans while its car turns, not for its heading: a car stopped at 10 degrees sits upright
+            GameObject stopped = sent[0].gameObject;
+            Object.Destroy(stopped.GetComponent<civilianAI>()); Object.Destroy(stopped.GetComponent<NavMeshAgent>());
+            Engine.Step();
+            stopped.transform.rotation = Quaternion.Euler(0, 10, 0);
+            Play.Wait(0.5f);
+            Assert.Equal(0, stopped.transform.Find("kori").GetComponent<tiltAuto>().tilttaus);
 
             // the looping car drives routeStart -> routeEnd (x -50 -> 50) and its looper sets it back at the end
             looper loop = All<looper>().Single();

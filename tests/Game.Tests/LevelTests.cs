@@ -134,7 +134,7 @@ namespace Game.Tests
             Engine.Step();
             Assert.Equal("01:10.0", Label("time"));
             Assert.Equal(Label("time"), Label("timeShadow"));
-            Assert.Equal("digit0", GameObject.Find("hundredths").GetComponent<SpriteRenderer>().sprite.name);
+            Assert.Equal("digit8", GameObject.Find("hundredths").GetComponent<SpriteRenderer>().sprite.name); // 69.96 s and this frame's 1/60
         }
 
         [Fact]
