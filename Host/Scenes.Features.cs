@@ -90,7 +90,7 @@ namespace Host
             Transform[] to = { Point("civEnd1", 80, 0.55f, 40), Point("civEnd2", -80, 0.55f, -40), Point("civEnd3", -40, 0.55f, 80) };
             Add<spawnerCivilian>(Make("civSpawner", Vector3.zero), s => { s.vihu = new[] { van, car }; s.spawnPoints = from; s.endPoints = to; s.delay = 1; s.maxCivilians = 4; });
 
-            Transform a = Point("routeStart", -50, 0.55f, -20), b = Point("routeEnd", 50, 0.55f, -20);
+            Transform a = Point("routeStart", -50, 0.55f, -60), b = Point("routeEnd", 50, 0.55f, -60); // behind the south police spawn too
             GameObject looperCar = Box("looperCar", a.position, new Vector3(2, 1, 4));
             Body(looperCar);
             NavMeshAgent agent = Add<NavMeshAgent>(looperCar, n => n.speed = 12);

@@ -39,11 +39,19 @@ namespace Game.Tests
         [Fact]
         public void CiviliansGetTheirTargetsUpToTheCapAndRouteCarsDriveBetweenTheirPoints()
         {
-            // first with the police in play: none stops the shuttle on its way to the car
+            // first with the police in play: none stops the shuttle or, past their wrecks at 12 s, the looping car
             Play.Boot("highway");
             float farthest = -40;
-            for (int i = 0; i < 8 * 60; i++) { Engine.Step(); farthest = Mathf.Max(farthest, GameObject.Find("shuttle").transform.position.x); }
-            Assert.True(farthest > 30);
+            bool loopEnd = false, loopStart = false;
+            for (int i = 0; i < 20 * 60; i++)
+            {
+                Engine.Step();
+                farthest = Mathf.Max(farthest, GameObject.Find("shuttle").transform.position.x);
+                float x = GameObject.Find("looperCar").transform.position.x;
+                loopEnd |= i > 12 * 60 && x > 49;
+                loopStart |= loopEnd && x < -49;
+            }
+            Assert.True(farthest > 30 && loopStart);
 
             Civilian.count = 0;
             Level("highway");
