@@ -176,16 +176,17 @@ public class GPSingleton {
 
     public void PlayerName()
     {
-        // A local user object is built only to read its userName; prefixing the empty string turns
-        // a null name into "" before it is stored under RecordName.
-        PlayGamesLocalUser user = new PlayGamesLocalUser((PlayGamesPlatform)null);
+        // A local user object of the active platform is built only to read its userName; prefixing
+        // the empty string turns a null name into "" before it is stored under RecordName.
+        PlayGamesLocalUser user = new PlayGamesLocalUser((PlayGamesPlatform)Social.Active);
         string username = string.Empty + user.userName;
         PlayerPrefs.SetString("RecordName", username);
     }
 
     /// <summary>
     /// Builds a text report that starts with the board ID and a newline, then either "auth ok" plus
-    /// the lines added by the score callback, or an auth failure line.
+    /// the lines added by the score callback, or an auth failure line. The load may end after this
+    /// returns, so the callback keeps the finished report in scoret.
     /// </summary>
     public string LoadScores2(string levelname)
     {
@@ -210,6 +211,7 @@ public class GPSingleton {
                 {
                     myScores += "scores fail";
                 }
+                scoret = myScores;
             }
             );
         }
@@ -414,7 +416,8 @@ public class GPSingleton {
 
             // For mall the derived keys are YOUR_MALL_TIME_LEADERBOARD_ID (the leaderboard ID
             // ReportScore uses), mall_gc_time (stored time) and mall_rank (stored rank text). The
-            // rank is set to "..." before loading and stays that way when the user is signed out.
+            // rank is set to "..." before loading and stays that way when the user is signed out
+            // or the load fails.
             levellbid = "YOUR_" + levelname.ToUpper() + "_TIME_LEADERBOARD_ID";
             levelgcid = levelname + "_gc_time";
             rank = levelname + "_rank";
@@ -430,6 +433,7 @@ public class GPSingleton {
             // starts, so another LoadRank2 call before it finishes would change where results are
             // written; Fetch's loading check prevents that overlap.
             leaderboardi.LoadScores((bool result) => {
+                if (!result) return;
 
                 // A rank of 0 or less is shown as "#N/A"; rank 7 becomes "#7".
                 if (leaderboardi.localUserScore.rank <= 0)
@@ -440,9 +444,9 @@ public class GPSingleton {
                 {
                     myRank = ("#" + leaderboardi.localUserScore.rank);
                 }
-                // The score value is divided by 100, so 12345 is saved as 123.45; Save then writes
-                // the keys to disk right away.
-                float sec = (0f + leaderboardi.localUserScore.value) / 100f;
+                // The score value is in thousandths, as ReportScore sends it, so 12345 is saved as
+                // 12.345; Save then writes the keys to disk right away.
+                float sec = (0f + leaderboardi.localUserScore.value) / 1000f;
                 PlayerPrefs.SetFloat(levelgcid, (float)sec);
                 PlayerPrefs.SetString(rank, myRank);
                 PlayerPrefs.Save();

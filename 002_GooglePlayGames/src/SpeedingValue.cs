@@ -22,7 +22,7 @@ public class SpeedingValue : MonoBehaviour {
             prevPos = transform.position;
             yield return new WaitForEndOfFrame();
             // Moving 0.1 units in 0.02 s gives 5, so nopeus is 10.
-            velo = (prevPos - transform.position) / Time.deltaTime;
+            velo = (transform.position - prevPos) / Time.deltaTime;
             nopeus = velo.magnitude*2f;
         }
     }

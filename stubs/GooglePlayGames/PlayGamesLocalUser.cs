@@ -1,7 +1,6 @@
 /*
  * Plug-in stand-in: the Play Games local user (PlayGamesLocalUser). It reads its state from its
- * platform; made with a null platform (as the game does to read the player's name) it reads
- * PlayGamesPlatform.Instance.
+ * platform; made with a null platform it reads PlayGamesPlatform.Instance.
  */
 using System;
 using UnityEngine.SocialPlatforms;

@@ -112,6 +112,10 @@ namespace Game.Tests
                 Assert.NotNull(Car().GetComponent(script));
                 Assert.True(Car().transform.position.x > x + 0.5f, scene);
                 Assert.Equal(0, Engine.errors);
+                if (scene != "beach") continue;
+                Vector3 p = Car().transform.position; // beach's SpeedingValue points the way the car moves
+                Play.Wait(0.1f);
+                Assert.True(Vector3.Dot(Car().GetComponent<SpeedingValue>().velo, Car().transform.position - p) > 0);
             }
         }
 

@@ -79,6 +79,7 @@ namespace Game.Tests
             Play.Boot("title");
             Play.Wait(0.2f);
             Assert.Equal("#2", PlayerPrefs.GetString("suburbia_rank"));
+            Assert.Equal(reported / 1000f, PlayerPrefs.GetFloat("suburbia_gc_time"), 3); // back in seconds
             Assert.Equal(3, PlayerPrefs.GetInt("lb_helper"));
             Play.Boot("suburbia");
             Assert.Equal("WORLD RANK: #2", GameObject.Find("worldRank").GetComponent<TextMesh>().text);
