@@ -23,7 +23,7 @@ public class CheckAchievementState : MonoBehaviour
 
     public virtual void OnGUI(){
 		
-			for(int i=0;i < ACHIEVEMENTS_IDS.Length-1;i++){
+			for(int i=0;i < ACHIEVEMENTS_IDS.Length;i++){
 				GUI.Label(new Rect(20, i*20+10, 400, 60), ACHIEVEMENTS_IDS[i]+ ": " + PlayerPrefs.GetString(ACHIEVEMENTS_IDS[i]));
 			}
 			if (GUI.Button(new Rect(190, 70, 400, 60), "Achievement: " + state)){

@@ -137,7 +137,7 @@ public class buttonColorize : MonoBehaviour
         }
         if ((bool)this.particle)
         {
-            this.particle.startColor = this.paintColors[UnityEngine.Random.Range(0, 1)];
+            this.particle.startColor = this.paintColors[UnityEngine.Random.Range(0, this.paintColors.Length)];
         }
         if ((bool)this.particle)
         {

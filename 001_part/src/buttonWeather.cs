@@ -16,7 +16,7 @@ public class buttonWeather : MonoBehaviour {
 			teksti.text = "WEATHER: OFF";
  	}
 	public virtual IEnumerator Click () {
-		if (materials.Length > 0) GetComponent<Renderer>().material = materials[1];
+		if (materials.Length > 1) GetComponent<Renderer>().material = materials[1];
 		Time.timeScale=1;
 		if (GetComponent<AudioSource>()) GetComponent<AudioSource>().Play();
  

@@ -33,7 +33,7 @@ public class fps : MonoBehaviour{
 	}
 
 	public virtual void OnGUI (){
-		if ( (GetComponent("GUIText") as GUIText) == null )
+		if ( (GetComponent("GUIText") as GUIText) == null && frames > 0 )
 			GUI.Label(new Rect(10,10,100,20), ""+ (accum/frames).ToString("f1")+"FPS");
 	}
 

@@ -38,7 +38,7 @@ public class gainAdCredits : MonoBehaviour
 			return;
 		if (animatedNumbers < amount)
 			{
-				animatedNumbers += amount / speed;
+				animatedNumbers += Mathf.Max(amount / speed, 1);
 				if (gameObject.GetComponent<AudioSource>())
 					((AudioSource) gameObject.GetComponent<AudioSource>()).Play();
 			}

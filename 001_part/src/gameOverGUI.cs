@@ -23,6 +23,7 @@ public class gameOverGUI : MonoBehaviour {
 			else
 			{
 				if (rendi) rendi.enabled = false;
+				if (colli) colli.enabled = false;
 			}
 		}
 		else

@@ -10,7 +10,7 @@ public class jukebox : MonoBehaviour {
 	public void Start() {
 		if(tracks.Length < 1 ) return;
 		// first track based on level
-		if(Application.loadedLevelName == "mall") firstTrack = Random.Range(0,1);
+		if(Application.loadedLevelName == "mall") firstTrack = Random.Range(0,2);
 		else if(Application.loadedLevelName == "suburbia") firstTrack = 2;
 		else if(Application.loadedLevelName == "cemetery") firstTrack = 3;
 		else if(Application.loadedLevelName == "highway") firstTrack = 4;

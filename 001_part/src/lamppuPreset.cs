@@ -53,7 +53,7 @@ public class lamppuPreset : UnityEngine.MonoBehaviour
 		if ((alea >= sade))
 		{
 			if (thunder) { UnityEngine.Object.Instantiate(ambient); }
-			rain.SetActive(true);
+			if ((null != rain)) { rain.SetActive(true); }
 			if (thunder) { InvokeRepeating("Thunder", 2, minTime); }
 		}
 	}

@@ -17,6 +17,7 @@ public class rocket : MonoBehaviour
 	public int fireEmissionRate = 50;
 	public int smokeEmissionRate = 50;
 	public bool ignition;
+	private bool sytytetty;
 	
 	public virtual void  Start (){
 		for (int i = 0; i < fire.Length; i++){
@@ -34,6 +35,7 @@ public class rocket : MonoBehaviour
 	}
 	
 	public virtual IEnumerator Ignite (){
+		sytytetty = true;
 		if (gameObject.GetComponent<AudioSource>()){
 			gameObject.GetComponent<AudioSource>().Play();
 		}
@@ -56,7 +58,7 @@ public class rocket : MonoBehaviour
 	}
 	
 	public virtual void  OnCollisionEnter ( Collision collision  ){
-		if (collision.gameObject.tag == "Bullet" && !ignition){
+		if (collision.gameObject.tag == "Bullet" && !ignition && !sytytetty){
 			StartCoroutine(Ignite());
 		}
 	}
