@@ -188,12 +188,12 @@ public class carCtrl_mobile : MonoBehaviour {
 				// and a 0.02 s step gives 0.4132, about 702 torque.
 				if (!(Mathf.Abs(getButtons.steer) >= 0.5F)) {
 					throttle = Mathf.Lerp(throttle, maxThrottle, Time.fixedDeltaTime * accel);
-					FrontLeftWheel.motorTorque = 1700 * throttle;
-					FrontRightWheel.motorTorque = 1700 * throttle;
+					if (FrontLeftWheel != null) FrontLeftWheel.motorTorque = 1700 * throttle;
+					if (FrontRightWheel != null) FrontRightWheel.motorTorque = 1700 * throttle;
 				} else {
 					throttle = Mathf.Lerp(throttle, minThrottle, Time.fixedDeltaTime * deceleration);
-					FrontLeftWheel.motorTorque = 400 * throttle;
-					FrontRightWheel.motorTorque = 400 * throttle;
+					if (FrontLeftWheel != null) FrontLeftWheel.motorTorque = 400 * throttle;
+					if (FrontRightWheel != null) FrontRightWheel.motorTorque = 400 * throttle;
 				}
 				if (CarDriveSelect != CarDriveTypeMobile.NoWheels) {
 					FrontLeftWheel.brakeTorque = 0;

@@ -27,6 +27,13 @@ namespace Game.Tests
             Assert.Equal(3, Score.alkuMenu);
             Assert.Equal("sedan(Clone)", Car().name);
             Assert.Equal(Car().transform, GameObject.Find("mainCamRoot").GetComponent<follower>().target);
+            // a follower with no target yet waits for the shared one
+            Score.target = null;
+            follower late = new GameObject("late").AddComponent<follower>();
+            Play.Wait(0.1f);
+            Score.SetTarget(Car().transform);
+            Play.Wait(0.4f);
+            Assert.True(late.target == Car().transform && Engine.errors == 0);
             Assert.Equal("material1", RenderSettings.skybox.name);
             Assert.Equal("ground1", GameObject.Find("Ground").GetComponent<Renderer>().material.mainTexture.name);
             Assert.Equal("material1", GameObject.Find("scenery").GetComponent<Renderer>().material.name);
@@ -69,6 +76,12 @@ namespace Game.Tests
             Assert.InRange(Car().transform.eulerAngles.y, 5, 180);
             Assert.InRange(Car().transform.Find("kori").localEulerAngles.z, 1, 30);
             Assert.InRange(Car().transform.Find("wheels/wheelFL").localEulerAngles.y, 1, 30);
+            // a wheel on a parent with no root of its own turns too
+            Transform tyre = new GameObject("tyre").transform;
+            tyre.parent = new GameObject("axle").transform;
+            tyre.gameObject.AddComponent<tiltTires>();
+            Play.Wait(0.2f);
+            Assert.True(tyre.localEulerAngles.y > 1 && Engine.errors == 0);
             Input.Hold(new Vector2(Screen.width * 0.25f, Screen.height * 0.5f));
             Play.Wait(0.5f);
             Input.Release();
@@ -113,6 +126,14 @@ namespace Game.Tests
                 Assert.True(Car().transform.position.x > x + 0.5f, scene);
                 Assert.Equal(0, Engine.errors);
             }
+            // NoWheels without front wheel colliders: the rolling car still leans into the turn
+            Play.Boot("bareMinimum20x20");
+            Play.Wait(1);
+            carCtrl_mobile mobile = Car().GetComponent<carCtrl_mobile>();
+            mobile.CarDriveSelect = CarDriveTypeMobile.NoWheels;
+            mobile.FrontLeftWheel = mobile.FrontRightWheel = null;
+            Play.Hold(KeyCode.RightArrow, 0.5f);
+            Assert.True(Engine.errors == 0 && Car().transform.Find("kori").localEulerAngles.z > 1);
         }
 
         [Fact]
@@ -135,6 +156,12 @@ namespace Game.Tests
             Assert.Equal("01:10.0", Label("time"));
             Assert.Equal(Label("time"), Label("timeShadow"));
             Assert.Equal("digit8", GameObject.Find("hundredths").GetComponent<SpriteRenderer>().sprite.name); // 69.96 s and this frame's 1/60
+            // a clock that runs through the pause keeps counting
+            GameObject.Find("core").GetComponent<timer>().disableIfPaused = false;
+            Play.Key(KeyCode.Escape);
+            Play.Wait(0.5f);
+            Play.Key(KeyCode.Escape);
+            Assert.InRange(Score.time, 70.4f, 70.7f);
         }
 
         [Fact]
@@ -303,6 +330,13 @@ namespace Game.Tests
             Play.Boot("oldtown");
             Play.Wait(19);
             Assert.Equal(2, Debug.logs.Count(l => l == "Loading scene oldtown"));
+            // on foot, with no touch screen, the R key restarts after a game over
+            Play.Boot("trailerpark");
+            Play.Wait(0.5f);
+            Score.GameOver();
+            Play.Key(KeyCode.R);
+            Play.Wait(0.3f);
+            Assert.Equal(2, Debug.logs.Count(l => l == "Loading scene trailerpark"));
         }
 
         [Fact]
