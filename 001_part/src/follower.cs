@@ -44,13 +44,16 @@ public class follower : MonoBehaviour
             this.target = Score.target;
         }
         this.origSpeed = this.smoothSpeed;
-        // No movement is known yet, so the target's normalised world position stands in for the
-        // direction.
-        this.dir = this.target.position;
-        this.dir.Normalize();
-        this.wantedPos = this.target.position + this.dir * this.zOffset;
-        this.transform.position = this.wantedPos;
-        if (this.target == null)
+        if (this.target != null)
+        {
+            // No movement is known yet, so the target's normalised world position stands in for
+            // the direction.
+            this.dir = this.target.position;
+            this.dir.Normalize();
+            this.wantedPos = this.target.position + this.dir * this.zOffset;
+            this.transform.position = this.wantedPos;
+        }
+        else
         {
             this.InvokeRepeating("FindTarget", 0, 0.3f);
         }
@@ -68,7 +71,7 @@ public class follower : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        if (Score.gameOver)
+        if (Score.gameOver || this.target == null)
         {
             return;
         }
