@@ -12,7 +12,7 @@ public class tiltTires : MonoBehaviour
 
     public void Start()
     {
-        if(!myRoot) myRoot = transform.parent.parent.gameObject;
+        if(!myRoot && transform.parent.parent) myRoot = transform.parent.parent.gameObject;
         if(!myRoot) myRoot = transform.parent.gameObject;
     }
 	
