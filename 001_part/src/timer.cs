@@ -16,8 +16,8 @@ public class timer : MonoBehaviour
 
         if (!Score.gameOver)
         {
-			Score.time += Time.deltaTime * (1 / Time.timeScale);
-		    if (Application.loadedLevelName == "desert") Score.lapTime += Time.deltaTime * (1 / Time.timeScale);
+			Score.time += Time.unscaledDeltaTime;
+		    if (Application.loadedLevelName == "desert") Score.lapTime += Time.unscaledDeltaTime;
         }
 	}
 }
