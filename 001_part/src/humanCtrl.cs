@@ -218,10 +218,10 @@ using System.Collections;
 		} else grounded = false;
 	}
 	public IEnumerator ManualRestart() {
-		// Each call checks the input once; with no touch, or while an ad or the share screen is
-		// up, it does nothing.
-		if(Input.touchCount < 1 || Score.adTime || Score.shareScreen) yield break;
-		if(Input.GetTouch(0).phase == TouchPhase.Began || Input.GetKeyDown("r")) {
+		// Each call checks the input once; with no fresh touch or r key, or while an ad or the
+		// share screen is up, it does nothing.
+		if(Score.adTime || Score.shareScreen) yield break;
+		if((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetKeyDown("r")) {
 			Score.manualRestart = true;
 			yield return new WaitForSeconds(0.1f);
 			Application.LoadLevel(Application.loadedLevel);

@@ -188,7 +188,7 @@ public class humanCtrl1 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (Input.GetKeyDown("o"))
+		if (Input.GetKeyDown("o") && !fallen)
 		{
 			StartCoroutine_Auto(Ragdoll());
 		}
@@ -501,11 +501,11 @@ public class humanCtrl1 : MonoBehaviour
 	{
 		// Update starts this every frame while the game is over. It acts only on a fresh touch or
 		// the r key, and only when the ad and share screens are closed.
-		if (Input.touchCount < 1 || Score.adTime || Score.shareScreen)
+		if (Score.adTime || Score.shareScreen)
 		{
 			yield break;
 		}
-		if (Input.GetTouch(0).phase != TouchPhase.Began)
+		if (Input.touchCount < 1 || Input.GetTouch(0).phase != TouchPhase.Began)
 		{
 			if (!Input.GetKeyDown("r"))
 			{
