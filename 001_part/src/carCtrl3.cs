@@ -81,9 +81,9 @@ public GameObject crashedCar;
 	}
 	public void Update()
 	{
+		if(Score.gameOver) StartCoroutine(ManualRestart());
 		if(crash) return;
 		if(bump) Bump();
-		if(Score.gameOver) StartCoroutine(ManualRestart());
 		if(bump || core.isPaused) return;
 		if(Input.GetKeyDown("c")){ Cheat();}
 		if(cheatEnabled)transform.Translate(new Vector3(Input.GetAxis("Horizontal"),0,Input.GetAxis("Vertical"))*5);
@@ -191,8 +191,8 @@ public GameObject crashedCar;
 	}
 	public IEnumerator ManualRestart()
 	{
-		if(Input.touchCount <1 || Score.adTime)yield break;
-		if(Input.GetTouch(0).phase == TouchPhase.Began || Input.GetKeyDown("r"))
+		if(Score.adTime)yield break;
+		if((Input.touchCount >0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetKeyDown("r"))
 		{
 			Score.manualRestart = true;
 			yield return new WaitForSeconds(0.1f);
