@@ -264,8 +264,8 @@ public class carTestii : MonoBehaviour {
 
 		} else {
 		
-			// Above the threshold the grip eases back toward the configured sideways values at
-			// frictionRecoverSpeed.
+			// Above the threshold the grip eases back toward the configured sideways and rear
+			// forward values at frictionRecoverSpeed.
 			if (FrontLeftWheel != null) {
 				float stiffness=Mathf.Lerp (FrontLeftWheel.sidewaysFriction.stiffness, frontSidewaysFriction, Time.fixedDeltaTime * frictionRecoverSpeed);
 				WheelFrictionCurve sideCurve=FrontLeftWheel.sidewaysFriction;
@@ -283,7 +283,7 @@ public class carTestii : MonoBehaviour {
 				WheelFrictionCurve sideCurve=BackLeftWheel.sidewaysFriction;
                 sideCurve.stiffness=sideStiffness;
 				BackLeftWheel.sidewaysFriction=sideCurve;
-				float forwardStiffness=Mathf.Lerp (BackLeftWheel.forwardFriction.stiffness, rearSidewaysFriction, Time.fixedDeltaTime * frictionRecoverSpeed);
+				float forwardStiffness=Mathf.Lerp (BackLeftWheel.forwardFriction.stiffness, rearForwardFriction, Time.fixedDeltaTime * frictionRecoverSpeed);
 				WheelFrictionCurve forwardCurve=BackLeftWheel.forwardFriction;
 			    forwardCurve.stiffness=forwardStiffness;
 				BackLeftWheel.forwardFriction=forwardCurve;
@@ -293,7 +293,7 @@ public class carTestii : MonoBehaviour {
 				WheelFrictionCurve sideCurve=BackRightWheel.sidewaysFriction;
                 sideCurve.stiffness=sideStiffness;
 				BackRightWheel.sidewaysFriction=sideCurve;
-				float forwardStiffness=Mathf.Lerp (BackRightWheel.forwardFriction.stiffness, rearSidewaysFriction, Time.fixedDeltaTime * frictionRecoverSpeed);
+				float forwardStiffness=Mathf.Lerp (BackRightWheel.forwardFriction.stiffness, rearForwardFriction, Time.fixedDeltaTime * frictionRecoverSpeed);
 				WheelFrictionCurve forwardCurve=BackRightWheel.forwardFriction;
 			    forwardCurve.stiffness=forwardStiffness;
 				BackRightWheel.forwardFriction=forwardCurve;
@@ -311,7 +311,7 @@ public class carTestii : MonoBehaviour {
 
 		// grounded must be refreshed before the test below, which gates torque, steering and tilt.
 		GroundCheck();
-		if (grounded && !blocked && !bump) //jos ollaan maassa
+		if (grounded && !bump) //jos ollaan maassa
 		    {
 				// Hard steering (|steer| at least 0.5) cuts throttle to 0.4, so speed 9999 gives
 				// about 4000 torque per drive wheel.
@@ -350,8 +350,8 @@ public class carTestii : MonoBehaviour {
 
 
 			
-				// Lean is only updated on grounded driving frames, so in the air or when blocked
-				// the body keeps its last rotation.
+				// Lean is only updated on grounded driving frames, so in the air the body keeps
+				// its last rotation.
 				Tilting ();
 		    }
 
@@ -731,7 +731,8 @@ public class carTestii : MonoBehaviour {
 		if (crashDummy != null)
 			Instantiate(crashDummy, transform.position + new Vector3(0,1,1), transform.rotation);
 
-		Instantiate(exploPrefab, transform.position, Quaternion.identity);
+		if (exploPrefab != null)
+			Instantiate(exploPrefab, transform.position, Quaternion.identity);
 
 		Destroy(this);
 		
