@@ -82,7 +82,7 @@ public class register : MonoBehaviour
 				onlineTime = float.Parse(get_score.text);
 			}
 			onlineTime/=100;
-			PlayerPrefs.SetFloat(level,onlineTime);
+			if(onlineTime > PlayerPrefs.GetFloat(level)) PlayerPrefs.SetFloat(level,onlineTime);
 		}
 	}
 	

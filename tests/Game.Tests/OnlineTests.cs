@@ -100,14 +100,16 @@ namespace Game.Tests
             Assert.Equal(0, PlayerPrefs.GetInt("Registered"));
             Assert.False(PlayerPrefs.HasKey("Password"));
 
-            // the first device again with fresh settings: recognized, its online time pulled
+            // the first device again with fresh settings: recognized, its online time pulled, a local one kept where none is online
             SystemInfo.deviceUniqueIdentifier = device;
             Seed(store, "ACE", "mall_time", "83.46");
             PlayerPrefs.DeleteAll();
+            PlayerPrefs.SetFloat("suburbia_time", 40);
             EnterName("ace", 0.5f);
             Assert.Equal("title", Application.loadedLevelName);
             Assert.Equal(1, PlayerPrefs.GetInt("Registered"));
             Assert.Equal(83.46f, PlayerPrefs.GetFloat("mall_time"), 3);
+            Assert.Equal(40f, PlayerPrefs.GetFloat("suburbia_time"));
         }
 
         [Fact]
