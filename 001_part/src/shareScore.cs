@@ -125,9 +125,8 @@ public class shareScore : MonoBehaviour
 		if(!clicked && Score.shareButtons){
 			clicked = true;
 
-			// Material 1 is the pressed look, so materials needs at least two entries whenever it
-			// has any.
-			if(materials.Length > 0){
+			// Material 1 is the pressed look, shown only when materials has a second entry.
+			if(materials.Length > 1){
 				GetComponent<Renderer>().material = materials[1];
 			}
 
@@ -176,7 +175,7 @@ public class shareScore : MonoBehaviour
 				". Can YOU beat me?" + " http://galdetec.com/pako" +  " @galdetec" +
 				 " #pakohighscore #noescape";
 
-				osoite = twitterAddress + "?text=" + WWW.EscapeURL(text) + "&amp;lang=" + WWW.EscapeURL(lang);
+				osoite = twitterAddress + "?text=" + WWW.EscapeURL(text) + "&lang=" + WWW.EscapeURL(lang);
 				osoite = osoite.Replace("+", "%20");
        		    Application.OpenURL(osoite);
 			}

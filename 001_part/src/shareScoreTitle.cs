@@ -113,7 +113,7 @@ public class shareScoreTitle : MonoBehaviour
 		if(!clicked){
 			clicked = true;
 
-			if(materials.Length > 0){
+			if(materials.Length > 1){
 				rendi.material = materials[1];
 			}
 
@@ -165,7 +165,7 @@ public class shareScoreTitle : MonoBehaviour
 				". Can YOU beat me?" + " http://galdetec.com/pako" +  " @galdetec" +
 				 " #pakohighscore #noescape";
 
-				osoite = twitterAddress + "?text=" + WWW.EscapeURL(text) + "&amp;lang=" + WWW.EscapeURL(lang);
+				osoite = twitterAddress + "?text=" + WWW.EscapeURL(text) + "&lang=" + WWW.EscapeURL(lang);
 				osoite = osoite.Replace("+", "%20");
        		    Application.OpenURL(osoite);
 			}

@@ -33,6 +33,7 @@ namespace Game.Tests
             PlayerPrefs.SetString("mall_niceTime", "01:23.45");
             Play.Boot("title");
             Play.Wait(0.3f);
+            GameObject.Find("mall_facebook").GetComponent<shareScoreTitle>().materials = new[] { new Material((Shader)null) };
             Play.Tap("mall_facebook");
             Play.Wait(0.1f);
             Assert.StartsWith("Application.OpenURL: http://www.facebook.com/dialog/feed?app_id=", Opened());
