@@ -35,8 +35,9 @@ public class newsText : MonoBehaviour {
         WriteNews();
         
         if (usePlayerName == true) {
-        	if (Application.loadedLevelName == "mall") teksti.text = PlayerPrefs.GetString("RecordName") + " CAUSES HAVOC AT NEARBY MALL!";
-    		else teksti.text = PlayerPrefs.GetString("RecordName") + " CAUSES HAVOC AT NEARBY MALL!";
+        	news = mall;
+        	if (Application.loadedLevelName == "mall") mall[0] = PlayerPrefs.GetString("RecordName") + " CAUSES HAVOC AT NEARBY MALL!";
+    		else mall[0] = PlayerPrefs.GetString("RecordName") + " CAUSES HAVOC AT NEARBY MALL!";
     	} else {
 	    	if (Application.loadedLevelName == "mall") news = mall;
 	    	else if (Application.loadedLevelName == "suburbia") news = suburbia;
@@ -73,9 +74,9 @@ public class newsText : MonoBehaviour {
     public void Update() {
         if (linenumber == 1 || linenumber == 3) {
             if (!isAirport) {
-                if (!isFinland) {
+                if (!isFinland && !isDesert && Application.loadedLevelName != "moon") {
                     teksti.text = "STILL CHASING HIM, " + Score.score + " POLICE CARS WRECKED...";
-                }
+                } else teksti.text = news[linenumber];
             }
         }
         if (isAirport) {

@@ -21,8 +21,13 @@ namespace Game.Tests
             PlayerPrefs.SetInt("PlayerCar", 3);
             PlayerPrefs.SetString("CurrentSelection", "SEDAN");
             PlayerPrefs.SetInt("WeatherChanges", 1);
+            PlayerPrefs.SetString("RecordName", "ACE");
             Enemy.count = 50;
             Play.Boot("suburbia");
+            newsText named = new GameObject("named").AddComponent<TextMesh>().gameObject.AddComponent<newsText>(); // a ticker headed by the player's name
+            named.usePlayerName = true;
+            Engine.Step();
+            Assert.Equal("ACE CAUSES HAVOC AT NEARBY MALL!", named.teksti.text);
             Assert.Equal(0, Enemy.count);
             Assert.Equal(3, Score.alkuMenu);
             Assert.Equal("sedan(Clone)", Car().name);
@@ -38,6 +43,7 @@ namespace Game.Tests
             Assert.True(weather >= 0 && sun.rain.activeSelf == weather >= sun.sade);
             Play.Wait(6.5f);
             Assert.StartsWith("STILL CHASING HIM, ", Label("news"));
+            Assert.StartsWith("STILL CHASING HIM, ", named.teksti.text);
 
             // weather changes off: no rain (seed 1 would draw it) nor thunder
             PlayerPrefs.SetInt("WeatherChanges", 0);
