@@ -8,8 +8,8 @@ public class volume : MonoBehaviour {
 
 // Use this for initialization
 public void Start () {
-// A missing key reads as 0, which mutes all audio.
-AudioListener.volume = PlayerPrefs.GetFloat("SFXVolume");
+// A missing key reads as full volume, the default the game saves.
+AudioListener.volume = PlayerPrefs.GetFloat("SFXVolume", 1);
 }
 
 public void Update () {

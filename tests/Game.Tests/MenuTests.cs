@@ -267,6 +267,10 @@ namespace Game.Tests
             Assert.True(levelMusic.ignoreListenerVolume);
             Assert.Equal(0f, AudioListener.volume);
             Assert.Equal(0f, GameObject.FindWithTag("Player").GetComponent<AudioSource>().volume);
+            PlayerPrefs.DeleteKey("SFXVolume"); // none saved: full volume
+            Play.Boot("mall");
+            Play.Wait(0.1f);
+            Assert.Equal(1f, AudioListener.volume);
         }
     }
 }
