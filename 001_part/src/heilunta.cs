@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class heilunta : MonoBehaviour {
 	private float timer = 0.0f;
-	private float angle;
+	private float angle = 40;
 	private float period;
 	public float speed = 2;
 	public Quaternion qStart;

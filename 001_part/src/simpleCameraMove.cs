@@ -17,9 +17,9 @@ public class simpleCameraMove : MonoBehaviour
 
     
     public virtual void Update(){
-		if(z)transform.Translate(transform.forward * Time.deltaTime*moveSpeed);
-		else if(y)transform.Translate(transform.up * Time.deltaTime*moveSpeed);
-		else if(x)transform.Translate(transform.right * Time.deltaTime*moveSpeed);
+		if(z)transform.Translate(Vector3.forward * Time.deltaTime*moveSpeed);
+		else if(y)transform.Translate(Vector3.up * Time.deltaTime*moveSpeed);
+		else if(x)transform.Translate(Vector3.right * Time.deltaTime*moveSpeed);
 
 
        

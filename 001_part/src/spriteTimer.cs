@@ -21,7 +21,7 @@ public class spriteTimer : MonoBehaviour
         if (frames.Length < 1) return;
 
         index = (int)Mathf.Round(Score.time*100);
-        index = index % 10;
+        index = index % frames.Length;
         spriteRenderer.sprite = frames[index];
         print(index);
 

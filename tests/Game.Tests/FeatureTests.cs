@@ -260,6 +260,9 @@ namespace Game.Tests
             Assert.Equal(22.5f, sign.eulerAngles.y - yaw, 0);
             Assert.Equal(180f, GameObject.Find("phoneDisplay").transform.eulerAngles.y, 0); // turned once, at 1 s
             Assert.NotEqual(Color.white, GameObject.Find("discoLight").GetComponent<Renderer>().material.color);
+            float swing = 0;
+            for (int i = 0; i < 60; i++) { Engine.Step(); swing = Mathf.Max(swing, Vector3.Angle(GameObject.Find("hangingSign").transform.up, Vector3.up)); }
+            Assert.True(swing > 20);
 
             Level("holiday");
             Play.Wait(0.1f);
@@ -270,6 +273,10 @@ namespace Game.Tests
             float planeZ = plane.position.z;
             Play.Wait(1);
             Assert.InRange(plane.position.z - planeZ, 9.5f, 10.5f);
+            plane.rotation = Quaternion.Euler(0, 90, 0); // it flies its own way, turned
+            float planeX = plane.position.x;
+            Play.Wait(1);
+            Assert.InRange(plane.position.x - planeX, 9.5f, 10.5f);
 
             Level("trailerpark");
             Transform truck = GameObject.Find("monsterTruck").transform, truck1 = GameObject.Find("monsterTruck1").transform;
