@@ -65,6 +65,7 @@ public class carAISimple : MonoBehaviour {
 		var playerPos = (player.position - transform.position);
 		var targetDir=transform.forward;
 		var angle = Vector3.Angle(playerPos, targetDir);
+		if (Vector3.Cross(targetDir, playerPos).y < 0) angle = -angle;
 		
 		
 	
@@ -74,7 +75,7 @@ public class carAISimple : MonoBehaviour {
 			steer = Mathf.Lerp(steer,1,Time.deltaTime*turnSpeed);		
 			concreteFriction = Mathf.Lerp(concreteFriction,-steer*steer*sideFriction,Time.deltaTime*0.1f);
 		}
-		if (angle < -8.0f)
+		else if (angle < -8.0f)
 		{
 			steer = Mathf.Lerp(steer,-1,Time.deltaTime*turnSpeed);
 			concreteFriction = Mathf.Lerp(concreteFriction,+steer*steer*sideFriction,Time.deltaTime*0.1f);

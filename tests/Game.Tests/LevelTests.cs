@@ -224,6 +224,19 @@ namespace Game.Tests
                 Assert.Equal(0, Engine.errors);
                 // carAi2 leaves its wreck behind in its paint
                 if (level == "highway") Assert.Equal("paint0", GameObject.Find("kolari(Clone)").GetComponent<Renderer>().material.mainTexture.name);
+                if (level == "launchsite")
+                {
+                    // carAISimple, with the start button's settings, turns toward the side the car is on: here its left
+                    PlayerPrefs.SetFloat("Sensitivity", 4);
+                    PlayerPrefs.SetFloat("Friction", 1.1f);
+                    Play.Boot(level);
+                    Play.Wait(5.1f);
+                    Transform cop = ((carAISimple)Object.FindObjectOfType(typeof(carAISimple))).transform, chase = GameObject.Find("mainCamRoot").transform;
+                    cop.rotation = Quaternion.identity;
+                    cop.position = new Vector3(chase.position.x + 10, 0.5f, chase.position.z);
+                    Play.Wait(0.5f);
+                    Assert.True(cop.forward.x < -0.1f);
+                }
                 if (level == "square" || level == "moon")
                 {
                     // a tank beside the car, a ufo above it: their shells wreck it
