@@ -157,6 +157,8 @@ public class carAi2 : MonoBehaviour
                 speed = Mathf.Lerp(speed, 4, Time.deltaTime);
             else if(facingObstacle)
                 speed = Mathf.Lerp(speed, 2, Time.deltaTime);
+            else
+                speed = Mathf.Lerp(speed, initSpeed, Time.deltaTime);
     
             if(!noSkidmarks) {
                 if ((steer > 0.7f || steer < -0.7f) && curVel.sqrMagnitude >= friction*0.8F*(friction*0.8F)) {
@@ -171,6 +173,9 @@ public class carAi2 : MonoBehaviour
             //Move
             transform.Translate(curVel * speed * Time.deltaTime, Space.World);
     
+            //check for obstacles
+            CheckObstacles();
+
             //check for waypoints
             if(useWaypoints)
                 Way();

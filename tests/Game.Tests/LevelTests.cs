@@ -229,6 +229,18 @@ namespace Game.Tests
                 Assert.Equal(0, Engine.errors);
                 // carAi2 leaves its wreck behind in its paint
                 if (level == "highway") Assert.Equal("paint0", GameObject.Find("kolari(Clone)").GetComponent<Renderer>().material.mainTexture.name);
+                if (level == "highway")
+                {
+                    // carAi2 slows before a wall ahead of it
+                    Play.Boot(level);
+                    Play.Wait(1);
+                    carAi2 cop = Police()[0].GetComponent<carAi2>();
+                    GameObject wall = new GameObject("wall");
+                    wall.transform.position = cop.transform.TransformPoint(0, 0, 5.8f);
+                    wall.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+                    Play.Wait(0.5f);
+                    Assert.True(cop.speed < 4.5f);
+                }
                 if (level == "launchsite")
                 {
                     // carAISimple, with the start button's settings, turns toward the side the car is on: here its left
