@@ -72,7 +72,8 @@ public class navigatorAI : MonoBehaviour {
         Instantiate(exploPrefab, transform.position, Quaternion.Euler(-90,0,0));
         // Each child is detached, given its own physics and pushed with an x force of 0 to 6 and a
         // y force of 6 to 10. Each piece is removed after 2 seconds, and the root after 6.
-        foreach(Transform i in transform) {
+        for (int n = transform.childCount - 1; n >= 0; n--) {
+            Transform i = transform.GetChild(n);
             i.parent = null;
             i.gameObject.AddComponent<Rigidbody>();
 			i.gameObject.GetComponent<Rigidbody>().AddForce(new Vector3(Random.Range(0, 0.6f), Random.Range(0.6f, 1), 0) * 10);
