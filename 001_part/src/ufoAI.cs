@@ -123,7 +123,8 @@ public class ufoAI : MonoBehaviour {
 		if (target == null){
 		
 		Debug.Log("target missing");
-		target = GameObject.FindWithTag("Player").transform;
+		if (GameObject.FindWithTag("Player")) target = GameObject.FindWithTag("Player").transform;
+		if (target == null) return;
 		}
 		
 		if (Score.gameOver) return;
@@ -168,7 +169,7 @@ public class ufoAI : MonoBehaviour {
 	}
 	
 	public void ShootPlayer(){
-		if (Score.gameOver || bump) return;
+		if (Score.gameOver || bump || target == null) return;
 		var direction = target.position - transform.position;
 dist = direction.sqrMagnitude;  // calculate squared distance 
 if(dist < shootDist*shootDist && dist > -(shootDist*shootDist)) {  // compare squared distance to squared range

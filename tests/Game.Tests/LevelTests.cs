@@ -241,6 +241,18 @@ namespace Game.Tests
                     Play.Wait(0.5f);
                     Assert.True(cop.speed < 4.5f);
                 }
+                if (level == "moon")
+                {
+                    // a ufo that starts with no car to chase waits for one without failing, then takes it on
+                    Play.Boot(level);
+                    GameObject car = Car();
+                    car.tag = "Untagged";
+                    Score.target = null;
+                    Play.Wait(2);
+                    car.tag = "Player";
+                    Play.Wait(0.5f);
+                    Assert.True(Engine.errors == 0 && ((ufoAI)Object.FindObjectOfType(typeof(ufoAI))).target == car.transform);
+                }
                 if (level == "launchsite")
                 {
                     // carAISimple, with the start button's settings, turns toward the side the car is on: here its left
