@@ -49,8 +49,8 @@ public class aiMover : MonoBehaviour {
 
 		RaycastHit hit;
 
-		var lposition = transform.position + new Vector3(-0.5f,0,0); // koordinaatti auton vasemmasta etukulmasta
-		var rposition = transform.position + new Vector3(0.5f,0,0); // koordinaatti auton oikeasta etukulmasta
+		var lposition = transform.position - transform.right * 0.5f; // koordinaatti auton vasemmasta etukulmasta
+		var rposition = transform.position + transform.right * 0.5f; // koordinaatti auton oikeasta etukulmasta
 		
 		var ldirection = transform.forward - transform.right * 0.5f; // Oikea etunäön tason suunta
 		var rdirection = transform.forward + transform.right * 0.5f; // Vasemman etunäön tason suunta
