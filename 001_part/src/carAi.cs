@@ -163,6 +163,8 @@ public class carAi : MonoBehaviour
 	public void Bump ()
 	{
 		bump = true;
+		skidRight.emissionRate = 0;
+		skidLeft.emissionRate = 0;
 		skidRight.transform.parent = null;
 		skidLeft.transform.parent = null;
 		if (GetComponent<Rigidbody>())
