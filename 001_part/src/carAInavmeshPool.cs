@@ -112,6 +112,8 @@ public class carAInavmeshPool : MonoBehaviour
 	
 	public void Bump ()
 	{
+		if (bump)
+			return;
 		bump = true;
 		if (GetComponent<Collider>())
 			GetComponent<Collider>().enabled = false;
@@ -175,6 +177,8 @@ public class carAInavmeshPool : MonoBehaviour
 	
 	public void Remove ()
 	{
+		if (bump)
+			return;
 		bump = true;
 		if (GetComponent<Collider>())
 			GetComponent<Collider>().enabled = false;
