@@ -117,6 +117,7 @@ public class carAInavmeshPool : MonoBehaviour
 		bump = true;
 		if (GetComponent<Collider>())
 			GetComponent<Collider>().enabled = false;
+		collisionTimer = 0;
 		rb.isKinematic = true;
 		if(!PlayerPrefs.HasKey("OfficerDownFixed"))
 		{
