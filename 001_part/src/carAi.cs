@@ -163,6 +163,8 @@ public class carAi : MonoBehaviour
 	public void Bump ()
 	{
 		bump = true;
+		Score.Add(1);
+		Enemy.Calculate(-1);
 		skidRight.emissionRate = 0;
 		skidLeft.emissionRate = 0;
 		skidRight.transform.parent = null;
