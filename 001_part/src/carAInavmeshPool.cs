@@ -112,9 +112,12 @@ public class carAInavmeshPool : MonoBehaviour
 	
 	public void Bump ()
 	{
+		if (bump)
+			return;
 		bump = true;
 		if (GetComponent<Collider>())
 			GetComponent<Collider>().enabled = false;
+		collisionTimer = 0;
 		rb.isKinematic = true;
 		if(!PlayerPrefs.HasKey("OfficerDownFixed"))
 		{
@@ -175,6 +178,8 @@ public class carAInavmeshPool : MonoBehaviour
 	
 	public void Remove ()
 	{
+		if (bump)
+			return;
 		bump = true;
 		if (GetComponent<Collider>())
 			GetComponent<Collider>().enabled = false;

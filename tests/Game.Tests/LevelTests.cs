@@ -204,6 +204,11 @@ namespace Game.Tests
             Assert.True(debris.Length > 0 && debris.All(d => d == null) && smoke.Length > 0 && smoke.All(s => s != null));
             Circle(5);
             Assert.True(smoke.All(s => s == null));
+            // a police car whose check finds another's collider on it wrecks
+            GameObject cop = Police()[0];
+            cop.GetComponent<carAInavmesh>().CollisionCheck(Police()[1].transform.position, 1.1f);
+            Play.Wait(0.1f);
+            Assert.False(cop.activeSelf);
         }
 
         [Fact]
@@ -261,6 +266,43 @@ namespace Game.Tests
                 Assert.Equal(0, Engine.errors);
                 // carAi2 leaves its wreck behind in its paint
                 if (level == "highway") Assert.Equal("paint0", GameObject.Find("kolari(Clone)").GetComponent<Renderer>().material.mainTexture.name);
+                if (level == "highway")
+                {
+                    // carAi2 slows before a wall ahead of it
+                    Play.Boot(level);
+                    Play.Wait(1);
+                    carAi2 cop = Police()[0].GetComponent<carAi2>();
+                    GameObject wall = new GameObject("wall");
+                    wall.transform.position = cop.transform.TransformPoint(0, 0, 5.8f);
+                    wall.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+                    Play.Wait(0.5f);
+                    Assert.True(cop.speed < 4.5f);
+                }
+                if (level == "moon")
+                {
+                    // a ufo that starts with no car to chase waits for one without failing, then takes it on
+                    Play.Boot(level);
+                    GameObject car = Car();
+                    car.tag = "Untagged";
+                    Score.target = null;
+                    Play.Wait(2);
+                    car.tag = "Player";
+                    Play.Wait(0.5f);
+                    Assert.True(Engine.errors == 0 && ((ufoAI)Object.FindObjectOfType(typeof(ufoAI))).target == car.transform);
+                }
+                if (level == "launchsite")
+                {
+                    // carAISimple, with the start button's settings, turns toward the side the car is on: here its left
+                    PlayerPrefs.SetFloat("Sensitivity", 4);
+                    PlayerPrefs.SetFloat("Friction", 1.1f);
+                    Play.Boot(level);
+                    Play.Wait(5.1f);
+                    Transform cop = ((carAISimple)Object.FindObjectOfType(typeof(carAISimple))).transform, chase = GameObject.Find("mainCamRoot").transform;
+                    cop.rotation = Quaternion.identity;
+                    cop.position = new Vector3(chase.position.x + 10, 0.5f, chase.position.z);
+                    Play.Wait(0.5f);
+                    Assert.True(cop.forward.x < -0.1f);
+                }
                 if (level == "square" || level == "moon")
                 {
                     // a tank beside the car, a ufo above it: their shells wreck it
