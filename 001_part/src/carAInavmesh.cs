@@ -79,7 +79,7 @@ public class carAInavmesh : MonoBehaviour {
       	{
       		Debug.Log (gameObject.name + " osui: " + c.gameObject.name);
 	        if (c.gameObject.tag == "Explodable") c.gameObject.SendMessage("Splode",SendMessageOptions.DontRequireReceiver);
-	        bump = true;
+	        if (!bump) { bump = true; Bump(); }
 	        
 	        
     	}

@@ -204,9 +204,12 @@ namespace Game.Tests
             Assert.True(debris.Length > 0 && debris.All(d => d == null) && smoke.Length > 0 && smoke.All(s => s != null));
             Circle(5);
             Assert.True(smoke.All(s => s == null));
-            // a police car whose check finds another's collider on it wrecks
+            // a police car whose check finds a crate's collider on it wrecks
             GameObject cop = Police()[0];
-            cop.GetComponent<carAInavmesh>().CollisionCheck(Police()[1].transform.position, 1.1f);
+            BoxCollider crate = new GameObject("crate").AddComponent<BoxCollider>();
+            crate.isTrigger = true;
+            crate.transform.position = cop.transform.position;
+            cop.GetComponent<carAInavmesh>().CollisionCheck(cop.transform.position, 1.1f);
             Play.Wait(0.1f);
             Assert.False(cop.activeSelf);
         }
