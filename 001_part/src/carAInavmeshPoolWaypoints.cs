@@ -92,6 +92,8 @@ public class carAInavmeshPoolWaypoints : MonoBehaviour
 
 	public void Bump ()
 	{
+		if (bump)
+			return;
 		bump = true;
 		if (GetComponent<Collider>())
 			GetComponent<Collider>().enabled = false;
@@ -155,6 +157,8 @@ public class carAInavmeshPoolWaypoints : MonoBehaviour
 	
 	public void Remove ()
 	{
+		if (bump)
+			return;
 		bump = true;
 		if (GetComponent<Collider>())
 			GetComponent<Collider>().enabled = false;
