@@ -34,17 +34,17 @@ public class alphaFade : MonoBehaviour
     {
         float alpha;
         Color color;
-        if (!((double)this.rendi.material.color.a <= 0.0))
+        if (!(this.rendi.material.color.a <= 0f))
         {
             alpha = this.rendi.material.color.a - this.fadeSpeed * Time.deltaTime;
             color = this.rendi.material.color;
             color.a = alpha;
             this.rendi.material.color = color;
         }
-        if (!((double)this.rendi.material.color.a > 0.0))
+        if (!(this.rendi.material.color.a > 0f))
         {
             // Only the script is removed; the material stays at zero alpha or below.
-            UnityEngine.Object.Destroy((UnityEngine.Object)this);
+            UnityEngine.Object.Destroy(this);
         }
     }
 

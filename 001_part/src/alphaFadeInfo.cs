@@ -27,7 +27,7 @@ public class alphaFadeInfo : MonoBehaviour
         color.a = startAlpha;
         this.rendi.material.color = color;
         // Destroying the component does not restore the material's earlier alpha.
-        UnityEngine.Object.Destroy((UnityEngine.Object)this, (float)Score.duration);
+        UnityEngine.Object.Destroy(this, Score.duration);
     }
 
     public virtual void Main()

@@ -75,7 +75,7 @@ public class buttonColorize : MonoBehaviour
     {
         // Counts down while locked. The frame after the delay is used up, the lock clears, so with
         // default settings that is about 0.4 s after a click.
-        if (this.clickLock && !((double)this.clickDelay <= 0.0))
+        if (this.clickLock && !(this.clickDelay <= 0f))
         {
             this.clickDelay -= Time.deltaTime;
         }
@@ -87,7 +87,7 @@ public class buttonColorize : MonoBehaviour
         // 0.1 s. Until the first click, g is a default gradient.
         this.n = Time.timeSinceLevelLoad * 10f;
         this.n %= 1;
-        if ((bool)this.particle)
+        if (this.particle)
         {
             this.particle.startColor = this.g.Evaluate(this.n);
         }
@@ -135,15 +135,15 @@ public class buttonColorize : MonoBehaviour
         {
             this.GetComponent<AudioSource>().Play();
         }
-        if ((bool)this.particle)
+        if (this.particle)
         {
             this.particle.startColor = this.paintColors[UnityEngine.Random.Range(0, this.paintColors.Length)];
         }
-        if ((bool)this.particle)
+        if (this.particle)
         {
             this.particle.Play();
         }
-        if ((bool)this.myAudio)
+        if (this.myAudio)
         {
             // Pitch varies between 0.8 and 1.1 so that repeated clicks sound different.
             this.myAudio.pitch = UnityEngine.Random.Range(0.8f, 1.1f);

@@ -34,7 +34,7 @@ public class buttonGoTo : MonoBehaviour
     public virtual void Start()
     {
         this.rendi = this.GetComponent<Renderer>();
-        if ((bool)this.teksti)
+        if (this.teksti)
         {
             this.teksti.text = this.initText;
         }
@@ -59,7 +59,7 @@ public class buttonGoTo : MonoBehaviour
         {
             this.rendi.material = this.materials[0];
         }
-        if ((bool)this.teksti)
+        if (this.teksti)
         {
             this.teksti.text = this.loadText;
         }

@@ -39,7 +39,7 @@ public class buttonGoTo1 : MonoBehaviour
         // Both scales are fixed at Start, so a click returns the object to its Start scale even if
         // other code has changed it since.
         this.onClickScale = this.startScale * 0.9f;
-        if ((bool)this.teksti)
+        if (this.teksti)
         {
             this.teksti.text = this.initText;
         }
@@ -65,7 +65,7 @@ public class buttonGoTo1 : MonoBehaviour
         {
             this.GetComponent<Renderer>().material = this.materials[0];
         }
-        if ((bool)this.teksti)
+        if (this.teksti)
         {
             this.teksti.text = this.loadText;
         }

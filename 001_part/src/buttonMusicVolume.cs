@@ -28,7 +28,7 @@ public class buttonMusicVolume : MonoBehaviour
     {
         this.rendi = this.GetComponent<Renderer>();
         // A missing key reads as 0 and shows OFF.
-        if (!((double)PlayerPrefs.GetFloat("MusicVolume") <= 0.0))
+        if (!(PlayerPrefs.GetFloat("MusicVolume") <= 0f))
         {
             // A stored 0.4, for example, reads as MUSIC: 40%.
             this.teksti.text = "MUSIC: " + Mathf.RoundToInt(PlayerPrefs.GetFloat("MusicVolume") * 100) + "%";
@@ -49,7 +49,7 @@ public class buttonMusicVolume : MonoBehaviour
         {
             this.Click();
         }
-        if (!((double)PlayerPrefs.GetFloat("MusicVolume") <= 0.0))
+        if (!(PlayerPrefs.GetFloat("MusicVolume") <= 0f))
         {
             this.teksti.text = "MUSIC: " + Mathf.RoundToInt(PlayerPrefs.GetFloat("MusicVolume") * 100) + "%";
         }
@@ -75,9 +75,9 @@ public class buttonMusicVolume : MonoBehaviour
         }
         // The cycle goes from 0 to 0.2, then up in steps of 0.2. Once the value is 1 or more it
         // wraps to 0 and Mute is set, and any raise clears Mute.
-        if (!((double)PlayerPrefs.GetFloat("MusicVolume") <= 0.0))
+        if (!(PlayerPrefs.GetFloat("MusicVolume") <= 0f))
         {
-            if (!((double)PlayerPrefs.GetFloat("MusicVolume") >= 1.0))
+            if (!(PlayerPrefs.GetFloat("MusicVolume") >= 1f))
             {
                 PlayerPrefs.SetFloat("MusicVolume", PlayerPrefs.GetFloat("MusicVolume") + 0.2f);
                 PlayerPrefs.DeleteKey("Mute");
@@ -93,13 +93,12 @@ public class buttonMusicVolume : MonoBehaviour
             PlayerPrefs.SetFloat("MusicVolume", PlayerPrefs.GetFloat("MusicVolume") + 0.2f);
             PlayerPrefs.DeleteKey("Mute");
         }
-        GameObject gameObject = null;
-        gameObject = GameObject.FindWithTag("Audio");
-        if ((bool)gameObject)
+        GameObject audioObject = GameObject.FindWithTag("Audio");
+        if (audioObject)
         {
             // This is sent without options, so Unity logs an error if the Audio object has no
             // SetVolume receiver.
-            gameObject.SendMessage("SetVolume", 0);
+            audioObject.SendMessage("SetVolume", 0);
         }
     }
 

@@ -127,7 +127,7 @@ public class carCtrl2 : MonoBehaviour
 		if (rendi == null) { rendi = GetComponent<Renderer>(); }
 		if (parked) { gameObject.tag = "Parked"; }
 		Score.CurrentVehicle(PlayerPrefs.GetString("CurrentSelection"));
-		if ((bool)skidLeft && (bool)skidRight)
+		if (skidLeft && skidRight)
 		{
 			skidConcLeftPrefab = skidLeft.gameObject;
 			skidConcLeftPrefab.gameObject.name = "skidConcLeft";
@@ -271,7 +271,7 @@ public class carCtrl2 : MonoBehaviour
 	{
 		Score.CurrentVehicle(vehicleName);
 		parked = false;
-		if ((bool)GetComponent<AudioSource>()) GetComponent<AudioSource>().Play();
+		if (GetComponent<AudioSource>()) GetComponent<AudioSource>().Play();
 		Score.SetTarget(transform);
 		getButtons.SetSteering(turnSpeed, gameObject.name);
 		gameObject.SendMessage("Achieve", SendMessageOptions.DontRequireReceiver);
@@ -288,10 +288,10 @@ public class carCtrl2 : MonoBehaviour
 		{
 			if (crashedCar != null)
 			{
-				if ((bool)rb) {Destroy(rb);}
+				if (rb) {Destroy(rb);}
 				gameObject.layer = 15;
 				Instantiate(crashedCar, transform.position, transform.rotation);
-				if ((bool)rendi) {rendi.enabled=false;}
+				if (rendi) {rendi.enabled=false;}
 				foreach (Transform child in transform)
 				{
 					child.gameObject.SetActive(false);
@@ -300,9 +300,9 @@ public class carCtrl2 : MonoBehaviour
 			else
 			{
 				gameObject.layer = 15;
-				if ((bool)colli) {Destroy(colli);}
-				if ((bool)rb) {Destroy(rb);}
-				if ((bool)rendi) rendi.enabled = false;
+				if (colli) {Destroy(colli);}
+				if (rb) {Destroy(rb);}
+				if (rendi) rendi.enabled = false;
 				children = GetComponentsInChildren(typeof(Renderer));
 				foreach(Renderer x in children)
 				{
@@ -382,12 +382,12 @@ public class carCtrl2 : MonoBehaviour
 		stopAll = true;
 		bump = false;
 		
-		if ((bool)skidRight)
+		if (skidRight)
 		{
 			skidRight.emissionRate = 0;
 			skidRight.transform.parent = null;
 		}
-		if ((bool)skidLeft)
+		if (skidLeft)
 		{
 			skidLeft.emissionRate = 0;
 			skidLeft.transform.parent = null;
@@ -400,13 +400,10 @@ public class carCtrl2 : MonoBehaviour
 		int moneyScore = 0;
 		int multiplier = 0;
 
-		multiplier = 0;
 		moneyScore = Score.bonusSumma;
 		if (PlayerPrefs.HasKey("totalMoney")) { totalMoney = PlayerPrefs.GetInt("totalMoney"); }
-		float porr;
-		porr = Mathf.Floor(Score.time / Score.bonusPorras);
-		float hil;
-		hil = Mathf.Floor(Score.time * Score.bonusHilut);
+		float porr = Mathf.Floor(Score.time / Score.bonusPorras);
+		float hil = Mathf.Floor(Score.time * Score.bonusHilut);
 		multiplier = (int)Mathf.Ceil((porr*porr) / Score.bonusRajoitin);
 		if (multiplier < 0) { multiplier = 0; }
 		moneyScore *= multiplier;
@@ -445,11 +442,11 @@ public class carCtrl2 : MonoBehaviour
 		Score.GameOver();
 		if (crashedCar != null)
 		{
-			if ((bool)rb) {Destroy(rb);}
+			if (rb) {Destroy(rb);}
 			gameObject.layer = 15;
-			if ((bool)colli) {colli.isTrigger=true;}
+			if (colli) {colli.isTrigger=true;}
 			Instantiate(crashedCar, transform.position, transform.rotation);
-			if ((bool)rendi) {rendi.enabled=false;}
+			if (rendi) {rendi.enabled=false;}
 			foreach (Transform child in transform)
 			{
 				child.gameObject.SetActive(false);
@@ -457,14 +454,14 @@ public class carCtrl2 : MonoBehaviour
 		}
 		else
 		{
-			if ((bool)rb) {Destroy(rb);}
+			if (rb) {Destroy(rb);}
 			gameObject.layer = 15;
-			if ((bool)rendi) {rendi.enabled=false;}
+			if (rendi) {rendi.enabled=false;}
 			children = GetComponentsInChildren(typeof(Renderer));
 			foreach (Renderer x in children)
 			{
 				x.gameObject.layer = 15;
-				if((bool)x.gameObject.GetComponent<tilt>()) Destroy(x.gameObject.GetComponent<tilt>());
+				if(x.gameObject.GetComponent<tilt>()) Destroy(x.gameObject.GetComponent<tilt>());
 			}
 			if (createMeshColls == true)
 			{

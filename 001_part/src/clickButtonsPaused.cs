@@ -12,7 +12,7 @@ public class clickButtonsPaused : MonoBehaviour {
 			RaycastHit hit = new RaycastHit();
 			if (Physics.Raycast(ray, out hit)) {
 				if (hit.collider.tag == "Button") {
-					hit.collider.gameObject.SendMessage("Click", (object)0);
+					hit.collider.gameObject.SendMessage("Click", 0);
 				}
 			}
 		}

@@ -17,6 +17,6 @@ public class debugTotalMoney : UnityEngine.MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		UnityEngine.GUI.Label(new UnityEngine.Rect((UnityEngine.Screen.width - 120), 10f, UnityEngine.Screen.width, UnityEngine.Screen.height), RuntimeServices.op_Addition("CREDITS: ", (object)money));
+		UnityEngine.GUI.Label(new UnityEngine.Rect((UnityEngine.Screen.width - 120), 10f, UnityEngine.Screen.width, UnityEngine.Screen.height), "CREDITS: " + money);
 	}
 }

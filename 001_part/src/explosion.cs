@@ -47,7 +47,7 @@ public class explosion : MonoBehaviour
     {
         if (this.debris)
         {
-            UnityEngine.Object.Instantiate((UnityEngine.Object)this.debris, this.transform.position, this.transform.rotation);
+            UnityEngine.Object.Instantiate(this.debris, this.transform.position, this.transform.rotation);
         }
         if (this.useForce)
         {
@@ -57,11 +57,11 @@ public class explosion : MonoBehaviour
         }
         if (this.smoke)
         {
-            UnityEngine.Object.Instantiate((UnityEngine.Object)this.smoke, this.transform.position, this.transform.rotation);
+            UnityEngine.Object.Instantiate(this.smoke, this.transform.position, this.transform.rotation);
         }
         if (this.destroy)
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+            UnityEngine.Object.Destroy(this.gameObject);
         }
     }
 
@@ -88,7 +88,7 @@ public class explosion : MonoBehaviour
         yield return new UnityEngine.WaitForSeconds(0.01f);
         if (this.destroy)
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+            UnityEngine.Object.Destroy(this.gameObject);
         }
     }
 

@@ -21,7 +21,7 @@ public class gainCredits : UnityEngine.MonoBehaviour
 	
 	public virtual void Update()
 	{
-		if (false == (Score.restart && Score.gameStarted)) { return; }
+		if (!(Score.restart && Score.gameStarted)) { return; }
 		if ((UnityEngine.PlayerPrefs.GetInt("plusMoney") < 1))
 		{
 			teksti.text = " ";
@@ -38,13 +38,13 @@ public class gainCredits : UnityEngine.MonoBehaviour
 			else
 			{
 				laske = UnityEngine.PlayerPrefs.GetInt("plusMoney");
-				if (false == lisatty)
+				if (!lisatty)
 				{
 					gameObject.AddComponent(typeof(alphaFade));
 					lisatty = true;
 				}
 			}
-			teksti.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("+", (object)laske), " CREDITS");
+			teksti.text = "+" + laske + " CREDITS";
 		}
 	}
 }

@@ -24,7 +24,7 @@ public class godmodeForce : MonoBehaviour
     {
         // Destroys only this component, not the GameObject, so by default the effect ends after
         // 2.5 seconds.
-        UnityEngine.Object.Destroy((UnityEngine.Object)this, (float)this.duration);
+        UnityEngine.Object.Destroy(this, this.duration);
     }
 
     public virtual void Update()

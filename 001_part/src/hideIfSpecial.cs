@@ -36,11 +36,11 @@ public class hideIfSpecial : UnityEngine.MonoBehaviour
 	
 	public virtual void Disabloi()
 	{
-		for (int i = 0; (i < ((UnityEngine.GameObject[])hideWhenSpecial).Length); i++)
+		for (int i = 0; (i < hideWhenSpecial.Length); i++)
 		{
 			hideWhenSpecial[i].SetActive(false);
 		}
-		for (int i = 0; (i < ((UnityEngine.GameObject[])showWhenSpecial).Length); i++)
+		for (int i = 0; (i < showWhenSpecial.Length); i++)
 		{
 			showWhenSpecial[i].SetActive(true);
 		}
@@ -48,11 +48,11 @@ public class hideIfSpecial : UnityEngine.MonoBehaviour
 	
 	public virtual void Enabloi()
 	{
-		for (int i = 0; (i < ((UnityEngine.GameObject[])hideWhenSpecial).Length); i++)
+		for (int i = 0; (i < hideWhenSpecial.Length); i++)
 		{
 			hideWhenSpecial[i].SetActive(true);
 		}
-		for (int i = 0; (i < ((UnityEngine.GameObject[])showWhenSpecial).Length); i++)
+		for (int i = 0; (i < showWhenSpecial.Length); i++)
 		{
 			showWhenSpecial[i].SetActive(false);
 		}

@@ -131,31 +131,25 @@ public class humanCtrl1 : MonoBehaviour
 		animationState.enabled = false;
 		i = 0;
 		allChildren = armature.GetComponentsInChildren(typeof(Transform));
-		int num = 0;
-		Component[] array = allChildren;
-		int num2 = ((Array)array).Length;
 		// Counts the transforms, so i ends equal to the array length and sizes both snapshot
 		// arrays.
-		while (num < num2)
+		foreach (Component child in allChildren)
 		{
 			i++;
-			num++;
 		}
 		positions = new Vector3[i];
 		rotations = new Quaternion[i];
 		i = 0;
-		int num3 = 0;
-		Component[] array2 = allChildren;
-		for (int num4 = ((Array)array2).Length; num3 < num4; num3++)
+		foreach (Transform bone in allChildren)
 		{
-			if (array2[num3].gameObject.name == "Armature")
+			if (bone.gameObject.name == "Armature")
 			{
 				armatureRoot = i;
 			}
 			// Stores world-space values, so the rise targets are wherever each bone stood at level
 			// start. The root bone is the exception, because UnRagdoll overwrites its entry.
-			positions[i] = ((Transform)array2[num3]).position;
-			rotations[i] = ((Transform)array2[num3]).rotation;
+			positions[i] = bone.position;
+			rotations[i] = bone.rotation;
 			i++;
 		}
 		GetComponent<Animation>().Play(idleAnim);
@@ -163,13 +157,13 @@ public class humanCtrl1 : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("ZombieKillCount", 0);
 		}
-		levelScore = RuntimeServices.op_Addition(Application.loadedLevelName, "_score");
-		levelTime = RuntimeServices.op_Addition(Application.loadedLevelName, "_time");
+		levelScore = Application.loadedLevelName + "_score";
+		levelTime = Application.loadedLevelName + "_time";
 		Score.gameOver = false;
 		Score.newRecord = false;
 		// Lowers the centre of mass so the rigidbody resists tipping.
 		GetComponent<Rigidbody>().centerOfMass = new Vector3(0f, -1.5f, 0.2f);
-		if ((bool)this.GetComponent<Collider>())
+		if (this.GetComponent<Collider>())
 		{
 			// Half the collider's height; GroundCheck uses it to size its downward ray.
 			distToGround = this.GetComponent<Collider>().bounds.extents.y;
@@ -215,16 +209,14 @@ public class humanCtrl1 : MonoBehaviour
 				}
 				if (cheatEnabled)
 				{
-					Transform transform = ((Component)this).transform;
 					transform.Rotate(Vector3.up * Input.GetAxis("Horizontal") * 15f);
-					Transform transform2 = ((Component)this).transform;
-					transform2.Translate(Vector3.forward * Input.GetAxis("Vertical") * 3f);
+					transform.Translate(Vector3.forward * Input.GetAxis("Vertical") * 3f);
 				}
 				GroundCheck();
 				// Vector3.Angle returns 0 to 180 degrees. Above angleLimit (81 by default) the
 				// heading has swung far from the travel direction, and friction recovers toward
 				// its initial value instead of dropping.
-				float num = Vector3.Angle(curVel, ((Component)this).transform.forward);
+				float headingAngle = Vector3.Angle(curVel, transform.forward);
 				// Either the on-screen right button or a positive axis counts as steering right.
 				if (getButtons.right || !(Input.GetAxis("Horizontal") <= 0f))
 				{
@@ -237,7 +229,7 @@ public class humanCtrl1 : MonoBehaviour
 					{
 						steer = Mathf.Lerp(steer, -1f, Time.deltaTime * turnSpeed);
 					}
-					if (num >= angleLimit || num <= 0f - angleLimit)
+					if (headingAngle >= angleLimit || headingAngle <= 0f - angleLimit)
 					{
 						friction = Mathf.Lerp(friction, initFriction, Time.deltaTime * acceleration);
 					}
@@ -267,7 +259,7 @@ public class humanCtrl1 : MonoBehaviour
 					{
 						steer = Mathf.Lerp(steer, 1f, Time.deltaTime * turnSpeed);
 					}
-					if (num >= angleLimit || num <= 0f - angleLimit)
+					if (headingAngle >= angleLimit || headingAngle <= 0f - angleLimit)
 					{
 						friction = Mathf.Lerp(friction, initFriction, Time.deltaTime * acceleration);
 					}
@@ -318,13 +310,12 @@ public class humanCtrl1 : MonoBehaviour
 				{
 					if (!bump)
 					{
-						Transform transform3 = ((Component)this).transform;
-						transform3.Rotate(Vector3.up * turnAngle * Time.deltaTime * 30f);
-						Vector3 val = ((Component)this).transform.forward * friction;
+						transform.Rotate(Vector3.up * turnAngle * Time.deltaTime * 30f);
+						Vector3 targetVel = transform.forward * friction;
 						// curVel eases toward forward × friction at a rate of friction² per
 						// second. With friction 1 at 60 fps it closes about 1.7% of the gap each
 						// frame.
-						curVel = Vector3.Lerp(curVel, val, friction * friction * Time.deltaTime);
+						curVel = Vector3.Lerp(curVel, targetVel, friction * friction * Time.deltaTime);
 						if (!noSkidmarks)
 						{
 							// Skid particles emit during hard steering (beyond ±0.7) or while
@@ -343,15 +334,12 @@ public class humanCtrl1 : MonoBehaviour
 						}
 					}
 				}
-				Transform transform4 = ((Component)this).transform;
 				// The final displacement is curVel × speed × deltaTime, applied in world space so
 				// the body's rotation does not affect it.
-				Vector3 translation = curVel * speed * Time.deltaTime;
-				Space space = Space.World;
-				transform4.Translate(translation, space);
-				if (((Component)this).transform.position.y < -5f)
+				transform.Translate(curVel * speed * Time.deltaTime, Space.World);
+				if (transform.position.y < -5f)
 				{
-					Debug.Log(RuntimeServices.op_Addition("fell through ground in: ", ((Component)this).transform.position));
+					Debug.Log("fell through ground in: " + transform.position);
 					bump = true;
 					Bump();
 				}
@@ -391,24 +379,19 @@ public class humanCtrl1 : MonoBehaviour
 		}
 		else if (collision.gameObject.tag == "Parked")
 		{
-			Collider component = this.GetComponent<Collider>();
-			component.enabled = false;
-			((Component)this).gameObject.tag = "Score";
+			this.GetComponent<Collider>().enabled = false;
+			gameObject.tag = "Score";
 			collision.gameObject.tag = "Player";
-			Rigidbody component2 = this.GetComponent<Rigidbody>();
-			component2.useGravity = false;
-			Rigidbody component3 = this.GetComponent<Rigidbody>();
-			component3.isKinematic = true;
-			carCtrl2 carCtrl = null;
-			carCtrl = (carCtrl2)collision.gameObject.GetComponent(typeof(carCtrl2));
+			this.GetComponent<Rigidbody>().useGravity = false;
+			this.GetComponent<Rigidbody>().isKinematic = true;
+			carCtrl2 carCtrl = (carCtrl2)collision.gameObject.GetComponent(typeof(carCtrl2));
 			carCtrl.parked = false;
-			((Behaviour)carCtrl).enabled = true;
-			follower follower = null;
-			follower = (follower)GameObject.Find("mainCamRoot").GetComponent(typeof(follower));
+			carCtrl.enabled = true;
+			follower follower = (follower)GameObject.Find("mainCamRoot").GetComponent(typeof(follower));
 			follower.target = collision.gameObject.transform;
 			Score.gameStarted = true;
-			((Behaviour)this).enabled = false;
-			Destroy(((Component)this).gameObject);
+			this.enabled = false;
+			Destroy(gameObject);
 		}
 	}
 
@@ -427,15 +410,13 @@ public class humanCtrl1 : MonoBehaviour
 		if (bump)
 		{
 			bump = false;
-			if ((bool)this.skidRight && (bool)this.skidLeft)
+			if (this.skidRight && this.skidLeft)
 			{
-				Transform transform = ((Component)this.skidRight).transform;
-				transform.parent = null;
-				Transform transform2 = ((Component)this.skidLeft).transform;
-				transform2.parent = null;
+				this.skidRight.transform.parent = null;
+				this.skidLeft.transform.parent = null;
 			}
 			StartCoroutine_Auto(Ragdoll());
-			Instantiate(exploPrefab, ((Component)this).transform.position, Quaternion.identity);
+			Instantiate(exploPrefab, transform.position, Quaternion.identity);
 		}
 	}
 
@@ -448,22 +429,13 @@ public class humanCtrl1 : MonoBehaviour
 	{
 		dst.position = src.position;
 		dst.rotation = src.rotation;
-		dst.gameObject.SetActive(((Component)src).gameObject.activeSelf);
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(dst);
-		while (enumerator.MoveNext())
+		dst.gameObject.SetActive(src.gameObject.activeSelf);
+		foreach (Transform child in dst)
 		{
-			object current = enumerator.Current;
-			if (!(current is Transform))
+			Transform srcChild = src.Find(child.name);
+			if (srcChild)
 			{
-				current = RuntimeServices.Coerce(current, typeof(Transform));
-			}
-			Transform transform = (Transform)current;
-			Transform transform2 = src.Find(((UnityEngine.Object)transform).name);
-			UnityRuntimeServices.Update(enumerator, transform);
-			if ((bool)transform2)
-			{
-				humanCtrl1.CopyTransformsRecurse(transform2, transform);
-				UnityRuntimeServices.Update(enumerator, transform);
+				humanCtrl1.CopyTransformsRecurse(srcChild, child);
 			}
 		}
 	}
@@ -479,7 +451,7 @@ public class humanCtrl1 : MonoBehaviour
 			RaycastHit raycastHit = default(RaycastHit);
 			// The ray starts 0.1 above the pivot and is 0.1 longer than distToGround, so it
 			// reaches exactly distToGround below the pivot.
-			if (Physics.Raycast(((Component)this).transform.position + new Vector3(0f, 0.1f, 0f), Vector3.down, out raycastHit, distToGround + 0.1f))
+			if (Physics.Raycast(transform.position + new Vector3(0f, 0.1f, 0f), Vector3.down, out raycastHit, distToGround + 0.1f))
 			{
 				// A hit on anything not tagged Ground returns early and leaves grounded at its
 				// previous value.
@@ -487,7 +459,7 @@ public class humanCtrl1 : MonoBehaviour
 				{
 					return;
 				}
-				hitName = ((UnityEngine.Object)raycastHit.collider).name;
+				hitName = raycastHit.collider.name;
 				grounded = true;
 			}
 			else
@@ -547,17 +519,13 @@ public class humanCtrl1 : MonoBehaviour
 	/// </summary>
 	public virtual void Animate()
 	{
-		MonoBehaviour.print((object)"on feet again.");
-		Component[] componentsInChildren = armature.GetComponentsInChildren(typeof(Transform));
-		int num = 0;
-		Component[] array = componentsInChildren;
-		for (int num2 = ((Array)array).Length; num < num2; num++)
+		MonoBehaviour.print("on feet again.");
+		foreach (Component bone in armature.GetComponentsInChildren(typeof(Transform)))
 		{
-			((ragdollRise)array[num].gameObject.GetComponent(typeof(ragdollRise))).Deactivate();
-			if ((bool)array[num].GetComponent<Rigidbody>())
+			((ragdollRise)bone.gameObject.GetComponent(typeof(ragdollRise))).Deactivate();
+			if (bone.GetComponent<Rigidbody>())
 			{
-				Rigidbody component = array[num].GetComponent<Rigidbody>();
-				component.isKinematic = true;
+				bone.GetComponent<Rigidbody>().isKinematic = true;
 			}
 		}
 		bump = false;
@@ -569,21 +537,16 @@ public class humanCtrl1 : MonoBehaviour
 	public virtual IEnumerator Ragdoll()
 	{
 		// Stopping the animation lets physics drive the bones once they become non-kinematic.
-		MonoBehaviour.print((object)"fall...");
+		MonoBehaviour.print("fall...");
 		fallen = true;
 		GetComponent<Animation>().Stop();
 		Component[] childit = armature.GetComponentsInChildren(typeof(Transform));
-		int num = 0;
-		Component[] array = childit;
-		int num2 = ((Array)array).Length;
-		while (num < num2)
+		foreach (Component bone in childit)
 		{
-			if ((bool)array[num].GetComponent<Rigidbody>())
+			if (bone.GetComponent<Rigidbody>())
 			{
-				Rigidbody component = array[num].GetComponent<Rigidbody>();
-				component.isKinematic = false;
+				bone.GetComponent<Rigidbody>().isKinematic = false;
 			}
-			num++;
 		}
 		yield return new WaitForSeconds(2f);
 		StartCoroutine_Auto(UnRagdoll());
@@ -591,24 +554,22 @@ public class humanCtrl1 : MonoBehaviour
 
 	public virtual IEnumerator UnRagdoll()
 	{
-		MonoBehaviour.print((object)"unrag..");
+		MonoBehaviour.print("unrag..");
 		// The root target is moved to the character's current x and z at height 1, so the body
 		// gets up where it stopped rather than at its start point.
-		positions[armatureRoot] = new Vector3(((Component)this).transform.position.x, 1f, ((Component)this).transform.position.z);
+		positions[armatureRoot] = new Vector3(transform.position.x, 1f, transform.position.z);
 		Component[] childit = armature.GetComponentsInChildren(typeof(Transform));
 		i = 0;
-		int num = 0;
-		Component[] array = childit;
-		// i and num advance together, so each bone is paired with the pose stored at the same
-		// index in Start.
-		for (int num2 = ((Array)array).Length; num < num2; i++, num++)
+		// i counts the bones in the same order as Start, so each bone is paired with the pose
+		// stored at the same index.
+		foreach (Component bone in childit)
 		{
-			if ((bool)array[num].GetComponent<Rigidbody>())
+			if (bone.GetComponent<Rigidbody>())
 			{
-				Rigidbody component = array[num].GetComponent<Rigidbody>();
-				component.isKinematic = true;
+				bone.GetComponent<Rigidbody>().isKinematic = true;
 			}
-			((ragdollRise)array[num].gameObject.GetComponent(typeof(ragdollRise))).Rise(positions[i], rotations[i]);
+			((ragdollRise)bone.gameObject.GetComponent(typeof(ragdollRise))).Rise(positions[i], rotations[i]);
+			i++;
 		}
 		yield return new WaitForSeconds(1f);
 		Animate();

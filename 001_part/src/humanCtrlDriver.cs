@@ -46,7 +46,7 @@ public class humanCtrlDriver : MonoBehaviour
 
 	public virtual void Start()
 	{
-		prevPos = ((Component)this).transform.position;
+		prevPos = transform.position;
 		if (playAnimSit)
 		{
 			GetComponent<Animation>().Play(sitAnim);
@@ -71,39 +71,27 @@ public class humanCtrlDriver : MonoBehaviour
 		{
 			bump = false;
 			ragdollMade = true;
-			Transform transform = (Transform)Instantiate(this.ragdoll, ((Component)this).transform.position, ((Component)this).transform.rotation);
-			transform.parent = null;
+			Transform ragdollCopy = (Transform)Instantiate(this.ragdoll, transform.position, transform.rotation);
+			ragdollCopy.parent = null;
 			// Copying the pose first makes the ragdoll start in the seated posture instead of the
 			// prefab's default.
-			humanCtrlDriver.CopyTransformsRecurse(((Component)this).transform, transform);
+			humanCtrlDriver.CopyTransformsRecurse(transform, ragdollCopy);
 			// Only the driver's direct children are deactivated. The root stays active, so this
 			// component keeps running.
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(((Component)this).transform);
-			while (enumerator.MoveNext())
+			foreach (Transform child in transform)
 			{
-				object current = enumerator.Current;
-				if (!(current is Transform))
-				{
-					current = RuntimeServices.Coerce(current, typeof(Transform));
-				}
-				Transform transform2 = (Transform)current;
-				transform2.gameObject.SetActive(false);
-				UnityRuntimeServices.Update(enumerator, transform2);
+				child.gameObject.SetActive(false);
 			}
-			Transform transform3 = null;
-			transform3 = transform.Find("Armature/spine/chest");
-			if ((bool)transform3 && (bool)transform3.gameObject.GetComponent<Rigidbody>())
+			Transform chest = ragdollCopy.Find("Armature/spine/chest");
+			if (chest && chest.gameObject.GetComponent<Rigidbody>())
 			{
-				Rigidbody component = transform3.gameObject.GetComponent<Rigidbody>();
 				// The impulse direction is up plus dir, times 380. With dir zero it is a 380-unit
 				// impulse straight up; forward motion tilts it along the travel direction.
-				Vector3 val = ((Component)this).transform.up + dir;
-				ForceMode val2 = ForceMode.Impulse;
-				component.AddForce(val * 380f, val2);
+				chest.gameObject.GetComponent<Rigidbody>().AddForce((transform.up + dir) * 380f, ForceMode.Impulse);
 			}
 			else
 			{
-				MonoBehaviour.print((object)"chestbone not found");
+				MonoBehaviour.print("chestbone not found");
 			}
 		}
 	}
@@ -112,22 +100,13 @@ public class humanCtrlDriver : MonoBehaviour
 	{
 		dst.position = src.position;
 		dst.rotation = src.rotation;
-		dst.gameObject.SetActive(((Component)src).gameObject.activeSelf);
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(dst);
-		while (enumerator.MoveNext())
+		dst.gameObject.SetActive(src.gameObject.activeSelf);
+		foreach (Transform child in dst)
 		{
-			object current = enumerator.Current;
-			if (!(current is Transform))
+			Transform srcChild = src.Find(child.name);
+			if (srcChild)
 			{
-				current = RuntimeServices.Coerce(current, typeof(Transform));
-			}
-			Transform transform = (Transform)current;
-			Transform transform2 = src.Find(((UnityEngine.Object)transform).name);
-			UnityRuntimeServices.Update(enumerator, transform);
-			if ((bool)transform2)
-			{
-				humanCtrlDriver.CopyTransformsRecurse(transform2, transform);
-				UnityRuntimeServices.Update(enumerator, transform);
+				humanCtrlDriver.CopyTransformsRecurse(srcChild, child);
 			}
 		}
 	}
@@ -138,9 +117,9 @@ public class humanCtrlDriver : MonoBehaviour
 		{
 			// Displacement since the last frame times ten. For example, moving 0.05 in a frame
 			// gives 0.5, so the value depends on frame rate.
-			dir = ((Component)this).transform.position - prevPos;
+			dir = transform.position - prevPos;
 			dir *= 10f;
-			prevPos = ((Component)this).transform.position;
+			prevPos = transform.position;
 		}
 	}
 

@@ -29,45 +29,38 @@ public class hylyt : MonoBehaviour
 	public virtual void Start()
 	{
 		nn = new Transform[hylkyCount];
-		int num = 0;
-		while (num < hylkyCount)
+		for (int i = 0; i < hylkyCount; i++)
 		{
-			nn[num] = (Transform)(object)Instantiate(hylky, new Vector3((float)(-999 - num * 5), -999f, -999f), Quaternion.identity);
-			num++;
+			nn[i] = (Transform)Instantiate(hylky, new Vector3(-999 - i * 5, -999f, -999f), Quaternion.identity);
 		}
 		rajahdykset = new ParticleSystem[hylkyCount];
-		int num2 = 0;
-		while (num2 < hylkyCount)
+		for (int i = 0; i < hylkyCount; i++)
 		{
-			rajahdykset[num2] = (ParticleSystem)(object)((Component)nn[num2]).gameObject.GetComponent(typeof(ParticleSystem));
-			num2++;
+			rajahdykset[i] = (ParticleSystem)nn[i].gameObject.GetComponent(typeof(ParticleSystem));
 		}
 	}
 
 	public virtual IEnumerator Uusi(Vector3 pos, Quaternion rot, Vector3 velo, float energy)
 	{
 		// The rigidbody is made kinematic while it is moved, then made dynamic with gravity again.
-		if ((bool)((Component)nn[laskuri]).GetComponent<Rigidbody>())
+		if (nn[laskuri].GetComponent<Rigidbody>())
 		{
-			Rigidbody component = ((Component)nn[laskuri]).GetComponent<Rigidbody>();
-			component.isKinematic = true;
+			nn[laskuri].GetComponent<Rigidbody>().isKinematic = true;
 		}
 		nn[laskuri].position = pos;
 		nn[laskuri].rotation = rot;
-		if ((bool)((Component)nn[laskuri]).GetComponent<Rigidbody>())
+		if (nn[laskuri].GetComponent<Rigidbody>())
 		{
-			Rigidbody component2 = ((Component)nn[laskuri]).GetComponent<Rigidbody>();
-			component2.isKinematic = false;
-			Rigidbody component3 = ((Component)nn[laskuri]).GetComponent<Rigidbody>();
-			component3.useGravity = true;
+			nn[laskuri].GetComponent<Rigidbody>().isKinematic = false;
+			nn[laskuri].GetComponent<Rigidbody>().useGravity = true;
 		}
-		if ((bool)rajahdykset[laskuri])
+		if (rajahdykset[laskuri])
 		{
 			rajahdykset[laskuri].Play();
 		}
-		if ((bool)((Component)nn[laskuri]).gameObject.GetComponent<AudioSource>())
+		if (nn[laskuri].gameObject.GetComponent<AudioSource>())
 		{
-			((Component)nn[laskuri]).gameObject.GetComponent<AudioSource>().Play();
+			nn[laskuri].gameObject.GetComponent<AudioSource>().Play();
 		}
 		// The index wraps round. With 20 wrecks, the call after index 19 reuses index 0, which
 		// moves the first wreck away from wherever it lay.

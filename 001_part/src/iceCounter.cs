@@ -16,7 +16,7 @@ public class iceCounter : UnityEngine.MonoBehaviour
 	
 	public virtual void Start()
 	{
-		if ((false == (bool)myAudio)) { myAudio = GetComponent<UnityEngine.AudioSource>(); }
+		if ((!myAudio)) { myAudio = GetComponent<UnityEngine.AudioSource>(); }
 		count = 0;
 		total = 0;
 		iceCount = GetComponentsInChildren(typeof(iceDrop));

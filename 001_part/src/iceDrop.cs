@@ -61,8 +61,8 @@ public class iceDrop : MonoBehaviour
 			rb.isKinematic = false;
 			// The torque is applied once, on the frame the fall starts, and is scaled by that
 			// frame's deltaTime.
-			rb.AddTorque(((Component)this).transform.forward * 600f * (float)random * Time.deltaTime);
-			rb.AddTorque(((Component)this).transform.right * 200f * (float)random * Time.deltaTime);
+			rb.AddTorque(transform.forward * 600f * random * Time.deltaTime);
+			rb.AddTorque(transform.right * 200f * random * Time.deltaTime);
 		}
 	}
 
@@ -76,7 +76,7 @@ public class iceDrop : MonoBehaviour
 				{
 					this.timer = true;
 					achieveCounter.PlusOne();
-					UnityEngine.Object.Destroy((UnityEngine.Object)(object)((Component)this).gameObject, 4f);
+					UnityEngine.Object.Destroy(gameObject, 4f);
 				}
 				return;
 			}

@@ -29,12 +29,11 @@ public class junaRandomi : UnityEngine.MonoBehaviour
 		vaunujarjestys = new UnityEngine.GameObject[pituus];
 		for (int i = 0; (i < pituus); i++)
 		{
-			UnityEngine.GameObject olio = null;
-			olio = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(vaunut[UnityEngine.Random.Range(0, vaunut.Length)], veturi.position, veturi.rotation));
+			UnityEngine.GameObject olio = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(vaunut[UnityEngine.Random.Range(0, vaunut.Length)], veturi.position, veturi.rotation));
 			UnityEngine.Vector3 paikka = olio.transform.position;
 			paikka.x = (paikka.x - ((i + 1) * etaisyys));
 			olio.transform.position = paikka;
-			((UnityEngine.GameObject)olio).transform.parent = transform;
+			olio.transform.parent = transform;
 			vaunujarjestys[i] = olio;
 		}
 	}

@@ -47,7 +47,7 @@ public class lamppuPreset : UnityEngine.MonoBehaviour
 		if ((null != rain)) { rain.SetActive(false); }
 		if ((null == myLight)) { myLight = (UnityEngine.Light)GetComponent(typeof(UnityEngine.Light)); }
 		int alea = UnityEngine.Random.Range(0, color.Length);
-		gameObject.GetComponent<UnityEngine.Light>().color = ((UnityEngine.Color)color[alea]);
+		gameObject.GetComponent<UnityEngine.Light>().color = color[alea];
 		usedColor = gameObject.GetComponent<UnityEngine.Light>().color;
 		usedIntensity = gameObject.GetComponent<UnityEngine.Light>().intensity;
 		if ((alea >= sade))

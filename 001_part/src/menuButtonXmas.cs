@@ -33,7 +33,7 @@ public class menuButtonXmas : UnityEngine.MonoBehaviour
 	
 	public virtual void Update()
 	{
-		if (((clickLock && false == (clickDelay <= 0)) == false))
+		if (!clickLock || clickDelay <= 0)
 		{
 			clickLock = false;
 			return;
@@ -43,8 +43,8 @@ public class menuButtonXmas : UnityEngine.MonoBehaviour
 	
 	public virtual System.Collections.IEnumerator Click()
 	{
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("clickLock: ", (object)clickLock), " scorelukko: "), (object)Score.lukko), "purchasePaused: "), (object)Purchase.isPaused));
-		if ((Score.lukko == true) || (Purchase.isPaused == true)) { yield break; }
+		UnityEngine.Debug.Log("clickLock: " + clickLock + " scorelukko: " + Score.lukko + "purchasePaused: " + Purchase.isPaused);
+		if (Score.lukko || Purchase.isPaused) { yield break; }
 		if (clickLock) { yield break; }
 		clickLock = true;
 		clickDelay = initDelay;

@@ -18,14 +18,10 @@ public class playerSpawn : UnityEngine.MonoBehaviour
 		levelcode = "PlayerCar";
 		selected = UnityEngine.PlayerPrefs.GetInt(levelcode);
 		if (selected >= player.Length) { selected = 0; }
-		UnityEngine.GameObject olio = default(UnityEngine.GameObject);
-		olio = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(player[selected], (transform.position + (UnityEngine.Vector3.up * heightOffset)), transform.rotation));
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition("Spawning player ", ((UnityEngine.GameObject)player[selected]).name));
-		follower olio2 = null;
-		{
-			olio2 = UnityEngine.GameObject.Find("mainCamRoot").GetComponent<follower>();
-			if ((olio2)) { olio2.target = olio.transform; }
-		}
+		UnityEngine.GameObject olio = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(player[selected], transform.position + UnityEngine.Vector3.up * heightOffset, transform.rotation);
+		UnityEngine.Debug.Log("Spawning player " + player[selected].name);
+		follower camFollower = UnityEngine.GameObject.Find("mainCamRoot").GetComponent<follower>();
+		if (camFollower) { camFollower.target = olio.transform; }
 		if ((UnityEngine.Application.loadedLevelName == "desert")) { olio.AddComponent(typeof(lapCounterPlayer)); }
 		if ((UnityEngine.Application.loadedLevelName == "beach")) { olio.AddComponent(typeof(SpeedingValue)); }
 		if ((UnityEngine.Application.loadedLevelName == "hockey")) { olio.AddComponent(typeof(pushRB)); }

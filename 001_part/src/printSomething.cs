@@ -7,7 +7,7 @@ public class printSomething : UnityEngine.MonoBehaviour
 {
 	public virtual void Start()
 	{
-		UnityEngine.MonoBehaviour.print(RuntimeServices.op_Addition("dasda", (object)UnityEngine.Mathf.Floor(4.2766666f)));
+		UnityEngine.MonoBehaviour.print("dasda" + UnityEngine.Mathf.Floor(4.2766666f));
 	}
 	
 	public virtual void Update()

@@ -26,13 +26,13 @@ public class ragdoll : MonoBehaviour
 	
 	public virtual void  Start (){
 		if (animated){
-			AnimationState ouah = ((Animation)GetComponent(typeof(Animation)))["driver_idle"];
+			AnimationState idleState = ((Animation)GetComponent(typeof(Animation)))["driver_idle"];
 			
-			ouah.enabled = true;
-			ouah.weight = 1;
-			ouah.normalizedTime = 0;
+			idleState.enabled = true;
+			idleState.weight = 1;
+			idleState.normalizedTime = 0;
 			GetComponent<Animation>().Sample();
-			ouah.enabled = false;
+			idleState.enabled = false;
 			
 			i = 0;
 			Component[] childit = armature.GetComponentsInChildren(typeof(Transform));
@@ -107,8 +107,7 @@ public class ragdoll : MonoBehaviour
 		
 		yield return new WaitForSeconds(1);
 		
-		Transform realPos = null;
-		realPos = transform.Find("Armature");
+		Transform realPos = transform.Find("Armature");
 		Instantiate(driver, realPos.position, transform.rotation);
 		Destroy(gameObject);
 	}
@@ -118,9 +117,7 @@ public class ragdoll : MonoBehaviour
 		dst.rotation = src.rotation;
 		dst.gameObject.SetActive(src.gameObject.activeSelf);
 		
-		foreach(object k in dst) {
-			object acn = Boo.Lang.Runtime.RuntimeServices.Coerce(k,typeof(Transform));
-			Transform child = (Transform)acn;
+		foreach(Transform child in dst) {
 			Transform source = src.Find(child.name);
 			if (source){
 				CopyTransformsRecurse(source,child);

@@ -11,12 +11,12 @@ public class randomColorChange : UnityEngine.MonoBehaviour
 	
 	public virtual void Start()
 	{
-		if ((false == (bool)rendi)) { rendi = GetComponent<UnityEngine.Renderer>(); }
+		if ((!rendi)) { rendi = GetComponent<UnityEngine.Renderer>(); }
 		InvokeRepeating("ChangeColor", 0, delay);
 	}
 	
 	public virtual void ChangeColor()
 	{
-		rendi.material.color = ((UnityEngine.Color)colors[UnityEngine.Random.Range(0, colors.Length)]);
+		rendi.material.color = colors[UnityEngine.Random.Range(0, colors.Length)];
 	}
 }
