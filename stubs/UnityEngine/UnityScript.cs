@@ -1,18 +1,8 @@
-// Engine stand-in: the UnityScript runtime helpers that compiled UnityScript calls
-// (UnityScript.Lang.UnityRuntimeServices), only the members the game calls.
-using System.Collections;
-
+// Engine stand-in: the UnityScript runtime's namespace (UnityScript.Lang), which the scripts'
+// using lines name; no script calls its helpers.
 namespace UnityScript.Lang
 {
     public static class UnityRuntimeServices
     {
-        public static IEnumerator GetEnumerator(object obj)
-        {
-            if (obj is IEnumerable e) return e.GetEnumerator();
-            return new object[] { obj }.GetEnumerator();
-        }
-
-        /// <summary>Writes a changed value type back into its collection; transforms are references, so nothing to do.</summary>
-        public static void Update(IEnumerator e, object newValue) { }
     }
 }
