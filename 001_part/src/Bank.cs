@@ -21,11 +21,9 @@ public static class Bank {
     public static void GainMoney (int amount) {
         Debug.Log("got money: " + amount);
 
-        int tempTotalMoney = 0;
-        tempTotalMoney = PlayerPrefs.GetInt("totalMoney");
+        int tempTotalMoney = PlayerPrefs.GetInt("totalMoney");
 
-        int gainTotalMoney = 0;
-        gainTotalMoney = tempTotalMoney + amount;
+        int gainTotalMoney = tempTotalMoney + amount;
 
         PlayerPrefs.SetInt("totalMoney", gainTotalMoney);
         PlayerPrefs.Save();
@@ -36,19 +34,16 @@ public static class Bank {
 
     public static void GainLottery () {
         int amount = 0;
-        int rand = 0;
-        rand = Random.Range(0, 100); // max is exclusive
+        int rand = Random.Range(0, 100); // max is exclusive
 
         Debug.Log("arvonta: " + rand);
         if (rand <= 5) amount = 20000;
         else if (rand > 5 && rand < 85) amount = 10000;
         else amount = 5000;
 
-        int tempTotalMoney = 0;
-        tempTotalMoney = PlayerPrefs.GetInt("totalMoney");
+        int tempTotalMoney = PlayerPrefs.GetInt("totalMoney");
 
-        int gainTotalMoney = 0;
-        gainTotalMoney = tempTotalMoney + amount;
+        int gainTotalMoney = tempTotalMoney + amount;
 
         PlayerPrefs.SetInt("totalMoney", gainTotalMoney);
         PlayerPrefs.Save();

@@ -14,8 +14,7 @@ public void Awake () {
 }
 
 public void Start () {
-int rando;
-rando = Random.Range(0,100);
+int rando = Random.Range(0,100);
 
 if (rando < 19)	{
 teksti.text = "THE AD FAILED TO LOAD.\nPLEASE TRY AGAIN LATER.\n\nENJOY A FREE CREDIT THIS TIME!";

@@ -45,11 +45,11 @@ public class alignOnScreen : MonoBehaviour
         }
         if (this.alignToBottom && !this.alignToTop)
         {
-            this.y = (float)this.margin;
+            this.y = this.margin;
         }
         else if (!this.alignToBottom && this.alignToTop)
         {
-            this.y = (float)(this.guiCam.pixelHeight - this.margin);
+            this.y = this.guiCam.pixelHeight - this.margin;
         }
         else
         {
@@ -60,11 +60,11 @@ public class alignOnScreen : MonoBehaviour
         if (this.alignToRight)
         {
             // For an 800-pixel-wide view with margin 2, x becomes 798.
-            this.x = (float)(this.guiCam.pixelWidth - this.margin);
+            this.x = this.guiCam.pixelWidth - this.margin;
         }
         else
         {
-            this.x = (float)this.margin;
+            this.x = this.margin;
         }
         this.z = this.transform.position.z;
         // The z value is the distance in front of the camera at which the screen point is placed.

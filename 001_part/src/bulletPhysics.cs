@@ -74,8 +74,7 @@ public class bulletPhysics : MonoBehaviour
                 
 			if (firePrefab)
 			{
-				GameObject fireInstance = null;
-				fireInstance = (GameObject)Instantiate(firePrefab,collision.contacts[0].point,Quaternion.identity);
+				GameObject fireInstance = (GameObject)Instantiate(firePrefab,collision.contacts[0].point,Quaternion.identity);
 				fireInstance.transform.parent = collision.transform;
 			}
 			

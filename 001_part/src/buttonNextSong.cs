@@ -33,10 +33,8 @@ public class buttonNextSong : MonoBehaviour
 	{
 		if (GetComponent<AudioSource>())
 			GetComponent<AudioSource>().Play();
-		int trackNum = 0;
-		trackNum = PlayerPrefs.GetInt("TrackNum");
-		GameObject audioo = null;
-		audioo = GameObject.FindWithTag("Audio");
+		int trackNum = PlayerPrefs.GetInt("TrackNum");
+		GameObject audioo = GameObject.FindWithTag("Audio");
 		trackNum++;
 		if (audioo != null)
 			audioo.SendMessage("PlayTrack",trackNum);

@@ -57,7 +57,7 @@ public class buttonStartContinue : MonoBehaviour
 		Score.niceTime = "00:00.00";
 		Time.timeScale = 1;
 		if (gameObject.GetComponent<AudioSource>())
-			((AudioSource) gameObject.GetComponent<AudioSource>()).Play();
+			gameObject.GetComponent<AudioSource>().Play();
 		teksti.color = colors[0];
 		yield return new WaitForSeconds(0.1F);
 		teksti.color = colors[1];
@@ -67,8 +67,7 @@ public class buttonStartContinue : MonoBehaviour
 		PlayerPrefs.Save();
 		whereTo = PlayerPrefs.GetString("Levelname");
 		Mainos.LuoInterstitiaali();
-		GameObject search = null;
-		search = GameObject.FindWithTag("Audio");
+		GameObject search = GameObject.FindWithTag("Audio");
 		if (search != null)
 			Destroy(search); yield return null;
 		gameObject.SendMessage("AchievementDoubleCheck", SendMessageOptions.DontRequireReceiver);

@@ -84,8 +84,7 @@ public class buttonStartNew : MonoBehaviour {
 		GameObject search = GameObject.FindWithTag("Audio");
 		if (search != null) Destroy(search);
 		yield return null;
-		string achievementinNimi = null;
-		achievementinNimi = "achievement_" + level;
+		string achievementinNimi = "achievement_" + level;
 		gameObject.SendMessage("SubmitAchievement", achievementinNimi, SendMessageOptions.DontRequireReceiver);
 		Score.Lukitse(true);
 		yield return new WaitForSeconds(0.8f);

@@ -12,8 +12,7 @@ public void Awake ()
 	{
 		if (!target)
 		{
-			GameObject fPlayer = null;
-			fPlayer = GameObject.FindGameObjectWithTag("Player");
+			GameObject fPlayer = GameObject.FindGameObjectWithTag("Player");
 			if (fPlayer != null) SetTarget(fPlayer.transform);
 		}
 		

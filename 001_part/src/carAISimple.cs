@@ -100,9 +100,9 @@ public class carAISimple : MonoBehaviour {
 			ratti.transform.Rotate(Vector3.up*turnAngle*Time.deltaTime*30);
 			
 			// Ajoneuvon Liikkeen toteutus
-			var newVel = transform.position.y;
+			var carHeight = transform.position.y;
 			var newPosY = suuntima.position;
-			newPosY.y = newVel;
+			newPosY.y = carHeight;
 			suuntima.position=newPosY;
 			
 			var newPos = (suuntima.position-transform.position);

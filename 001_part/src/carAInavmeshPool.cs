@@ -127,8 +127,7 @@ public class carAInavmeshPool : MonoBehaviour
 		Score.Add (1);
 		Enemy.Calculate (-1);
 		navMeshComponent.enabled = false;
-		Vector3 velo = new Vector3 ();
-		velo = rb.velocity;
+		Vector3 velo = rb.velocity;
 		velo.Normalize ();
 		StartCoroutine(hylyt.Uusi (transform.position, transform.rotation, velo, KineticEnergy (rb)));
 		PrepareRespawn ();
@@ -195,8 +194,7 @@ public class carAInavmeshPool : MonoBehaviour
 		Score.Add (1);
 		Enemy.Calculate (-1);
 		navMeshComponent.enabled = false;
-		Vector3 velo = new Vector3 ();
-		velo = rb.velocity;
+		Vector3 velo = rb.velocity;
 		velo.Normalize ();
 		StartCoroutine(hylyt.Uusi (transform.position, transform.rotation, velo, KineticEnergy (rb)));
 		transform.position = new Vector3 (2999, 0, 0);

@@ -102,8 +102,7 @@ public class carAInavmeshPoolWaypoints : MonoBehaviour
 		Score.Add (1);
 		Enemy.Calculate (-1);
 		navMeshComponent.enabled = false;
-		Vector3 velo = new Vector3 ();
-		velo = rb.velocity;
+		Vector3 velo = rb.velocity;
 		velo.Normalize ();
 		if(this.hylyt!=null)
 		StartCoroutine(hylyt.Uusi (transform.position, transform.rotation, velo, KineticEnergy (rb)));
@@ -174,8 +173,7 @@ public class carAInavmeshPoolWaypoints : MonoBehaviour
 		Score.Add (1);
 		Enemy.Calculate (-1);
 		navMeshComponent.enabled = false;
-		Vector3 velo = new Vector3 ();
-		velo = rb.velocity;
+		Vector3 velo = rb.velocity;
 		velo.Normalize ();
 				if(this.hylyt!=null)
 		StartCoroutine(hylyt.Uusi (transform.position, transform.rotation, velo, KineticEnergy (rb)));

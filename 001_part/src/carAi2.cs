@@ -362,8 +362,7 @@ public class carAi2 : MonoBehaviour
         //leave the wrecked car behind
         if(crashedCar)
         {
-            GameObject kolariauto = null;
-            kolariauto = Instantiate(crashedCar, transform.position, transform.rotation) as GameObject;
+            GameObject kolariauto = Instantiate(crashedCar, transform.position, transform.rotation) as GameObject;
             kolariauto.SendMessage("SetPaint", myPaint, SendMessageOptions.DontRequireReceiver);
         }
 

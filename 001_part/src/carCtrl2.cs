@@ -275,8 +275,7 @@ public class carCtrl2 : MonoBehaviour
 		Score.SetTarget(transform);
 		getButtons.SetSteering(turnSpeed, gameObject.name);
 		gameObject.SendMessage("Achieve", SendMessageOptions.DontRequireReceiver);
-		int temp;
-		temp = PlayerPrefs.GetInt("StolenCars");
+		int temp = PlayerPrefs.GetInt("StolenCars");
 		temp += 1;
 		PlayerPrefs.SetInt("StolenCars", temp);
 		if (temp >= 20 && temp < 25) { gameObject.SendMessage("SubmitAchievement", "achievement_cleptomaniac", SendMessageOptions.DontRequireReceiver); }
@@ -471,8 +470,7 @@ public class carCtrl2 : MonoBehaviour
 				{
 					x.gameObject.AddComponent(typeof(Rigidbody));
 				}
-				Rigidbody temp = null;
-				temp = x.gameObject.GetComponent<Rigidbody>();
+				Rigidbody temp = x.gameObject.GetComponent<Rigidbody>();
 				if (x.gameObject.name == "kori")
 				{
 				temp.mass = kolarimassa;

@@ -605,7 +605,6 @@ public class carTestii : MonoBehaviour {
 		int currentMoney = 0;
 		int bonus = 0;
 		int vBonus = 0;
-		vBonus = 0;
 		bonus = Score.bonusSumma; 
 
 

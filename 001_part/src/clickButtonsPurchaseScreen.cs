@@ -20,8 +20,8 @@ public class clickButtonsPurchaseScreen : MonoBehaviour
  			{
 				Ray ray = cam.ScreenPointToRay(Input.mousePosition);
 				RaycastHit hit = new RaycastHit();
-				if (Physics.Raycast(ray, out hit) && ((Collider) hit.collider).tag == "Button")
-					((Collider) hit.collider).gameObject.SendMessage("Click", SendMessageOptions.DontRequireReceiver);
+				if (Physics.Raycast(ray, out hit) && hit.collider.tag == "Button")
+					hit.collider.gameObject.SendMessage("Click", SendMessageOptions.DontRequireReceiver);
 			}
 	}
 }

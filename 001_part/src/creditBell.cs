@@ -11,7 +11,7 @@ using UnityEngine;
 public class creditBell : MonoBehaviour {
 	public TextMesh teksti;
 	private bool lisatty; // onko lisatty
-	private int porras = 30;
+	private int porras = Score.bonusPorras;
 	public Renderer rendi;
 	private float fadeSpeed = 0.5f;
 	public int prevLisays;
@@ -42,9 +42,9 @@ public void Update () {
 	if (rendi.material.color.a>0){ 
 		float f = rendi.material.color.a - (fadeSpeed * Time.deltaTime);
 		
-			Color c3 = rendi.material.color;
-			c3.a = f;
-			rendi.material.color = c3;
+			Color c = rendi.material.color;
+			c.a = f;
+			rendi.material.color = c;
 		}
 		
 }
@@ -70,8 +70,7 @@ rendi.material.color = c;
 if (moneyDoubler < 0) moneyDoubler = 0;
 	
 prevLisays =  Score.bonusSumma*prevDoubler;
-int lisays;
-lisays = Score.bonusSumma * moneyDoubler - prevLisays;
+int lisays = Score.bonusSumma * moneyDoubler - prevLisays;
 teksti.text = "+" + lisays +" CREDITS";
 prevDoubler = moneyDoubler;
 }

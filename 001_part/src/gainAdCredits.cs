@@ -21,8 +21,7 @@ public class gainAdCredits : MonoBehaviour
 		teksti.text = " ";
 		int ang = UnityEngine.Random.Range(-5, 5);
 		Vector3 angles = transform.eulerAngles;
-		float angle;
-		angles.z = angle = ang;
+		angles.z = ang;
 		transform.eulerAngles = angles;
 	}
 	
@@ -40,7 +39,7 @@ public class gainAdCredits : MonoBehaviour
 			{
 				animatedNumbers += Mathf.Max(amount / speed, 1);
 				if (gameObject.GetComponent<AudioSource>())
-					((AudioSource) gameObject.GetComponent<AudioSource>()).Play();
+					gameObject.GetComponent<AudioSource>().Play();
 			}
 			else
 			{
@@ -51,7 +50,7 @@ public class gainAdCredits : MonoBehaviour
 						gameObject.AddComponent(typeof(alphaFade));
 					lisatty = true;
 					if (gameObject.GetComponent<AudioSource>())
-						((AudioSource) gameObject.GetComponent<AudioSource>()).Play();
+						gameObject.GetComponent<AudioSource>().Play();
 				}
 			}
 		teksti.text = "+" + animatedNumbers + " CREDITS";
@@ -61,18 +60,14 @@ public class gainAdCredits : MonoBehaviour
 	{
 		int ang = UnityEngine.Random.Range(-8, 8);
 		Vector3 angles = transform.eulerAngles;
-		float angle;
-		angles.z = angle = ang;
+		angles.z = ang;
 		transform.eulerAngles = angles;
-		float alpha;
-		Color color;
-		alpha = 1.1F;
-		color = rendi.material.color;
-		float a;
-		color.a = a = alpha;
+		float alpha = 1.1F;
+		Color color = rendi.material.color;
+		color.a = alpha;
 		rendi.material.color = color;
 		if (gameObject.GetComponent<alphaFade>())
-			((alphaFade)gameObject.GetComponent<alphaFade>()).Start();
+			gameObject.GetComponent<alphaFade>().Start();
 		amount = 0;
 		animatedNumbers = 0;
 		lisatty = false;

@@ -19,10 +19,8 @@ public class gameOverPauseGUI : MonoBehaviour {
  	public virtual void GameOverGUI () {
  
 	  		transform.parent=guiCAM.transform;
-			float v;
 			Vector3 localV3 = transform.localPosition;
-			int level = 0;
-			 v = localV3.y = level;
+			localV3.y = 0;
 			transform.localPosition = localV3;
 	 		gameObject.layer=9;
 			gameObject.GetComponent<Renderer>().enabled = true;
@@ -30,10 +28,8 @@ public class gameOverPauseGUI : MonoBehaviour {
  	
  	public virtual void PauseGUI () {
 	  			transform.parent=pauseCAM.transform;
-	  			float v;
 			Vector3 localV3 = transform.localPosition;
-			int level2 = 0;
-			 v = localV3.y = level2;
+			localV3.y = 0;
 			transform.localPosition = localV3;
 	 		 gameObject.layer=10;
 	 

@@ -20,7 +20,7 @@ public class gizmo : MonoBehaviour
     public virtual void OnDrawGizmos()
     {
         Gizmos.color = Color.white;
-        Gizmos.DrawSphere(this.transform.position, (float)this.radius);
+        Gizmos.DrawSphere(this.transform.position, this.radius);
     }
 
     public virtual void Main()

@@ -19,7 +19,7 @@ public class menuButton1 : MonoBehaviour
 	public IEnumerator Click()
 	{
 		if (gameObject.GetComponent<AudioSource>())
-			((AudioSource) gameObject.GetComponent<AudioSource>()).Play();
+			gameObject.GetComponent<AudioSource>().Play();
 		thisText.color = colors[0];
 		yield return new WaitForSeconds(0.1F);
 		thisText.color = colors[1];

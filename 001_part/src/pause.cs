@@ -21,15 +21,12 @@ public class pause : MonoBehaviour {
     }
 
     public void ChangeMusic() {
-        int value = default(int);
-
-        value = PlayerPrefs.GetInt("TrackNum"); // currently playing music track
+        int trackNum = PlayerPrefs.GetInt("TrackNum"); // currently playing music track
 
         if (Input.GetKeyDown(KeyCode.Keypad0) && core.isPaused) {
-            GameObject audio = null;
-            audio = GameObject.FindWithTag("Audio");
-            value++;
-            if (audio != null) audio.SendMessage("PlayTrack", value);
+            GameObject audio = GameObject.FindWithTag("Audio");
+            trackNum++;
+            if (audio != null) audio.SendMessage("PlayTrack", trackNum);
         }
     }
 

@@ -21,7 +21,7 @@ public class pushRB : MonoBehaviour
 	{
         if (collisionInfo.gameObject.layer != 11)
             return;
-		body = ((Rigidbody) collisionInfo.gameObject.GetComponent<Rigidbody>());
+		body = collisionInfo.gameObject.GetComponent<Rigidbody>();
 		if (body == null || body.isKinematic)
 			return;
 		body.AddForce(myDir * pushPower, ForceMode.Impulse);

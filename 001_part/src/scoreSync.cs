@@ -25,8 +25,7 @@ public class scoreSync : MonoBehaviour {
 	public IEnumerator Click () {
 		if(GetComponent<Collider>()) GetComponent<Collider>().enabled = false;
 		guide.text = "CONNECTING...";
-		string myPass = null;
-		myPass = PlayerPrefs.GetString("Password");
+		string myPass = PlayerPrefs.GetString("Password");
 		hashedpass = Md5.Md5Sum(myPass);
 		playername = PlayerPrefs.GetString("RecordName");
 		realhash = Md5.Md5Sum (playername + secretKey);

@@ -9,8 +9,7 @@ public class setCarTexture : MonoBehaviour {
 		carType = carType.ToUpper();
 		if (maalattavakohde.Length < 1 || maalattavakohde[0] == null) {
 			maalattavakohde = new GameObject[1];
-			Component[] kori = null;
-			kori = GetComponentsInChildren(typeof(Renderer));
+			Component[] kori = GetComponentsInChildren(typeof(Renderer));
 			for (int i = 0, l = kori.Length; i < l; i++) if (kori[i].gameObject.name == "kori") maalattavakohde[0] = kori[i].gameObject;
 			if (maalattavakohde[0] == null) {
 				print ("maalattavia auton pelteja ei loytyny");

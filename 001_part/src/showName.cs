@@ -16,8 +16,7 @@ public class showName : MonoBehaviour
         
         if(!teksti) teksti = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
 		teksti.text = " ";
-		string levelcode = null;
-		levelcode = Application.loadedLevelName + "_time";
+		string levelcode = Application.loadedLevelName + "_time";
 		FormatTime(levelcode);
     }
 
@@ -27,9 +26,8 @@ public class showName : MonoBehaviour
 
 		// The stored seconds become whole centiseconds: for example 83.456 becomes 8346, giving
 		// seconds text "83" and centiseconds "46", which format as 01:23.46.
-		int secondTime = Mathf.RoundToInt( PlayerPrefs.GetFloat(levelcode)*100);
-		string timeTemp = null;
-		timeTemp = secondTime.ToString("F0");
+		int centisecondTime = Mathf.RoundToInt( PlayerPrefs.GetFloat(levelcode)*100);
+		string timeTemp = centisecondTime.ToString("F0");
 
 		// Padding to two digits keeps both Substring calls in range. For values under 100 the
 		// seconds part is empty, TryParse fails and sec stays 0, so 5 becomes 00:00.05.

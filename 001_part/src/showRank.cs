@@ -16,8 +16,7 @@ public class showRank : MonoBehaviour
         if(!teksti) teksti = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
 		teksti.text = " ";
 
-		string levelcode = null;
-		levelcode = Application.loadedLevelName + "_rank";
+		string levelcode = Application.loadedLevelName + "_rank";
 
 		if(PlayerPrefs.HasKey(levelcode))
 			teksti.text = "WORLD RANK: " + PlayerPrefs.GetString(levelcode);

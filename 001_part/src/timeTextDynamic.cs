@@ -29,9 +29,7 @@ public class timeTextDynamic : MonoBehaviour
 	{
 		float minutes = Mathf.Floor(Score.time / 60);
 		float seconds = Score.time % 60;
-		string sekunnit = null;
-		string kasi = null;
-		kasi = seconds.ToString(format);
+		string kasi = seconds.ToString(format);
 
 		string niceTime = null;
 		if (float.Parse(kasi) < 10) niceTime = "0" + kasi; else niceTime = kasi;

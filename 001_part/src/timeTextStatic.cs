@@ -24,22 +24,19 @@ public class timeTextStatic : MonoBehaviour
         int aikakloger = (int)(Mathf.Round(Score.time * 100));
         string kasi = aikakloger.ToString("F0");
         if(kasi.Length <= 1) kasi = "0" + kasi;
-		string sekunnit = null;
-        string minuutit = null;
-        string vikat = null;
-        minuutit = kasi.Substring(0, kasi.Length - 2);
+		string sekunnit = kasi.Substring(0, kasi.Length - 2);
         int seconds;
-        if(int.TryParse(minuutit, out seconds)) seconds = int.Parse(minuutit);
+        if(int.TryParse(sekunnit, out seconds)) seconds = int.Parse(sekunnit);
         int mins = (int) Mathf.Floor (seconds / 60);
         seconds = seconds % 60;
 
-        minuutit = string.Empty + seconds;
-        if(seconds < 10) minuutit = "0" + seconds;
-        sekunnit = string.Empty + mins;
-        if(mins < 10) sekunnit = "0" + mins;
+        sekunnit = string.Empty + seconds;
+        if(seconds < 10) sekunnit = "0" + seconds;
+        string minuutit = string.Empty + mins;
+        if(mins < 10) minuutit = "0" + mins;
 
-        vikat = kasi.Substring( kasi.Length - 2 );
-        niceTime = sekunnit + ":" + minuutit + "." + vikat;
+        string vikat = kasi.Substring( kasi.Length - 2 );
+        niceTime = minuutit + ":" + sekunnit + "." + vikat;
         Score.niceTime = niceTime;
 		tm.text = niceTime;
 	}

@@ -9,10 +9,7 @@ public Transform[] ro;
 private int currentWaypoint = 0;
 
 public void Update(){
-float dis;
-dis = 0;
-dis = Vector3.Distance(transform.position, ro[currentWaypoint].position);
-var target = ro[currentWaypoint].position;
+float dis = Vector3.Distance(transform.position, ro[currentWaypoint].position);
  if (dis <= 0.15f){
       // After the last waypoint the index wraps back to 0.
       if (currentWaypoint < ro.Length - 1)
