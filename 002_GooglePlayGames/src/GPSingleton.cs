@@ -246,7 +246,7 @@ public class GPSingleton {
         if (Social.localUser.authenticated)
         {
             // report score
-            long score = (long)Mathf.Round((float)PlayerPrefs.GetFloat(levelcode) * 1000f);
+            long score = (long)Mathf.Round(PlayerPrefs.GetFloat(levelcode) * 1000f);
             Social.ReportScore(score, leaderBoardID, (bool success) => {});
         }
     }
@@ -446,8 +446,8 @@ public class GPSingleton {
                 }
                 // The score value is in thousandths, as ReportScore sends it, so 12345 is saved as
                 // 12.345; Save then writes the keys to disk right away.
-                float sec = (0f + leaderboardi.localUserScore.value) / 1000f;
-                PlayerPrefs.SetFloat(levelgcid, (float)sec);
+                float sec = leaderboardi.localUserScore.value / 1000f;
+                PlayerPrefs.SetFloat(levelgcid, sec);
                 PlayerPrefs.SetString(rank, myRank);
                 PlayerPrefs.Save();
             });
