@@ -70,60 +70,51 @@ public class carCtrl_mobile : MonoBehaviour {
 		// because editing the property's field directly wouldn't compile; missing wheels are
 		// skipped.
 		if (FrontLeftWheel != null) {
-			float temp = frontForwardFriction;
-			WheelFrictionCurve tempc = FrontLeftWheel.forwardFriction;
-			tempc.stiffness = temp;
-			FrontLeftWheel.forwardFriction = tempc;
+			WheelFrictionCurve curve = FrontLeftWheel.forwardFriction;
+			curve.stiffness = frontForwardFriction;
+			FrontLeftWheel.forwardFriction = curve;
 		}
 		if (FrontRightWheel != null) {
-			float temp = frontForwardFriction;
-			WheelFrictionCurve tempc = FrontRightWheel.forwardFriction;
-			tempc.stiffness = temp;
-			FrontRightWheel.forwardFriction = tempc;
+			WheelFrictionCurve curve = FrontRightWheel.forwardFriction;
+			curve.stiffness = frontForwardFriction;
+			FrontRightWheel.forwardFriction = curve;
 		}
 		if (BackLeftWheel != null) {
-			float temp = rearForwardFriction;
-			WheelFrictionCurve tempc = BackLeftWheel.forwardFriction;
-			tempc.stiffness = temp;
-			BackLeftWheel.forwardFriction = tempc;
+			WheelFrictionCurve curve = BackLeftWheel.forwardFriction;
+			curve.stiffness = rearForwardFriction;
+			BackLeftWheel.forwardFriction = curve;
 		}
 		if (BackRightWheel != null) {
-			float temp = rearForwardFriction;
-			WheelFrictionCurve tempc = BackRightWheel.forwardFriction;
-			tempc.stiffness = temp;
-			BackRightWheel.forwardFriction = tempc;
+			WheelFrictionCurve curve = BackRightWheel.forwardFriction;
+			curve.stiffness = rearForwardFriction;
+			BackRightWheel.forwardFriction = curve;
 		}
 		if (FrontLeftWheel != null) {
-			float temp = frontSidewaysFriction;
-			WheelFrictionCurve tempc = FrontLeftWheel.sidewaysFriction;
-			tempc.stiffness = temp;
-			FrontLeftWheel.sidewaysFriction = tempc;
+			WheelFrictionCurve curve = FrontLeftWheel.sidewaysFriction;
+			curve.stiffness = frontSidewaysFriction;
+			FrontLeftWheel.sidewaysFriction = curve;
 		}
 		if (FrontRightWheel != null) {
-			float temp = frontSidewaysFriction;
-			WheelFrictionCurve tempc = FrontRightWheel.sidewaysFriction;
-			tempc.stiffness = temp;
-			FrontRightWheel.sidewaysFriction = tempc;
+			WheelFrictionCurve curve = FrontRightWheel.sidewaysFriction;
+			curve.stiffness = frontSidewaysFriction;
+			FrontRightWheel.sidewaysFriction = curve;
 		}
 		if (BackLeftWheel != null) {
-			float temp = rearSidewaysFriction;
-			WheelFrictionCurve tempc = BackLeftWheel.sidewaysFriction;
-			tempc.stiffness = temp;
-			BackLeftWheel.sidewaysFriction = tempc;
+			WheelFrictionCurve curve = BackLeftWheel.sidewaysFriction;
+			curve.stiffness = rearSidewaysFriction;
+			BackLeftWheel.sidewaysFriction = curve;
 		}
 		if (BackRightWheel != null) {
-			float temp = rearSidewaysFriction;
-			WheelFrictionCurve tempc = BackRightWheel.sidewaysFriction;
-			tempc.stiffness = temp;
-			BackRightWheel.sidewaysFriction = tempc;
+			WheelFrictionCurve curve = BackRightWheel.sidewaysFriction;
+			curve.stiffness = rearSidewaysFriction;
+			BackRightWheel.sidewaysFriction = curve;
 		}
 		// Caches the Rigidbody that FixedUpdate and Tilting read, so Start must run first; the
 		// local centre of mass drops to y = -0.6, making the car harder to roll.
 		rb = GetComponent<Rigidbody>();
-		float tempj = -0.6F;
-		Vector3 tempv = rb.centerOfMass;
-		tempv.y = tempj;
-		rb.centerOfMass = tempv;
+		Vector3 centerOfMass = rb.centerOfMass;
+		centerOfMass.y = -0.6F;
+		rb.centerOfMass = centerOfMass;
 	}
 	public virtual void FixedUpdate() {
 		// Grip drops when speed exceeds 75% of topSpeed, or always when topSpeed is 10 or less.
@@ -131,53 +122,45 @@ public class carCtrl_mobile : MonoBehaviour {
 			if (FrontLeftWheel != null) {
 				// Exponential approach: stiffness 1.0 eased toward 0.5 at 0.02 s × 1 becomes 1.0 +
 				// (0.5 − 1.0) × 0.02 = 0.99.
-				float temp = Mathf.Lerp(FrontLeftWheel.sidewaysFriction.stiffness, frontMinSlip, Time.fixedDeltaTime * frictionLoseSpeed);
-				WheelFrictionCurve tempc = FrontLeftWheel.sidewaysFriction;
-				tempc.stiffness = temp;
-				FrontLeftWheel.sidewaysFriction = tempc;
+				WheelFrictionCurve curve = FrontLeftWheel.sidewaysFriction;
+				curve.stiffness = Mathf.Lerp(FrontLeftWheel.sidewaysFriction.stiffness, frontMinSlip, Time.fixedDeltaTime * frictionLoseSpeed);
+				FrontLeftWheel.sidewaysFriction = curve;
 			}
 			if (FrontRightWheel != null) {
-				float temp = Mathf.Lerp(FrontRightWheel.sidewaysFriction.stiffness, frontMinSlip, Time.fixedDeltaTime * frictionLoseSpeed);
-				WheelFrictionCurve tempc = FrontRightWheel.sidewaysFriction;
-				tempc.stiffness = temp;
-				FrontRightWheel.sidewaysFriction = tempc;
+				WheelFrictionCurve curve = FrontRightWheel.sidewaysFriction;
+				curve.stiffness = Mathf.Lerp(FrontRightWheel.sidewaysFriction.stiffness, frontMinSlip, Time.fixedDeltaTime * frictionLoseSpeed);
+				FrontRightWheel.sidewaysFriction = curve;
 			}
 			if (BackLeftWheel != null) {
-				float temp = Mathf.Lerp(BackLeftWheel.sidewaysFriction.stiffness, rearMinSlip, Time.fixedDeltaTime * frictionLoseSpeed);
-				WheelFrictionCurve tempc = BackLeftWheel.sidewaysFriction;
-				tempc.stiffness = temp;
-				BackLeftWheel.sidewaysFriction = tempc;
+				WheelFrictionCurve curve = BackLeftWheel.sidewaysFriction;
+				curve.stiffness = Mathf.Lerp(BackLeftWheel.sidewaysFriction.stiffness, rearMinSlip, Time.fixedDeltaTime * frictionLoseSpeed);
+				BackLeftWheel.sidewaysFriction = curve;
 			}
 			if (BackRightWheel != null) {
-				float temp = Mathf.Lerp(BackRightWheel.sidewaysFriction.stiffness, rearMinSlip, Time.fixedDeltaTime * frictionLoseSpeed);
-				WheelFrictionCurve tempc = BackRightWheel.sidewaysFriction;
-				tempc.stiffness = temp;
-				BackRightWheel.sidewaysFriction = tempc;
+				WheelFrictionCurve curve = BackRightWheel.sidewaysFriction;
+				curve.stiffness = Mathf.Lerp(BackRightWheel.sidewaysFriction.stiffness, rearMinSlip, Time.fixedDeltaTime * frictionLoseSpeed);
+				BackRightWheel.sidewaysFriction = curve;
 			}
 		} else {
 			if (FrontLeftWheel != null) {
-				float temp = Mathf.Lerp(FrontLeftWheel.sidewaysFriction.stiffness, frontSidewaysFriction, Time.fixedDeltaTime * frictionRecoverSpeed);
-				WheelFrictionCurve tempc = FrontLeftWheel.sidewaysFriction;
-				tempc.stiffness = temp;
-				FrontLeftWheel.sidewaysFriction = tempc;
+				WheelFrictionCurve curve = FrontLeftWheel.sidewaysFriction;
+				curve.stiffness = Mathf.Lerp(FrontLeftWheel.sidewaysFriction.stiffness, frontSidewaysFriction, Time.fixedDeltaTime * frictionRecoverSpeed);
+				FrontLeftWheel.sidewaysFriction = curve;
 			}
 			if (FrontRightWheel != null) {
-				float temp = Mathf.Lerp(FrontRightWheel.sidewaysFriction.stiffness, frontSidewaysFriction, Time.fixedDeltaTime * frictionRecoverSpeed);
-				WheelFrictionCurve tempc = FrontRightWheel.sidewaysFriction;
-				tempc.stiffness = temp;
-				FrontRightWheel.sidewaysFriction = tempc;
+				WheelFrictionCurve curve = FrontRightWheel.sidewaysFriction;
+				curve.stiffness = Mathf.Lerp(FrontRightWheel.sidewaysFriction.stiffness, frontSidewaysFriction, Time.fixedDeltaTime * frictionRecoverSpeed);
+				FrontRightWheel.sidewaysFriction = curve;
 			}
 			if (BackLeftWheel != null) {
-				float temp = Mathf.Lerp(BackLeftWheel.sidewaysFriction.stiffness, rearSidewaysFriction, Time.fixedDeltaTime * frictionRecoverSpeed);
-				WheelFrictionCurve tempc = BackLeftWheel.sidewaysFriction;
-				tempc.stiffness = temp;
-				BackLeftWheel.sidewaysFriction = tempc;
+				WheelFrictionCurve curve = BackLeftWheel.sidewaysFriction;
+				curve.stiffness = Mathf.Lerp(BackLeftWheel.sidewaysFriction.stiffness, rearSidewaysFriction, Time.fixedDeltaTime * frictionRecoverSpeed);
+				BackLeftWheel.sidewaysFriction = curve;
 			}
 			if (BackRightWheel != null) {
-				float temp = Mathf.Lerp(BackRightWheel.sidewaysFriction.stiffness, rearSidewaysFriction, Time.fixedDeltaTime * frictionRecoverSpeed);
-				WheelFrictionCurve tempc = BackRightWheel.sidewaysFriction;
-				tempc.stiffness = temp;
-				BackRightWheel.sidewaysFriction = tempc;
+				WheelFrictionCurve curve = BackRightWheel.sidewaysFriction;
+				curve.stiffness = Mathf.Lerp(BackRightWheel.sidewaysFriction.stiffness, rearSidewaysFriction, Time.fixedDeltaTime * frictionRecoverSpeed);
+				BackRightWheel.sidewaysFriction = curve;
 			}
 		}
 		GroundCheck();
@@ -230,27 +213,27 @@ public class carCtrl_mobile : MonoBehaviour {
 		}
 		// Target roll about local z is steer × tiltAngle × speed clamped to 0.1–10, divided by 10;
 		// steer 1, angle 30 and speed 5 give 15°.
-		float tempv = tilttaus * tiltAngle * Mathf.Clamp(rb.velocity.magnitude, 0.1F, 10);
-		tempv /= 10;
-		Quaternion tempq = Quaternion.Euler(0, 0, tempv);
+		float roll = tilttaus * tiltAngle * Mathf.Clamp(rb.velocity.magnitude, 0.1F, 10);
+		roll /= 10;
+		Quaternion targetRoll = Quaternion.Euler(0, 0, roll);
 		// Each step rotates fixedDeltaTime × tiltSmooth (0.06 with defaults) of the way toward the
 		// target; carBody is optional.
-		if (carBody) carBody.localRotation = Quaternion.Slerp(carBody.localRotation, tempq, Time.fixedDeltaTime * tiltSmooth);
+		if (carBody) carBody.localRotation = Quaternion.Slerp(carBody.localRotation, targetRoll, Time.fixedDeltaTime * tiltSmooth);
 	}
 	public virtual void GroundCheck() {
-		WheelHit temphit = new WheelHit();
+		WheelHit groundHit = new WheelHit();
 		// The && chain stops at its first check, so under NoWheels no wheel is touched.
-		if (CarDriveSelect != CarDriveTypeMobile.NoWheels && BackLeftWheel.GetGroundHit(out temphit) && BackRightWheel.GetGroundHit(out temphit) && FrontLeftWheel.GetGroundHit(out temphit) && FrontRightWheel.GetGroundHit(out temphit)) fourWheelGrounded = true; else fourWheelGrounded = false;
+		if (CarDriveSelect != CarDriveTypeMobile.NoWheels && BackLeftWheel.GetGroundHit(out groundHit) && BackRightWheel.GetGroundHit(out groundHit) && FrontLeftWheel.GetGroundHit(out groundHit) && FrontRightWheel.GetGroundHit(out groundHit)) fourWheelGrounded = true; else fourWheelGrounded = false;
 		// Each drive type counts as grounded when any of its wheels touches the ground; an
 		// unmatched CarDriveSelect leaves grounded unchanged.
 		if (CarDriveSelect == CarDriveTypeMobile.FrontWheelDrive) {
-			if (FrontLeftWheel.GetGroundHit(out temphit) || FrontRightWheel.GetGroundHit(out temphit)) grounded = true; else grounded = false;
+			if (FrontLeftWheel.GetGroundHit(out groundHit) || FrontRightWheel.GetGroundHit(out groundHit)) grounded = true; else grounded = false;
 		}
 		else if (CarDriveSelect == CarDriveTypeMobile.RearWheelDrive) {
-			if (BackLeftWheel.GetGroundHit(out temphit) || BackRightWheel.GetGroundHit(out temphit)) grounded = true; else grounded = false;
+			if (BackLeftWheel.GetGroundHit(out groundHit) || BackRightWheel.GetGroundHit(out groundHit)) grounded = true; else grounded = false;
 		}
 		else if (CarDriveSelect == CarDriveTypeMobile.FourWheelDrive) {
-			if (BackLeftWheel.GetGroundHit(out temphit) || BackRightWheel.GetGroundHit(out temphit) || FrontLeftWheel.GetGroundHit(out temphit) || FrontRightWheel.GetGroundHit(out temphit)) grounded = true; else grounded = false;
+			if (BackLeftWheel.GetGroundHit(out groundHit) || BackRightWheel.GetGroundHit(out groundHit) || FrontLeftWheel.GetGroundHit(out groundHit) || FrontRightWheel.GetGroundHit(out groundHit)) grounded = true; else grounded = false;
 		}
 		else if (CarDriveSelect == CarDriveTypeMobile.NoWheels) {
 			grounded = true;

@@ -73,12 +73,12 @@ public class navigatorAI : MonoBehaviour {
         // Each child is detached, given its own physics and pushed with an x force of 0 to 6 and a
         // y force of 6 to 10. Each piece is removed after 2 seconds, and the root after 6.
         for (int n = transform.childCount - 1; n >= 0; n--) {
-            Transform i = transform.GetChild(n);
-            i.parent = null;
-            i.gameObject.AddComponent<Rigidbody>();
-			i.gameObject.GetComponent<Rigidbody>().AddForce(new Vector3(Random.Range(0, 0.6f), Random.Range(0.6f, 1), 0) * 10);
-            i.gameObject.AddComponent<BoxCollider>();
-            Destroy(i.gameObject, 2);
+            Transform child = transform.GetChild(n);
+            child.parent = null;
+            child.gameObject.AddComponent<Rigidbody>();
+			child.gameObject.GetComponent<Rigidbody>().AddForce(new Vector3(Random.Range(0, 0.6f), Random.Range(0.6f, 1), 0) * 10);
+            child.gameObject.AddComponent<BoxCollider>();
+            Destroy(child.gameObject, 2);
         }
 		Destroy(gameObject, 6);
 	}
