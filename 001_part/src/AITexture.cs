@@ -11,6 +11,4 @@ public class AITexture : MonoBehaviour {
 	public virtual void SetPaint(int paintti) {
 		kohde.GetComponent<Renderer>().material.mainTexture = automaalit[paintti];
 	}
-	public virtual void Main() {
-	}
 }

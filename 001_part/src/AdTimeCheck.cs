@@ -16,6 +16,4 @@ public class AdTimeCheck : MonoBehaviour {
 			}
 		}
 	}
-	public virtual void Main() {
-	}
 }

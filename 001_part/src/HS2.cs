@@ -38,7 +38,4 @@ public class HS2 : MonoBehaviour
 			PlayerPrefs.Save();
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

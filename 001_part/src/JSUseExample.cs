@@ -17,6 +17,4 @@ public class JSUseExample : MonoBehaviour {
 	public virtual void PlayerDisconected() {
 		Debug.Log("Player Disconected Event received");
 	}
-	public virtual void Main() {
-	}
 }

@@ -88,8 +88,4 @@ public class alignOnScreen : MonoBehaviour
             this.transform.position = topPosition;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -47,8 +47,4 @@ public class alphaFade : MonoBehaviour
             UnityEngine.Object.Destroy(this);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

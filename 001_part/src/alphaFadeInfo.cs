@@ -29,8 +29,4 @@ public class alphaFadeInfo : MonoBehaviour
         // Destroying the component does not restore the material's earlier alpha.
         UnityEngine.Object.Destroy(this, Score.duration);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -75,8 +75,4 @@ public class buttonChangeNamePrompt : MonoBehaviour
             Application.LoadLevel(this.whereTo);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

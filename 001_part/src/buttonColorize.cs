@@ -159,8 +159,4 @@ public class buttonColorize : MonoBehaviour
         }
         PlayerPrefs.SetInt(this.carType, this.i);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -71,8 +71,4 @@ public class buttonGoTo : MonoBehaviour
         }
         Application.LoadLevel(this.whereTo);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -77,8 +77,4 @@ public class buttonGoTo1 : MonoBehaviour
         }
         Application.LoadLevel(this.whereTo);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -12,8 +12,4 @@ public class buttonManualUpdate : MonoBehaviour
     public buttonManualUpdate()
     {
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -101,8 +101,4 @@ public class buttonMusicVolume : MonoBehaviour
             audioObject.SendMessage("SetVolume", 0);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

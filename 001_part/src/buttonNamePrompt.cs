@@ -53,6 +53,4 @@ public class buttonNamePrompt : MonoBehaviour
 				Application.LoadLevel(whereTo);				
 		}		
 	}
-
-	public virtual void Main() {}
 }

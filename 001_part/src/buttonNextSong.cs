@@ -39,6 +39,4 @@ public class buttonNextSong : MonoBehaviour
 		if (audioo != null)
 			audioo.SendMessage("PlayTrack",trackNum);
 	}
-
-	public virtual void Main() {}
 }

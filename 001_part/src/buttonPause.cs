@@ -8,6 +8,4 @@ public class buttonPause : MonoBehaviour
 	public GameObject core;
 
 	public virtual void Click() => core.SendMessage("Pause",0);
-
-	public virtual void Main() {}
 }

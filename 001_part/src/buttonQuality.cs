@@ -55,6 +55,4 @@ public class buttonQuality : MonoBehaviour
 		}
 		QualitySettings.SetQualityLevel(i);
 	}
-
-	public virtual void Main() {}
 }

@@ -21,6 +21,4 @@ public class buttonQuit : MonoBehaviour
 		GetComponent<Renderer>().material = materials[0];
 		Application.Quit();
 	}
-
-	public virtual void Main() {}
 }

@@ -52,6 +52,4 @@ public class buttonQuitPauseMenu : MonoBehaviour
 			Mainos.PiilotaBanneri();
 		Application.LoadLevel(whereTo);
 	}
-
-	public virtual void Main() {}
 }

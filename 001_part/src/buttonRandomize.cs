@@ -38,6 +38,4 @@ public class buttonRandomize : MonoBehaviour
 		}
 		PlayerPrefs.SetString("PlayerName",code);
 	}
-
-	public virtual void Main() {}
 }

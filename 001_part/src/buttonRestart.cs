@@ -21,6 +21,4 @@ public class buttonRestart : MonoBehaviour
 		GetComponent<Renderer>().material = materials[0];
 		Application.LoadLevel(Application.loadedLevel);
 	}
-
-	public virtual void Main() {}
 }

@@ -8,6 +8,4 @@ public class buttonResume : MonoBehaviour
 	public GameObject core;
 
 	public virtual void Click() => core.SendMessage("UnPause");
-
-	public virtual void Main() {}
 }

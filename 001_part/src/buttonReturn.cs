@@ -55,6 +55,4 @@ public class buttonReturn : MonoBehaviour
 
 		Application.LoadLevel(whereTo);
 	}
-
-	public virtual void Main() {}
 }

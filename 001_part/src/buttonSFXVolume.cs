@@ -71,6 +71,4 @@ public class buttonSFXVolume : MonoBehaviour
 		}
 		AudioListener.volume = PlayerPrefs.GetFloat("SFXVolume");
 	}
-
-	public virtual void Main() {}
 }

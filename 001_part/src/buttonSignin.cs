@@ -57,6 +57,4 @@ public class buttonSignin : MonoBehaviour
 		}
 		gameObject.SendMessage("ConnectToPlayService");
 	}
-
-	public virtual void Main() {}
 }

@@ -52,6 +52,4 @@ public class buttonSignout : MonoBehaviour
 		}
 		gameObject.SendMessage("DisConnectFromPlayService");
 	}
-
-	public virtual void Main() {}
 }

@@ -44,6 +44,4 @@ public class buttonStart : MonoBehaviour
 		PlayerPrefs.Save();
 		Application.LoadLevel(2);
 	}
-
-	public virtual void Main() {}
 }

@@ -107,6 +107,4 @@ public class buttonStartNew : MonoBehaviour {
 		teksti.text = initText;
  		teksti.color = colors[1];
  	}
- 	public virtual void Main () {
- 	}
 }

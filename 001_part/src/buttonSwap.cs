@@ -14,6 +14,4 @@ public class buttonSwap : MonoBehaviour {
     else gameObject.name = origName;
     
   }
-  public virtual void Main () {
-  }
 }

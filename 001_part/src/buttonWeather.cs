@@ -35,6 +35,4 @@ public class buttonWeather : MonoBehaviour {
 			PlayerPrefs.SetInt("WeatherChanges", i);
 		}		 
  	}
- 	public virtual void Main () {
- 	}
 }

@@ -399,6 +399,4 @@ public class carAi2 : MonoBehaviour
         myPaint = paintti;
     }
 
-    public void Main () {}
-
 }

@@ -544,8 +544,4 @@ public class carCtrl2 : MonoBehaviour
 			grounded = false;
 		}
 	}
-
-	public void Main()
-	{
-	}
 }

@@ -248,6 +248,4 @@ public class carCtrl_mobile : MonoBehaviour {
 			}
 		}
 	}
-	public virtual void Main() {
-	}
 }

@@ -753,8 +753,5 @@ public class carTestii : MonoBehaviour {
 		BackRightWheel.brakeTorque = brakeForce;
 		
 	}
-
-	public virtual void Main () {
-	}
 	
 }

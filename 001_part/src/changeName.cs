@@ -71,7 +71,4 @@ public class changeName : MonoBehaviour
 		}
 		PlayerPrefs.Save();
 	}
-	
-	public virtual void  Main (){
-	}
 }

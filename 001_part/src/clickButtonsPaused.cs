@@ -17,6 +17,4 @@ public class clickButtonsPaused : MonoBehaviour {
 			}
 		}
 	}
- 	public virtual void Main () {
- 	}
 }

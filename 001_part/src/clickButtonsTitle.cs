@@ -21,6 +21,4 @@ public class clickButtonsTitle : MonoBehaviour {
 			}
 		}
 	}
-	public virtual void Main () {
-	}
 }

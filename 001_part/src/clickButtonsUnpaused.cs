@@ -17,6 +17,4 @@ public class clickButtonsUnpaused : MonoBehaviour {
 			}
 		}
 	}
- 	public virtual void Main () {
- 	}
 }

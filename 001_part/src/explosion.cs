@@ -91,8 +91,4 @@ public class explosion : MonoBehaviour
             UnityEngine.Object.Destroy(this.gameObject);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

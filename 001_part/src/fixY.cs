@@ -27,8 +27,4 @@ public class fixY : MonoBehaviour
         position.y = fixedY;
         this.transform.position = position;
     }
-
-    public virtual void Main()
-    {
-    }
 }

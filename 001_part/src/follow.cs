@@ -25,8 +25,4 @@ public class follow : MonoBehaviour
     {
         this.transform.localRotation = this.initRot;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -92,8 +92,4 @@ public class follower : MonoBehaviour
         }
         this.targetPrevPos = this.target.position;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -33,8 +33,4 @@ public class funnyCarCenterKaato : MonoBehaviour
             this.kiekko.transform.parent = null;
         }
     }
-
-    public new virtual void Main()
-    {
-    }
 }

@@ -38,6 +38,4 @@ public class gameOverGUI : MonoBehaviour {
 			}
 		}
 	}
-	public virtual void Main () {
-	}
 }

@@ -12,7 +12,4 @@ public class gameOverHide : MonoBehaviour {
  		if (GetComponent<Collider>()) GetComponent<Collider>().enabled = false;
 		gameObject.GetComponent<Renderer>().enabled = false;
     }
-	
-	public virtual void Main () {
-	}
 }

@@ -35,6 +35,4 @@ public class gameOverPauseGUI : MonoBehaviour {
 	 
 			gameObject.GetComponent<Renderer>().enabled = true;
 	}
- 	public virtual void Main () {
- 	}
 }

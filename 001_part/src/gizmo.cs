@@ -22,8 +22,4 @@ public class gizmo : MonoBehaviour
         Gizmos.color = Color.white;
         Gizmos.DrawSphere(this.transform.position, this.radius);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -51,8 +51,4 @@ public class goalTrigger : MonoBehaviour
             this.maali = false;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

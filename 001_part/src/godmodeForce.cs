@@ -55,8 +55,4 @@ public class godmodeForce : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

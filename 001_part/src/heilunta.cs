@@ -20,6 +20,4 @@ public class heilunta : MonoBehaviour {
 	    qEnd = Quaternion.AngleAxis(-angle, Vector3.forward);
 	    transform.rotation = Quaternion.Lerp(qStart, qEnd, (Mathf.Sin(Time.time * speed) + 1.0f) / 2.0f);
   	}
-  	public virtual void Main () {
-  	}
 }

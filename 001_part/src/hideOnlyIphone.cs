@@ -1,6 +1,4 @@
 using UnityEngine;
  
 public class hideOnlyIphone : MonoBehaviour {
- 	public virtual void Main () {
- 	}
 }

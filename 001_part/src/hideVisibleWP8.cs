@@ -7,6 +7,4 @@ public class hideVisibleWP8 : MonoBehaviour {
 			gameObject.GetComponent<Renderer>().enabled = false;
  		}
  	}
- 	public virtual void Main () {
- 	}
 }

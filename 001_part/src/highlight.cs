@@ -60,6 +60,4 @@ public class highlight : MonoBehaviour {
  			i++;
  		}
  	}
- 	public virtual void Main () {
- 	}
 }

@@ -7,6 +7,4 @@ public class hiscore : MonoBehaviour {
  		teksti = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
 		teksti.text = "HI-SCORE: " + PlayerPrefs.GetInt("Score");
 	}
- 	public virtual void Main () {
- 	}
 }

@@ -57,6 +57,4 @@ public class hitime : MonoBehaviour {
  		if (!PlayerPrefs.HasKey("RecordName")) return;
 		teksti.text = prefix + niceTime; 
 	}
- 	public virtual void Main () {
- 	}
 }

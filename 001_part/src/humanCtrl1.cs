@@ -574,8 +574,4 @@ public class humanCtrl1 : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		Animate();
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -122,8 +122,4 @@ public class humanCtrlDriver : MonoBehaviour
 			prevPos = transform.position;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -71,8 +71,4 @@ public class hylyt : MonoBehaviour
 		}
 		yield return null;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -38,8 +38,4 @@ public class iceClear : MonoBehaviour
 			this.GetComponent<Renderer>().enabled = true;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

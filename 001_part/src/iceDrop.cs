@@ -82,8 +82,4 @@ public class iceDrop : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -27,8 +27,4 @@ public class indikaattori : MonoBehaviour
 	{
 		GUI.Label(new Rect(screenPos.x, screenPos.y, 120f, 20f), "teksti");
 	}
-
-	public virtual void Main()
-	{
-	}
 }

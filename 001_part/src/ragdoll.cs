@@ -124,7 +124,4 @@ public class ragdoll : MonoBehaviour
 			}
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

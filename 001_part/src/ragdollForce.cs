@@ -20,7 +20,4 @@ public class ragdollForce : MonoBehaviour
 			GetComponent<Rigidbody>().AddForce((transform.forward + new Vector3(0,0.6f,0)) * power, ForceMode.Impulse);
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

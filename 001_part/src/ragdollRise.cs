@@ -42,7 +42,4 @@ public class ragdollRise : MonoBehaviour
 			transform.rotation = Quaternion.Lerp(transform.rotation, destRot, Time.deltaTime * rotSpeed);
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

@@ -22,7 +22,4 @@ public class randomPitch : MonoBehaviour
 			GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(min, max);
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

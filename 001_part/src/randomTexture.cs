@@ -19,7 +19,4 @@ public class randomTexture : MonoBehaviour
 		randomi = UnityEngine.Random.Range(0, automaalit.Length);
 		GetComponent<Renderer>().material.mainTexture = automaalit[randomi];
 	}
-	
-	public virtual void  Main (){
-	}
 }

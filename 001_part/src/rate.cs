@@ -49,7 +49,4 @@ public class rate : MonoBehaviour
 		yield return null;
 		Application.LoadLevel("title");
 	}
-	
-	public virtual void  Main (){
-	}
 }

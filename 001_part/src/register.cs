@@ -85,7 +85,4 @@ public class register : MonoBehaviour
 			if(onlineTime > PlayerPrefs.GetFloat(level)) PlayerPrefs.SetFloat(level,onlineTime);
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

@@ -33,7 +33,4 @@ public class restartGUISprite : MonoBehaviour
 			spriteRenderer.sprite = frames[1];
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

@@ -31,7 +31,4 @@ public class restartGUIText : MonoBehaviour
 			teksti.text = "RESTARTING...";
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

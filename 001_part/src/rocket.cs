@@ -62,7 +62,4 @@ public class rocket : MonoBehaviour
 			StartCoroutine(Ignite());
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

@@ -30,7 +30,4 @@ public class rotateConstantly : MonoBehaviour
 			transform.Rotate(Vector3.forward * Time.deltaTime * spinni);
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

@@ -21,7 +21,4 @@ public class route : MonoBehaviour
 		transform.LookAt(loppu);
 		navMeshComponent.destination = loppu.position;
 	}
-	
-	public virtual void  Main (){
-	}
 }

@@ -21,6 +21,4 @@ public class thirdPersonCamHideGui : MonoBehaviour {
 			if (rendi) rendi.enabled = true;
    		}
   	}
- 	public virtual void Main () {
- 	}
 }
