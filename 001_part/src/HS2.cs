@@ -12,8 +12,6 @@ using UnityEngine;
 
 using Boo.Lang;
 
-using UnityScript.Lang;
-
 [System.Serializable]
 public class HS2 : MonoBehaviour
 {

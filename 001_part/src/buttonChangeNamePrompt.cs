@@ -8,7 +8,6 @@ using System;
 using UnityEngine;
 using Boo.Lang;
 using System.Collections.Generic;
-using UnityScript.Lang;
 
 [Serializable]
 public class buttonChangeNamePrompt : MonoBehaviour

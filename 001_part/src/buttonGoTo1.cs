@@ -7,7 +7,6 @@ using System;
 using UnityEngine;
 using Boo.Lang;
 using System.Collections.Generic;
-using UnityScript.Lang;
 
 [Serializable]
 public class buttonGoTo1 : MonoBehaviour

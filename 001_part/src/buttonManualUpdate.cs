@@ -4,7 +4,6 @@
 using System;
 using UnityEngine;
 using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class buttonManualUpdate : MonoBehaviour

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 using Boo.Lang.Runtime;
 
 [Serializable]

@@ -16,8 +16,6 @@ using UnityEngine;
 
 using Boo.Lang;
 
-using UnityScript.Lang;
-
 [System.Serializable]
 public class changeName : MonoBehaviour
 {

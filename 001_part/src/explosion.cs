@@ -8,7 +8,6 @@
 using System;
 using UnityEngine;
 using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class explosion : MonoBehaviour

@@ -5,7 +5,6 @@
 using System;
 using UnityEngine;
 using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class follow : MonoBehaviour

@@ -7,7 +7,6 @@
 using System;
 using UnityEngine;
 using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class follower : MonoBehaviour

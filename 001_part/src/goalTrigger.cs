@@ -6,7 +6,6 @@
 using System;
 using UnityEngine;
 using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class goalTrigger : MonoBehaviour

@@ -11,8 +11,6 @@ using System.Collections.Generic;
 using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript;
-using UnityScript.Lang;
 
 [Serializable]
 public class humanCtrlDriver : MonoBehaviour

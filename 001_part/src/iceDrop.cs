@@ -8,8 +8,6 @@ using System;
 using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript;
-using UnityScript.Lang;
 
 [Serializable]
 public class iceDrop : MonoBehaviour

@@ -6,8 +6,6 @@ using UnityEngine;
 
 using Boo.Lang;
 
-using UnityScript.Lang;
-
 [System.Serializable]
 public class rate : MonoBehaviour
 {

@@ -5,8 +5,6 @@ using UnityEngine;
 
 using Boo.Lang;
 
-using UnityScript.Lang;
-
 [System.Serializable]
 public class register : MonoBehaviour
 {

@@ -4,8 +4,6 @@ using UnityEngine;
 
 using Boo.Lang;
 
-using UnityScript.Lang;
-
 [System.Serializable]
 public class route : MonoBehaviour
 {
