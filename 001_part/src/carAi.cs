@@ -122,7 +122,6 @@ public class carAi : MonoBehaviour
 	public void AimPlayer ()
 	{
 		Vector3 playerDirection = player.position - transform.position;
-		float ang1 = Vector3.Angle (playerDirection, transform.forward);
 		Debug.DrawRay (transform.position, playerDirection * 10, Color.green);
 		float step = 1 * Time.deltaTime;
 		Vector3 newDir = Vector3.RotateTowards (transform.forward, playerDirection, step, 0.0f);

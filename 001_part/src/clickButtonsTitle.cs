@@ -7,8 +7,7 @@ public class clickButtonsTitle : MonoBehaviour {
 		cam = (Camera)gameObject.GetComponent(typeof(Camera));
 	}
 	public virtual void Update () {
-		bool locked = true;
-		 if (Score.lukko == locked) return;// Events locked when true
+		 if (Score.lukko) return;// Events locked when true
 		if (!cam.enabled) return;
 		if (Input.GetMouseButtonDown(0)) {
 			Ray ray = cam.ScreenPointToRay (Input.mousePosition);

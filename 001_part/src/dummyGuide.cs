@@ -17,7 +17,7 @@ public class dummyGuide : UnityEngine.MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		if (((null != guide) == false)) { return; }
+		if (null == guide) { return; }
 		if ((UnityEngine.PlayerPrefs.GetInt("PlayerCar") == 8)) { UnityEngine.Object.Instantiate(guide, pos, UnityEngine.Quaternion.identity); }
 	}
 }

@@ -227,7 +227,7 @@ public class humanCtrl1 : MonoBehaviour
 					{
 						steer = Mathf.Lerp(steer, -1f, Time.deltaTime * turnSpeed);
 					}
-					if (headingAngle >= angleLimit || headingAngle <= 0f - angleLimit)
+					if (headingAngle >= angleLimit || headingAngle <= -angleLimit)
 					{
 						friction = Mathf.Lerp(friction, initFriction, Time.deltaTime * acceleration);
 					}
@@ -257,7 +257,7 @@ public class humanCtrl1 : MonoBehaviour
 					{
 						steer = Mathf.Lerp(steer, 1f, Time.deltaTime * turnSpeed);
 					}
-					if (headingAngle >= angleLimit || headingAngle <= 0f - angleLimit)
+					if (headingAngle >= angleLimit || headingAngle <= -angleLimit)
 					{
 						friction = Mathf.Lerp(friction, initFriction, Time.deltaTime * acceleration);
 					}

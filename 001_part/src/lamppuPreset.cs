@@ -61,7 +61,7 @@ public class lamppuPreset : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		if ((UnityEngine.PlayerPrefs.HasKey("ThirdPersonMode"))) { return; }
-		if ((false == thunder)) { return; }
+		if (!thunder) { return; }
 		if ((thunderTimer > 0))
 		{
 			booli = true;
@@ -80,8 +80,8 @@ public class lamppuPreset : UnityEngine.MonoBehaviour
 	public virtual void Thunder()
 	{
 		if ((UnityEngine.PlayerPrefs.HasKey("ThirdPersonMode"))) { return; }
-		if ((false == (thunderTimer <= 0))) { return; }
-		if ((false == (UnityEngine.Random.value < threshold)))
+		if (!(thunderTimer <= 0)) { return; }
+		if (!(UnityEngine.Random.value < threshold))
 		{
 			thunderTimer = lightningDuration;
 			if ((null != GetComponent<UnityEngine.AudioSource>())) { GetComponent<UnityEngine.AudioSource>().Play(); }

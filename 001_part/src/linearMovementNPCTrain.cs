@@ -52,7 +52,7 @@ public class linearMovementNPCTrain : MonoBehaviour
 	public void Visibility(bool show) {
 		children = GetComponentsInChildren(typeof(Renderer));
 		foreach(Component rend in children) {
-			(rend as Renderer).GetComponent<Renderer>().enabled = show;	
+			rend.GetComponent<Renderer>().enabled = show;	
 		}
 	}
 }

@@ -30,7 +30,7 @@ public class maaliLamppu : UnityEngine.MonoBehaviour
 	
 	public virtual void Update()
 	{
-		if (false == (valoTimer <= 0)) { Hehku(); }
+		if (!(valoTimer <= 0)) { Hehku(); }
 		else
 		{
 			valoTimer = 0;
@@ -45,7 +45,7 @@ public class maaliLamppu : UnityEngine.MonoBehaviour
 		valoRendi.enabled = true;
 		currentGoalCount++;
 		UnityEngine.PlayerPrefs.SetInt("LattyyPussiin", 1);
-		if ((UnityEngine.PlayerPrefs.HasKey("mostGoals") == false)) { UnityEngine.PlayerPrefs.SetInt("mostGoals", currentGoalCount); }
+		if (!UnityEngine.PlayerPrefs.HasKey("mostGoals")) { UnityEngine.PlayerPrefs.SetInt("mostGoals", currentGoalCount); }
 		if ((currentGoalCount > UnityEngine.PlayerPrefs.GetInt("mostGoals"))) { UnityEngine.PlayerPrefs.SetInt("mostGoals", currentGoalCount); }
 	}
 	

@@ -16,7 +16,7 @@ public class manualRestart : UnityEngine.MonoBehaviour
 	
 	public virtual void Update()
 	{
-		if ((false == Score.restart)) { return; }
+		if (!Score.restart) { return; }
 		if (UnityEngine.Input.GetButtonDown("joystick 1 button 0") || UnityEngine.Input.GetButtonDown("joystick 1 button 10")) { StartCoroutine_Auto(Click()); }
 	}
 	
@@ -26,7 +26,7 @@ public class manualRestart : UnityEngine.MonoBehaviour
 		clicked = true;
 		if ((null != GetComponent<UnityEngine.AudioSource>())) { GetComponent<UnityEngine.AudioSource>().Play(); }
 		Score.manualRestart = true;
-		if (((Time.timeScale <= 0)) == false) { yield return new UnityEngine.WaitForSeconds((0.1f * Time.timeScale)); }
+		if (!(Time.timeScale <= 0)) { yield return new UnityEngine.WaitForSeconds((0.1f * Time.timeScale)); }
 		Mainos.PiilotaBanneri();
 		UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevel);
 	}

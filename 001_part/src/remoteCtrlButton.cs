@@ -19,7 +19,7 @@ public class remoteCtrlButton : UnityEngine.MonoBehaviour
 	
 	public virtual void Update()
 	{
-		if ((false == clicked)) { return; }
+		if (!clicked) { return; }
 		UnityEngine.Vector3 paikka = transform.localPosition;
 		paikka.y = UnityEngine.Mathf.Lerp(transform.localPosition.y, startPos, (UnityEngine.Time.deltaTime * speed));
 		transform.localPosition = paikka;
