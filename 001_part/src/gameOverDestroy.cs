@@ -16,6 +16,6 @@ public class gameOverDestroy : UnityEngine.MonoBehaviour
 	
 	public virtual void Update()
 	{
-		if ((false != Score.gameOver && (null != colli))) { colli.enabled = false; }
+		if (Score.gameOver && null != colli) { colli.enabled = false; }
 	}
 }
