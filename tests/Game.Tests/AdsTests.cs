@@ -135,7 +135,7 @@ namespace Game.Tests
         {
             string dir = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "Game.csproj"))) dir = Path.GetDirectoryName(dir);
-            string mainos = File.ReadAllText(Path.Combine(dir, "002_GooglePlayGames", "src", "Mainos.cs"));
+            string mainos = File.ReadAllText(Path.Combine(dir, "src", "Mainos.cs"));
             return Regex.Match(mainos, "GetInt\\(\"(\\w+Premium)\"\\)").Groups[1].Value;
         }
     }
